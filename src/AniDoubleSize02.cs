@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class AniDoubleSize02 : AniDoubleSize
+{
+
+    public override void StartAni()
+    {
+        // Always creates the portal texture, with no flag check.
+        GOName = "Singleton of PoolsManager/PropPoolPool/DoubleSidedCamera02(Clone)001";
+
+        base.StartAni();
+    }
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class AniObstacle : AniBase
+{
+
+    /// <summary>
+    /// Adds nothing beyond the base Init.
+    /// </summary>
+    public override void Init()
+    {
+        base.Init();
+    }
+
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// 飞机逻辑设置基类
+/// </summary>
+public class AniPlaneBase : AniBase
+{
+    protected PlaneLogic pLogic;
+
+
+    /// <summary>
+    /// pLogic must be set in a subclass Init. The bare subclasses leave it null, so this throws for
+    /// them.
+    /// </summary>
+    public override float ExplosionEnergy()
+    {
+        return pLogic.GetExplosionEnergy();
+    }
+
+    public override void Damage(float damage)
+    {
+        base.Damage(damage);
+        // Recycles when the logic reports a kill. The base Recycle does nothing.
+        if (pLogic.Damage(damage))
+        {
+            Recycle();
+        }
+    }
+
+    public virtual void Recycle()
+    {
+    }
+}

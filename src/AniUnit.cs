@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to AniBase, so it gets only the base behaviour.
+/// </summary>
+public class AniUnit : AniBase {
+
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class CameraMohu : MonoBehaviour
+{
+	public Shader blurShader;
+	private Material blurMat;
+
+	public float _fSampleDist = 1f;
+	private float _fSampleStrength = 0.8f;
+
+
+	// Use this for initialization
+	void Start ()
+	{
+		blurMat = new Material (blurShader);
+	}
+	
+	void OnRenderImage (RenderTexture source, RenderTexture destination)
+	{
+		// A sample distance of exactly zero skips the blit, so the destination is left unwritten
+		// for this frame.
+		if (_fSampleDist == 0) {
+			return;
+		}
+
+		blurMat.SetFloat("_fSampleDist", _fSampleDist);
+		blurMat.SetFloat("_fSampleStrength", _fSampleStrength);
+		Graphics.Blit (source, destination, blurMat);
+	}
+}

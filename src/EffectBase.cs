@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AniEffectBase))]
+public class EffectBase : ItemBase
+{
+	public EffectBase()
+	{
+	}
+
+	
+	public override void Init()
+	{
+		base.Init();
+	}
+}

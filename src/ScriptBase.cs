@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base type with no members.
+/// </summary>
+public class ScriptBase {
+
+}
