@@ -1,0 +1,87 @@
+// Stand-in for Unity's UnityEngine.AnimationCurve and Keyframe: Hermite interpolation between keys, like Unity.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Keyframe
+	{
+		float m_Time;
+		float m_Value;
+		float m_InTangent;
+		float m_OutTangent;
+
+		public Keyframe(float time, float value) { m_Time = time; m_Value = value; m_InTangent = 0f; m_OutTangent = 0f; }
+		public Keyframe(float time, float value, float inTangent, float outTangent) { m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent; }
+
+		public float time { get { return m_Time; } set { m_Time = value; } }
+		public float value { get { return m_Value; } set { m_Value = value; } }
+		public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
+		public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
+	}
+
+	[Serializable]
+	public class AnimationCurve
+	{
+		Keyframe[] m_Keys;
+
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public AnimationCurve() { m_Keys = new Keyframe[0]; }
+
+		public Keyframe[] keys
+		{
+			get { return (Keyframe[])m_Keys.Clone(); }
+			set
+			{
+				m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
+				Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
+			}
+		}
+
+		public int length { get { return m_Keys.Length; } }
+		public Keyframe this[int index] { get { return m_Keys[index]; } }
+
+		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
+		public int AddKey(Keyframe key)
+		{
+			Keyframe[] k = new Keyframe[m_Keys.Length + 1];
+			Array.Copy(m_Keys, k, m_Keys.Length);
+			k[m_Keys.Length] = key;
+			keys = k;
+			return Array.IndexOf(m_Keys, key);
+		}
+
+		public float Evaluate(float time)
+		{
+			int n = m_Keys.Length;
+			if (n == 0) return 0f;
+			if (n == 1 || time <= m_Keys[0].time) return m_Keys[0].value;
+			if (time >= m_Keys[n - 1].time) return m_Keys[n - 1].value;
+			int i = 0;
+			while (i < n - 2 && time >= m_Keys[i + 1].time) i++;
+			Keyframe k0 = m_Keys[i], k1 = m_Keys[i + 1];
+			float dt = k1.time - k0.time;
+			if (dt <= 0f) return k1.value;
+			float t = (time - k0.time) / dt;
+			float m0 = k0.outTangent * dt, m1 = k1.inTangent * dt;
+			if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value; // stepped key
+			float t2 = t * t, t3 = t2 * t;
+			float h00 = 2f * t3 - 3f * t2 + 1f;
+			float h10 = t3 - 2f * t2 + t;
+			float h01 = -2f * t3 + 3f * t2;
+			float h11 = t3 - t2;
+			return h00 * k0.value + h10 * m0 + h01 * k1.value + h11 * m1;
+		}
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
+		}
+
+		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
+		}
+	}
+}

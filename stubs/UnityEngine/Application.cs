@@ -1,0 +1,65 @@
+// Stand-in for Unity's UnityEngine.Application: paths are settings (dataPath defaults to
+// <current dir>/Assets), the platform is a desktop player, Quit and OpenURL only log.
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13,
+		LinuxEditor = 16,
+		WebGLPlayer = 17
+	}
+
+	public static class Application
+	{
+		static string sDataPath;
+		static string sPersistentDataPath;
+
+		public static string dataPath
+		{
+			get
+			{
+				if (sDataPath == null) sDataPath = Directory.GetCurrentDirectory().Replace('\\', '/') + "/Assets";
+				return sDataPath;
+			}
+			set { sDataPath = value == null ? null : value.Replace('\\', '/'); }
+		}
+
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (sPersistentDataPath == null) sPersistentDataPath = Directory.GetCurrentDirectory().Replace('\\', '/') + "/SaveRes";
+				return sPersistentDataPath;
+			}
+			set { sPersistentDataPath = value; }
+		}
+
+		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+
+		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+
+		public static bool isQuitting { get; private set; }
+
+		public static void Quit()
+		{
+			isQuitting = true;
+			Debug.Log("Application.Quit");
+		}
+
+		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+	}
+}

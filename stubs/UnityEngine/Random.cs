@@ -1,0 +1,46 @@
+// Stand-in for Unity's UnityEngine.Random: deterministic, seeded; Engine.Reset reseeds it.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		public const int DefaultSeed = 12345;
+		static int sSeed = DefaultSeed;
+		static System.Random sRandom = new System.Random(DefaultSeed);
+
+		public static int seed
+		{
+			get { return sSeed; }
+			set { InitState(value); }
+		}
+
+		public static void InitState(int newSeed)
+		{
+			sSeed = newSeed;
+			sRandom = new System.Random(newSeed);
+		}
+
+		// 0..1 inclusive
+		public static float value { get { return (float)(sRandom.Next(0, 16777217) / 16777216.0); } }
+
+		public static float Range(float min, float max) { return min + (max - min) * value; }
+
+		// max exclusive; min when the range is empty, like Unity
+		public static int Range(int min, int max)
+		{
+			if (min >= max) return min;
+			return sRandom.Next(min, max);
+		}
+
+		public static Vector2 insideUnitCircle
+		{
+			get
+			{
+				float a = Range(0f, Mathf.PI * 2f);
+				float r = Mathf.Sqrt(value);
+				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
+			}
+		}
+
+		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
+	}
+}
