@@ -271,15 +271,21 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		static Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
+		static Dictionary<Type, Dictionary<string, MethodInfo>> sMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		// A method of that name on the type or its bases (any visibility) taking argCount arguments
 		// (or more, when the rest are optional).
 		internal static MethodInfo FindMethod(Type type, string name, int argCount)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+			Dictionary<string, MethodInfo> methods;
+			if (!sMethods.TryGetValue(type, out methods))
+			{
+				methods = new Dictionary<string, MethodInfo>();
+				sMethods[type] = methods;
+			}
+			string key = argCount == 0 ? name : name + "/" + argCount;
 			MethodInfo found;
-			if (sMethods.TryGetValue(key, out found)) return found;
+			if (methods.TryGetValue(key, out found)) return found;
 			found = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 			{
@@ -295,7 +301,7 @@ namespace UnityEngine
 					if (ps.Length == argCount) break;
 				}
 			}
-			sMethods[key] = found;
+			methods[key] = found;
 			return found;
 		}
 
