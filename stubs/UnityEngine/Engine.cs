@@ -661,7 +661,17 @@ namespace UnityEngine
 		// kind 0 down, 1 up, 2 click: to every enabled component of the node that handles it
 		internal static void SendPointerEvent(GameObject node, int kind)
 		{
-			// TODO: EventSystems handlers (engine2)
+			EventSystems.PointerEventData data = new EventSystems.PointerEventData(EventSystems.EventSystem.current);
+			data.position = Input.mousePosition;
+			data.pressPosition = data.position;
+			data.pointerPress = node;
+			data.rawPointerPress = node;
+			data.eligibleForClick = true;
+			data.clickCount = 1;
+			data.clickTime = Time.unscaledTime;
+			if (kind == 0) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerDownHandler);
+			else if (kind == 1) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerUpHandler);
+			else EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerClickHandler);
 		}
 	}
 }

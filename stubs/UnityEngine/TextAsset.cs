@@ -18,11 +18,12 @@ namespace UnityEngine
 			m_Bytes = Encoding.UTF8.GetBytes(m_Text);
 		}
 
-		// For binary files: bytes as read, text as UTF-8.
-		public TextAsset(byte[] bytes)
+		// A file as read: bytes as they are, text as UTF-8 without a byte order mark.
+		internal TextAsset(byte[] bytes)
 		{
 			m_Bytes = bytes ?? new byte[0];
-			m_Text = Encoding.UTF8.GetString(m_Bytes);
+			string s = Encoding.UTF8.GetString(m_Bytes);
+			m_Text = s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 		}
 
 		public string text { get { return m_Text; } }

@@ -1,0 +1,991 @@
+// Stands in for Unity's physics (PhysX): colliders, rigidbodies, the character controller,
+// raycasts and overlap queries against collider boxes, and trigger enter/stay/exit messages.
+// Every collider is a box in its own transform's space (oriented by the transform, scaled by it);
+// the step runs on Engine.PhysicsStep, after FixedUpdate, like Unity's internal physics update.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public struct Bounds
+	{
+		private Vector3 m_Center;
+		private Vector3 m_Extents;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			m_Center = center;
+			m_Extents = size * 0.5f;
+		}
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
+		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
+		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
+		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+
+		public void SetMinMax(Vector3 min, Vector3 max)
+		{
+			m_Extents = (max - min) * 0.5f;
+			m_Center = min + m_Extents;
+		}
+
+		public void Encapsulate(Vector3 point)
+		{
+			SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
+		}
+
+		public void Encapsulate(Bounds bounds)
+		{
+			Encapsulate(bounds.min);
+			Encapsulate(bounds.max);
+		}
+
+		public void Expand(float amount)
+		{
+			amount *= 0.5f;
+			m_Extents += new Vector3(amount, amount, amount);
+		}
+
+		public bool Contains(Vector3 point)
+		{
+			Vector3 a = min, b = max;
+			return point.x >= a.x && point.x <= b.x && point.y >= a.y && point.y <= b.y && point.z >= a.z && point.z <= b.z;
+		}
+
+		public bool Intersects(Bounds bounds)
+		{
+			Vector3 a = min, b = max, c = bounds.min, d = bounds.max;
+			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
+		}
+
+		public Vector3 ClosestPoint(Vector3 point)
+		{
+			Vector3 a = min, b = max;
+			return new Vector3(Mathf.Clamp(point.x, a.x, b.x), Mathf.Clamp(point.y, a.y, b.y), Mathf.Clamp(point.z, a.z, b.z));
+		}
+
+		public float SqrDistance(Vector3 point)
+		{
+			return (ClosestPoint(point) - point).sqrMagnitude;
+		}
+
+		public bool IntersectRay(Ray ray)
+		{
+			float distance;
+			return IntersectRay(ray, out distance);
+		}
+
+		public bool IntersectRay(Ray ray, out float distance)
+		{
+			int axis;
+			float tExit;
+			bool inside;
+			if (!Physics.Slab(ray.origin, ray.direction, min, max, out distance, out tExit, out axis, out inside))
+				return false;
+			if (inside) distance = 0f;
+			return tExit >= 0f;
+		}
+
+		public override string ToString()
+		{
+			return "Center: " + m_Center + ", Extents: " + m_Extents;
+		}
+	}
+
+	public struct Ray
+	{
+		private Vector3 m_Origin;
+		private Vector3 m_Direction;
+
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+			m_Origin = origin;
+			m_Direction = direction.normalized;
+		}
+
+		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
+		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
+
+		public Vector3 GetPoint(float distance)
+		{
+			return m_Origin + m_Direction * distance;
+		}
+	}
+
+	public struct RaycastHit
+	{
+		internal Collider m_Collider;
+		private Vector3 m_Point;
+		private Vector3 m_Normal;
+		private float m_Distance;
+
+		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
+		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public Collider collider { get { return m_Collider; } }
+		public Transform transform
+		{
+			get
+			{
+				if (m_Collider == null) return null;
+				Rigidbody body = m_Collider.attachedRigidbody;
+				return body != null ? body.transform : m_Collider.transform;
+			}
+		}
+		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
+	}
+
+	public struct LayerMask
+	{
+		private int m_Mask;
+
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
+	}
+
+	[Flags]
+	public enum CollisionFlags
+	{
+		None = 0,
+		Sides = 1,
+		Above = 2,
+		Below = 4,
+		CollidedSides = 1,
+		CollidedAbove = 2,
+		CollidedBelow = 4
+	}
+
+	public enum QueryTriggerInteraction
+	{
+		UseGlobal = 0,
+		Ignore = 1,
+		Collide = 2
+	}
+
+	public enum RigidbodyConstraints
+	{
+		None = 0,
+		FreezePositionX = 2,
+		FreezePositionY = 4,
+		FreezePositionZ = 8,
+		FreezeRotationX = 16,
+		FreezeRotationY = 32,
+		FreezeRotationZ = 64,
+		FreezePosition = 14,
+		FreezeRotation = 112,
+		FreezeAll = 126
+	}
+
+	public class Collider : Component
+	{
+		private bool m_Enabled = true;
+		private bool m_IsTrigger;
+
+		public Collider()
+		{
+			Physics.Register(this);
+		}
+
+		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
+
+		// A collider belongs to the first Rigidbody on its object or above it, as in Unity.
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				Transform t = transform;
+				while (t != null)
+				{
+					Rigidbody body = t.GetComponent<Rigidbody>();
+					if (body != null) return body;
+					t = t.parent;
+				}
+				return null;
+			}
+		}
+
+		public Bounds bounds
+		{
+			get
+			{
+				Physics.Box box = Physics.WorldBox(this);
+				return new Bounds(box.center, box.aabbExtents * 2f);
+			}
+		}
+
+		public Vector3 ClosestPointOnBounds(Vector3 position)
+		{
+			return bounds.ClosestPoint(position);
+		}
+
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Physics.RaycastOne(this, ray.origin, ray.direction, maxDistance, out hitInfo);
+		}
+
+		// The collider's box in the space of its own transform.
+		internal virtual void GetLocalBox(out Vector3 center, out Vector3 size)
+		{
+			center = Vector3.zero;
+			size = Vector3.one;
+		}
+	}
+
+	public class BoxCollider : Collider
+	{
+		private Vector3 m_Center = Vector3.zero;
+		private Vector3 m_Size = Vector3.one;
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+
+		internal override void GetLocalBox(out Vector3 center, out Vector3 size)
+		{
+			center = m_Center;
+			size = m_Size;
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		private bool m_IsKinematic;
+		private bool m_UseGravity = true;
+		private bool m_DetectCollisions = true;
+		private Vector3 m_Velocity;
+		private Vector3 m_AngularVelocity;
+		private float m_Mass = 1f;
+		private float m_Drag;
+		private float m_AngularDrag = 0.05f;
+		private RigidbodyConstraints m_Constraints;
+		internal bool m_HasMove;
+		internal Vector3 m_MoveTarget;
+
+		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
+		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
+		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
+		public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
+		public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
+		public float mass { get { return m_Mass; } set { m_Mass = value; } }
+		public float drag { get { return m_Drag; } set { m_Drag = value; } }
+		public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }
+		public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
+
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+
+		// The body reaches the position at the next physics step, as with Unity's MovePosition.
+		public void MovePosition(Vector3 position)
+		{
+			m_MoveTarget = position;
+			m_HasMove = true;
+			Physics.RegisterMove(this);
+		}
+
+		public void MoveRotation(Quaternion rot)
+		{
+			transform.rotation = rot;
+		}
+
+		public void Sleep() { }
+		public void WakeUp() { }
+	}
+
+	public class CharacterController : Collider
+	{
+		private Vector3 m_Center = Vector3.zero;
+		private float m_Height = 2f;
+		private float m_Radius = 0.5f;
+		private float m_SkinWidth = 0.08f;
+		private float m_StepOffset = 0.3f;
+		private float m_SlopeLimit = 45f;
+		private bool m_DetectCollisions = true;
+		private bool m_IsGrounded;
+		private Vector3 m_Velocity;
+		private CollisionFlags m_CollisionFlags;
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+		public float height { get { return m_Height; } set { m_Height = value; } }
+		public float radius { get { return m_Radius; } set { m_Radius = value; } }
+		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
+		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
+		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
+		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
+		public bool isGrounded { get { return m_IsGrounded; } }
+		public Vector3 velocity { get { return m_Velocity; } }
+		public CollisionFlags collisionFlags { get { return m_CollisionFlags; } }
+
+		internal override void GetLocalBox(out Vector3 center, out Vector3 size)
+		{
+			center = m_Center;
+			float d = m_Radius * 2f;
+			size = new Vector3(d, Math.Max(m_Height, d), d);
+		}
+
+		// Moves the transform by motion; the controller stands on non-trigger colliders below it
+		// (climbing steps up to stepOffset and slopes up to slopeLimit) and stops at walls.
+		public CollisionFlags Move(Vector3 motion)
+		{
+			m_CollisionFlags = CollisionFlags.None;
+			if (!enabled || !gameObject.activeInHierarchy)
+				return m_CollisionFlags;
+			Transform t = transform;
+			Vector3 start = t.position;
+			Vector3 pos = Physics.MoveController(this, start, motion, out m_CollisionFlags);
+			t.position = pos;
+			m_IsGrounded = (m_CollisionFlags & CollisionFlags.Below) != 0;
+			float dt = Time.deltaTime;
+			m_Velocity = dt > 0f ? (pos - start) / dt : Vector3.zero;
+			return m_CollisionFlags;
+		}
+
+		public bool SimpleMove(Vector3 speed)
+		{
+			Vector3 motion = speed * Time.deltaTime + Physics.gravity * Time.deltaTime;
+			Move(motion);
+			return m_IsGrounded;
+		}
+	}
+
+	public static class Physics
+	{
+		public const int IgnoreRaycastLayer = 4;
+		public const int DefaultRaycastLayers = -5;
+		public const int AllLayers = -1;
+
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		public static bool queriesHitTriggers = true;
+
+		private static readonly List<Collider> s_Colliders = new List<Collider>();
+		private static readonly List<Rigidbody> s_Moves = new List<Rigidbody>();
+		private static readonly bool[] s_IgnoreLayers = new bool[32 * 32];
+		private static List<Pair> s_Pairs = new List<Pair>();
+		private static bool s_Hooked;
+
+		internal struct Box
+		{
+			public Vector3 center;
+			public Vector3 ax, ay, az;      // half-extent vectors in world space
+			public Vector3 aabbExtents;
+		}
+
+		private struct Pair
+		{
+			public Collider a;
+			public Collider b;
+		}
+
+		internal static void Register(Collider c)
+		{
+			Hook();
+			s_Colliders.Add(c);
+		}
+
+		internal static void RegisterMove(Rigidbody body)
+		{
+			Hook();
+			if (!s_Moves.Contains(body)) s_Moves.Add(body);
+		}
+
+		private static void Hook()
+		{
+			if (s_Hooked) return;
+			s_Hooked = true;
+			Engine.PhysicsStep += Simulate;
+		}
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+		{
+			s_IgnoreLayers[layer1 * 32 + layer2] = ignore;
+			s_IgnoreLayers[layer2 * 32 + layer1] = ignore;
+		}
+
+		public static void IgnoreLayerCollision(int layer1, int layer2)
+		{
+			IgnoreLayerCollision(layer1, layer2, true);
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+		{
+			return s_IgnoreLayers[layer1 * 32 + layer2];
+		}
+
+		// ---- queries ----
+
+		public static bool Raycast(Vector3 origin, Vector3 direction)
+		{
+			RaycastHit hit;
+			return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
+		{
+			RaycastHit hit;
+			return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
+		{
+			RaycastHit hit;
+			return Raycast(origin, direction, out hit, maxDistance, layerMask);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+		{
+			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			return Raycast(origin, direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+		{
+			hitInfo = new RaycastHit();
+			bool found = false;
+			Vector3 dir = direction.normalized;
+			if (dir.sqrMagnitude == 0f) return false;
+			bool triggers = HitsTriggers(queryTriggerInteraction);
+			List<Collider> list = Live();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Collider c = list[i];
+				if (!InMask(c, layerMask) || (c.isTrigger && !triggers)) continue;
+				RaycastHit hit;
+				if (RaycastOne(c, origin, dir, maxDistance, out hit) && (!found || hit.distance < hitInfo.distance))
+				{
+					hitInfo = hit;
+					found = true;
+				}
+			}
+			return found;
+		}
+
+		public static bool Raycast(Ray ray)
+		{
+			return Raycast(ray.origin, ray.direction);
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			return Raycast(ray.origin, ray.direction, out hitInfo);
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+		}
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction)
+		{
+			return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
+		}
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
+		{
+			return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers);
+		}
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layermask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			Vector3 dir = direction.normalized;
+			if (dir.sqrMagnitude == 0f) return hits.ToArray();
+			bool triggers = HitsTriggers(QueryTriggerInteraction.UseGlobal);
+			List<Collider> list = Live();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Collider c = list[i];
+				if (!InMask(c, layermask) || (c.isTrigger && !triggers)) continue;
+				RaycastHit hit;
+				if (RaycastOne(c, origin, dir, maxDistance, out hit)) hits.Add(hit);
+			}
+			return hits.ToArray();
+		}
+
+		public static RaycastHit[] RaycastAll(Ray ray)
+		{
+			return RaycastAll(ray.origin, ray.direction);
+		}
+
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
+		{
+			return RaycastAll(ray.origin, ray.direction, maxDistance);
+		}
+
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+		{
+			return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
+		}
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			return OverlapSphere(position, radius, AllLayers);
+		}
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		{
+			List<Collider> result = new List<Collider>();
+			bool triggers = HitsTriggers(QueryTriggerInteraction.UseGlobal);
+			List<Collider> list = Live();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Collider c = list[i];
+				if (!InMask(c, layerMask) || (c.isTrigger && !triggers)) continue;
+				Box box = WorldBox(c);
+				if ((ClosestPoint(box, position) - position).sqrMagnitude <= radius * radius) result.Add(c);
+			}
+			return result.ToArray();
+		}
+
+		public static bool CheckSphere(Vector3 position, float radius)
+		{
+			return OverlapSphere(position, radius).Length > 0;
+		}
+
+		public static bool CheckSphere(Vector3 position, float radius, int layerMask)
+		{
+			return OverlapSphere(position, radius, layerMask).Length > 0;
+		}
+
+		// ---- geometry ----
+
+		private static bool HitsTriggers(QueryTriggerInteraction q)
+		{
+			if (q == QueryTriggerInteraction.Ignore) return false;
+			if (q == QueryTriggerInteraction.Collide) return true;
+			return queriesHitTriggers;
+		}
+
+		private static bool InMask(Collider c, int layerMask)
+		{
+			int layer = c.gameObject.layer;
+			return (layerMask & (1 << layer)) != 0;
+		}
+
+		internal static bool IsLive(Collider c)
+		{
+			return c != null && c.enabled && c.gameObject.activeInHierarchy;
+		}
+
+		// The enabled colliders on active objects, in the order they were made; destroyed ones leave the list.
+		private static List<Collider> Live()
+		{
+			List<Collider> live = new List<Collider>();
+			for (int i = s_Colliders.Count - 1; i >= 0; i--)
+			{
+				if (s_Colliders[i] == null) s_Colliders.RemoveAt(i);
+			}
+			for (int i = 0; i < s_Colliders.Count; i++)
+			{
+				if (IsLive(s_Colliders[i])) live.Add(s_Colliders[i]);
+			}
+			return live;
+		}
+
+		internal static Box WorldBox(Collider c)
+		{
+			Vector3 center, size;
+			c.GetLocalBox(out center, out size);
+			Transform t = c.transform;
+			Vector3 e = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f;
+			Box box = new Box();
+			box.center = t.TransformPoint(center);
+			box.ax = t.TransformPoint(center + new Vector3(e.x, 0f, 0f)) - box.center;
+			box.ay = t.TransformPoint(center + new Vector3(0f, e.y, 0f)) - box.center;
+			box.az = t.TransformPoint(center + new Vector3(0f, 0f, e.z)) - box.center;
+			box.aabbExtents = new Vector3(
+				Math.Abs(box.ax.x) + Math.Abs(box.ay.x) + Math.Abs(box.az.x),
+				Math.Abs(box.ax.y) + Math.Abs(box.ay.y) + Math.Abs(box.az.y),
+				Math.Abs(box.ax.z) + Math.Abs(box.ay.z) + Math.Abs(box.az.z));
+			return box;
+		}
+
+		// Box coordinates of a world point: how many half extents along each box axis.
+		private static Vector3 ToBox(Box box, Vector3 p)
+		{
+			Vector3 d = p - box.center;
+			return new Vector3(Coord(d, box.ax), Coord(d, box.ay), Coord(d, box.az));
+		}
+
+		private static float Coord(Vector3 d, Vector3 axis)
+		{
+			float sq = axis.sqrMagnitude;
+			return sq > 0f ? Vector3.Dot(d, axis) / sq : 0f;
+		}
+
+		private static Vector3 ClosestPoint(Box box, Vector3 p)
+		{
+			Vector3 d = p - box.center;
+			Vector3 q = box.center;
+			q += ClampOnAxis(d, box.ax);
+			q += ClampOnAxis(d, box.ay);
+			q += ClampOnAxis(d, box.az);
+			return q;
+		}
+
+		private static Vector3 ClampOnAxis(Vector3 d, Vector3 axis)
+		{
+			float sq = axis.sqrMagnitude;
+			if (sq == 0f) return Vector3.zero;
+			float k = Mathf.Clamp(Vector3.Dot(d, axis) / sq, -1f, 1f);
+			return axis * k;
+		}
+
+		// Slab test of the line origin + t*dir against the box [min, max]: tEnter/tExit along the
+		// line, the axis of the entry face, and whether the origin lies strictly inside.
+		internal static bool Slab(Vector3 origin, Vector3 dir, Vector3 min, Vector3 max, out float tEnter, out float tExit, out int axis, out bool inside)
+		{
+			tEnter = float.NegativeInfinity;
+			tExit = float.PositiveInfinity;
+			axis = -1;
+			inside = true;
+			for (int i = 0; i < 3; i++)
+			{
+				float o = origin[i], d = dir[i], lo = min[i], hi = max[i];
+				if (!(o > lo && o < hi)) inside = false;
+				if (Math.Abs(d) < 1e-12f)
+				{
+					if (o < lo || o > hi) return false;
+					continue;
+				}
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+				if (t1 > tEnter) { tEnter = t1; axis = i; }
+				if (t2 < tExit) tExit = t2;
+				if (tEnter > tExit) return false;
+			}
+			return true;
+		}
+
+		// One collider against a ray; dir is normalised. A ray that starts inside the box misses it,
+		// as in Unity.
+		internal static bool RaycastOne(Collider c, Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			Box box = WorldBox(c);
+			// In box coordinates the box is [-1, 1] on each axis and t stays the world distance.
+			Vector3 o = ToBox(box, origin);
+			Vector3 d = ToBox(box, origin + dir) - o;
+			float tEnter, tExit;
+			int axis;
+			bool inside;
+			Vector3 one = Vector3.one;
+			if (!Slab(o, d, -one, one, out tEnter, out tExit, out axis, out inside)) return false;
+			if (inside || axis < 0 || tEnter < 0f || tEnter > maxDistance) return false;
+			Vector3 n = axis == 0 ? box.ax : (axis == 1 ? box.ay : box.az);
+			if (Vector3.Dot(n, dir) > 0f) n = -n;
+			hit.m_Collider = c;
+			hit.distance = tEnter;
+			hit.point = origin + dir * tEnter;
+			hit.normal = n.normalized;
+			return true;
+		}
+
+		private static Vector3 Axis(Box box, int i)
+		{
+			return i == 0 ? box.ax : (i == 1 ? box.ay : box.az);
+		}
+
+		private static float Radius(Box box, Vector3 l)
+		{
+			return Math.Abs(Vector3.Dot(box.ax, l)) + Math.Abs(Vector3.Dot(box.ay, l)) + Math.Abs(Vector3.Dot(box.az, l));
+		}
+
+		// Separating axis test of two oriented boxes (strict: touching faces do not overlap).
+		private static bool Overlap(Box a, Box b)
+		{
+			Vector3 d = b.center - a.center;
+			for (int k = 0; k < 3; k++)
+			{
+				if (Math.Abs(d[k]) >= a.aabbExtents[k] + b.aabbExtents[k]) return false;
+			}
+			for (int i = 0; i < 3; i++)
+			{
+				if (!OverlapOn(a, b, d, Axis(a, i))) return false;
+				if (!OverlapOn(a, b, d, Axis(b, i))) return false;
+			}
+			for (int i = 0; i < 3; i++)
+			{
+				for (int j = 0; j < 3; j++)
+				{
+					Vector3 l = Vector3.Cross(Axis(a, i), Axis(b, j));
+					if (l.sqrMagnitude < 1e-10f) continue;
+					if (!OverlapOn(a, b, d, l)) return false;
+				}
+			}
+			return true;
+		}
+
+		private static bool OverlapOn(Box a, Box b, Vector3 d, Vector3 l)
+		{
+			if (l.sqrMagnitude < 1e-12f) return true;
+			return Math.Abs(Vector3.Dot(d, l)) < Radius(a, l) + Radius(b, l);
+		}
+
+		// ---- character controller ----
+
+		internal static Vector3 MoveController(CharacterController cc, Vector3 start, Vector3 motion, out CollisionFlags flags)
+		{
+			flags = CollisionFlags.None;
+			Box box = WorldBox(cc);
+			float half = box.aabbExtents.y;
+			float skin = cc.skinWidth;
+			float radius = Math.Max(box.aabbExtents.x, box.aabbExtents.z);
+			Vector3 centerOffset = box.center - start;
+			List<Collider> solids = new List<Collider>();
+			List<Collider> list = Live();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Collider c = list[i];
+				if (c == cc || c.isTrigger || !cc.detectCollisions) continue;
+				if (Under(c.transform, cc.transform)) continue;
+				if (s_IgnoreLayers[cc.gameObject.layer * 32 + c.gameObject.layer]) continue;
+				solids.Add(c);
+			}
+
+			Vector3 pos = start;
+			// Sideways: rays at step height and at the centre stop the move at walls; surfaces
+			// flatter than the slope limit are walked on instead.
+			Vector3 side = new Vector3(motion.x, 0f, motion.z);
+			float sideLen = side.magnitude;
+			if (sideLen > 0f && solids.Count > 0)
+			{
+				Vector3 dir = side / sideLen;
+				float bottom = box.center.y - half;
+				float allowed = sideLen;
+				float[] heights = { Math.Min(bottom + cc.stepOffset, box.center.y), box.center.y };
+				for (int h = 0; h < heights.Length; h++)
+				{
+					Vector3 origin = new Vector3(box.center.x, heights[h], box.center.z);
+					for (int i = 0; i < solids.Count; i++)
+					{
+						RaycastHit hit;
+						if (!RaycastOne(solids[i], origin, dir, sideLen + radius + skin, out hit)) continue;
+						if (Vector3.Angle(hit.normal, Vector3.up) <= cc.slopeLimit) continue;
+						float d = Math.Max(0f, hit.distance - radius - skin);
+						if (d < allowed)
+						{
+							allowed = d;
+							flags |= CollisionFlags.Sides;
+						}
+					}
+				}
+				pos += dir * allowed;
+			}
+			else
+			{
+				pos += side;
+			}
+
+			// Up and down: the feet rest skinWidth above the highest surface under the centre,
+			// looking from step height down to where the move ends.
+			float targetBottom = start.y + centerOffset.y - half + motion.y;
+			Vector3 feet = new Vector3(pos.x + centerOffset.x, start.y + centerOffset.y - half, pos.z + centerOffset.z);
+			if (motion.y > 0f)
+			{
+				Vector3 head = feet + new Vector3(0f, half * 2f, 0f);
+				float allowedUp = motion.y;
+				for (int i = 0; i < solids.Count; i++)
+				{
+					RaycastHit hit;
+					if (RaycastOne(solids[i], head, Vector3.up, motion.y + skin, out hit))
+					{
+						float d = Math.Max(0f, hit.distance - skin);
+						if (d < allowedUp) { allowedUp = d; flags |= CollisionFlags.Above; }
+					}
+				}
+				targetBottom = feet.y + allowedUp;
+			}
+			float lift = cc.stepOffset;
+			Vector3 probe = feet + new Vector3(0f, lift, 0f);
+			float reach = lift + Math.Max(0f, feet.y - targetBottom) + skin;
+			float best = float.PositiveInfinity;
+			for (int i = 0; i < solids.Count; i++)
+			{
+				RaycastHit hit;
+				if (RaycastOne(solids[i], probe, Vector3.down, reach, out hit) && hit.distance < best)
+					best = hit.distance;
+			}
+			float finalBottom = targetBottom;
+			if (best < float.PositiveInfinity)
+			{
+				float ground = probe.y - best;
+				if (finalBottom <= ground + skin)
+				{
+					finalBottom = ground + skin;
+					flags |= CollisionFlags.Below;
+				}
+			}
+			pos.y = finalBottom - centerOffset.y + half;
+			return pos;
+		}
+
+		private static bool Under(Transform t, Transform root)
+		{
+			for (; t != null; t = t.parent)
+			{
+				if (t == root) return true;
+			}
+			return false;
+		}
+
+		// ---- the step ----
+
+		private static void Simulate()
+		{
+			for (int i = 0; i < s_Moves.Count; i++)
+			{
+				Rigidbody body = s_Moves[i];
+				if (body != null && body.m_HasMove)
+				{
+					body.m_HasMove = false;
+					body.transform.position = body.m_MoveTarget;
+				}
+			}
+			s_Moves.Clear();
+			Triggers();
+		}
+
+		// The body a collider moves with: its Rigidbody, or the controller itself.
+		private static Component Body(Collider c)
+		{
+			Rigidbody body = c.attachedRigidbody;
+			if (body != null) return body;
+			if (c is CharacterController) return c;
+			return null;
+		}
+
+		private static void Triggers()
+		{
+			List<Collider> live = Live();
+			int n = live.Count;
+			Box[] boxes = new Box[n];
+			Component[] bodies = new Component[n];
+			for (int i = 0; i < n; i++)
+			{
+				boxes[i] = WorldBox(live[i]);
+				bodies[i] = Body(live[i]);
+			}
+			List<Pair> now = new List<Pair>();
+			for (int i = 0; i < n; i++)
+			{
+				for (int j = i + 1; j < n; j++)
+				{
+					Collider a = live[i], b = live[j];
+					if (!a.isTrigger && !b.isTrigger) continue;
+					if (bodies[i] == null && bodies[j] == null) continue;
+					if (bodies[i] != null && bodies[i] == bodies[j]) continue;
+					if (s_IgnoreLayers[a.gameObject.layer * 32 + b.gameObject.layer]) continue;
+					if (!Overlap(boxes[i], boxes[j])) continue;
+					Pair p = new Pair();
+					p.a = a;
+					p.b = b;
+					now.Add(p);
+				}
+			}
+			List<Pair> before = s_Pairs;
+			s_Pairs = now;
+			for (int i = 0; i < now.Count; i++)
+			{
+				Pair p = now[i];
+				if (!IsLive(p.a) || !IsLive(p.b)) continue;
+				bool stay = IndexOf(before, p) >= 0;
+				Send(p.a, p.b, stay ? "OnTriggerStay" : "OnTriggerEnter");
+			}
+			for (int i = 0; i < before.Count; i++)
+			{
+				Pair p = before[i];
+				if (IndexOf(now, p) >= 0) continue;
+				// Like Unity, a collider that was disabled, deactivated or destroyed gets no exit.
+				if (!IsLive(p.a) || !IsLive(p.b)) continue;
+				Send(p.a, p.b, "OnTriggerExit");
+			}
+		}
+
+		private static int IndexOf(List<Pair> list, Pair p)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if ((object)list[i].a == (object)p.a && (object)list[i].b == (object)p.b) return i;
+			}
+			return -1;
+		}
+
+		private static void Send(Collider a, Collider b, string message)
+		{
+			SendTo(a, b, message);
+			if (IsLive(a) && IsLive(b)) SendTo(b, a, message);
+		}
+
+		// The message goes to the scripts on the collider's object and on its rigidbody's object.
+		private static void SendTo(Collider self, Collider other, string message)
+		{
+			GameObject go = self.gameObject;
+			Rigidbody body = self.attachedRigidbody;
+			GameObject bodyGo = body != null ? body.gameObject : null;
+			Deliver(go, other, message);
+			if (bodyGo != null && bodyGo != go) Deliver(bodyGo, other, message);
+		}
+
+		private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+
+		internal static void Deliver(GameObject go, object arg, string message)
+		{
+			if (go == null || !go.activeInHierarchy) return;
+			MonoBehaviour[] scripts = go.GetComponents<MonoBehaviour>();
+			for (int i = 0; i < scripts.Length; i++)
+			{
+				MonoBehaviour script = scripts[i];
+				if (script == null) continue;
+				MethodInfo m = FindMessage(script.GetType(), message, arg.GetType());
+				if (m == null) continue;
+				try
+				{
+					m.Invoke(script, m.GetParameters().Length == 1 ? new object[] { arg } : null);
+				}
+				catch (TargetInvocationException e)
+				{
+					Debug.LogError(e.InnerException);
+				}
+				if (!go.activeInHierarchy) return;
+			}
+		}
+
+		internal static MethodInfo FindMessage(Type type, string name, Type argType)
+		{
+			string key = type.FullName + ":" + name + ":" + argType.Name;
+			MethodInfo found;
+			if (s_Methods.TryGetValue(key, out found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				MethodInfo[] methods = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				for (int i = 0; i < methods.Length && found == null; i++)
+				{
+					if (methods[i].Name != name) continue;
+					ParameterInfo[] ps = methods[i].GetParameters();
+					if (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType)) found = methods[i];
+					else if (ps.Length == 0) found = methods[i];
+				}
+				if (found != null) break;
+			}
+			s_Methods[key] = found;
+			return found;
+		}
+	}
+}
