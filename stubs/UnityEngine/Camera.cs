@@ -110,7 +110,7 @@ namespace UnityEngine
 			for (int i = 0; i < s_Cameras.Count; i++)
 			{
 				Camera c = s_Cameras[i];
-				if (c.enabled && c.gameObject.activeInHierarchy) live.Add(c);
+				if (c.enabled && !c.gameObject.m_Template && c.gameObject.activeInHierarchy) live.Add(c);
 			}
 			return live;
 		}

@@ -17,6 +17,9 @@ namespace UnityEngine
 		/// <summary>Raised once a fixed step, after FixedUpdate (triggers are raised from here).</summary>
 		public static event Action PhysicsStep;
 
+		/// <summary>Raised once a frame after Update, coroutines and Invoke, before LateUpdate: Animator and Animation advance here.</summary>
+		internal static event Action AnimationStep;
+
 		/// <summary>Host name -> address used by web requests (e.g. a fixed server name -> 127.0.0.1).</summary>
 		public static Dictionary<string, string> HostMap = new Dictionary<string, string>();
 
@@ -122,6 +125,7 @@ namespace UnityEngine
 			CallAll("Update");
 			ResumeCoroutines(WaitFrame);
 			RunInvokes();
+			if (AnimationStep != null) AnimationStep();
 			CallAll("LateUpdate");
 			ResumeCoroutines(WaitEndOfFrame);
 			ProcessDestroys();

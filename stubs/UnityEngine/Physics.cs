@@ -580,7 +580,8 @@ namespace UnityEngine
 
 		internal static bool IsLive(Collider c)
 		{
-			return c != null && c.enabled && c.gameObject.activeInHierarchy;
+			// a loaded prefab (template) is not in the scene
+			return c != null && c.enabled && !c.gameObject.m_Template && c.gameObject.activeInHierarchy;
 		}
 
 		// The enabled colliders on active objects, in the order they were made; destroyed ones leave the list.
