@@ -46,6 +46,9 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
+		/// <summary>Network state the game sees (a setting; online by default).</summary>
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }

@@ -85,7 +85,7 @@ namespace UnityEngine
 			}
 		}
 
-		static Vector2 SwipeStart() { return new Vector2(sMousePosition.x, sMousePosition.y); }
+		static Vector2 SwipeStart() { return new Vector2(Screen.width / 2, Screen.height / 2); }
 
 		internal static void BeginFrame()
 		{
