@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: the host and the tests run frames of a fixed step through
 // Engine. Per frame: input, Start of new behaviours, fixed steps (FixedUpdate, PhysicsStep,
-// WaitForFixedUpdate), UI clicks, Update, coroutines, Invoke, LateUpdate, WaitForEndOfFrame,
+// WaitForFixedUpdate), UI clicks, Update, coroutines, Invoke, LateUpdate, OnGUI, WaitForEndOfFrame,
 // then the objects given to Destroy are destroyed.
 using System;
 using System.Collections;
@@ -123,6 +123,7 @@ namespace UnityEngine
 			ResumeCoroutines(WaitFrame);
 			RunInvokes();
 			CallAll("LateUpdate");
+			CallAll("OnGUI");
 			ResumeCoroutines(WaitEndOfFrame);
 			ProcessDestroys();
 			Compact();

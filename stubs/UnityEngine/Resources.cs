@@ -40,18 +40,28 @@ namespace UnityEngine
 			{
 				if (File.Exists(basePath + ".prefab"))
 				{
-					GameObject go = ViewLoader.Load(basePath + ".prefab", Path.GetFileName(path));
+					Object cached;
+					GameObject go;
+					if (sCache.TryGetValue("prefab|" + path, out cached) && cached) go = (GameObject)cached;
+					else
+					{
+						go = ViewLoader.Load(basePath + ".prefab", Path.GetFileName(path));
+						sCache["prefab|" + path] = go;
+					}
 					if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
 					return go;
 				}
 			}
 			if (wantsAny || type == typeof(TextAsset))
 			{
+				Object cached;
+				if (sCache.TryGetValue("text|" + path, out cached) && cached) return cached;
 				foreach (string ext in kTextExtensions)
 				{
 					if (!File.Exists(basePath + ext)) continue;
 					TextAsset t = new TextAsset(File.ReadAllBytes(basePath + ext));
 					t.name = Path.GetFileName(path);
+					sCache["text|" + path] = t;
 					return t;
 				}
 			}
