@@ -4,7 +4,6 @@
 // the step runs on Engine.PhysicsStep, after FixedUpdate, like Unity's internal physics update.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -678,8 +677,12 @@ namespace UnityEngine
 		// as in Unity.
 		internal static bool RaycastOne(Collider c, Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit)
 		{
+			return RaycastBox(c, WorldBox(c), origin, dir, maxDistance, out hit);
+		}
+
+		private static bool RaycastBox(Collider c, Box box, Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit)
+		{
 			hit = new RaycastHit();
-			Box box = WorldBox(c);
 			// In box coordinates the box is [-1, 1] on each axis and t stays the world distance.
 			Vector3 o = ToBox(box, origin);
 			Vector3 d = ToBox(box, origin + dir) - o;
@@ -749,15 +752,25 @@ namespace UnityEngine
 			float skin = cc.skinWidth;
 			float radius = Math.Max(box.aabbExtents.x, box.aabbExtents.z);
 			Vector3 centerOffset = box.center - start;
+			// the solids near the move: non-trigger colliders other than the controller's own
+			float reachOut = Math.Abs(motion.x) + Math.Abs(motion.z) + radius + skin + 0.01f;
+			float reachUp = Math.Abs(motion.y) + cc.stepOffset + skin + 0.01f;
+			Vector3 sweepMin = box.center - box.aabbExtents - new Vector3(reachOut, reachUp, reachOut);
+			Vector3 sweepMax = box.center + box.aabbExtents + new Vector3(reachOut, reachUp, reachOut);
 			List<Collider> solids = new List<Collider>();
-			List<Collider> list = Live();
+			List<Box> solidBoxes = new List<Box>();
+			List<Collider> list = cc.detectCollisions ? Live() : new List<Collider>();
 			for (int i = 0; i < list.Count; i++)
 			{
 				Collider c = list[i];
-				if (c == cc || c.isTrigger || !cc.detectCollisions) continue;
-				if (Under(c.transform, cc.transform)) continue;
+				if (c == cc || c.isTrigger) continue;
 				if (s_IgnoreLayers[cc.gameObject.layer * 32 + c.gameObject.layer]) continue;
+				Box b = WorldBox(c);
+				Vector3 lo = b.center - b.aabbExtents, hi = b.center + b.aabbExtents;
+				if (lo.x > sweepMax.x || hi.x < sweepMin.x || lo.y > sweepMax.y || hi.y < sweepMin.y || lo.z > sweepMax.z || hi.z < sweepMin.z) continue;
+				if (Under(c.transform, cc.transform)) continue;
 				solids.Add(c);
+				solidBoxes.Add(b);
 			}
 
 			Vector3 pos = start;
@@ -777,7 +790,7 @@ namespace UnityEngine
 					for (int i = 0; i < solids.Count; i++)
 					{
 						RaycastHit hit;
-						if (!RaycastOne(solids[i], origin, dir, sideLen + radius + skin, out hit)) continue;
+						if (!RaycastBox(solids[i], solidBoxes[i], origin, dir, sideLen + radius + skin, out hit)) continue;
 						if (Vector3.Angle(hit.normal, Vector3.up) <= cc.slopeLimit) continue;
 						float d = Math.Max(0f, hit.distance - radius - skin);
 						if (d < allowed)
@@ -805,7 +818,7 @@ namespace UnityEngine
 				for (int i = 0; i < solids.Count; i++)
 				{
 					RaycastHit hit;
-					if (RaycastOne(solids[i], head, Vector3.up, motion.y + skin, out hit))
+					if (RaycastBox(solids[i], solidBoxes[i], head, Vector3.up, motion.y + skin, out hit))
 					{
 						float d = Math.Max(0f, hit.distance - skin);
 						if (d < allowedUp) { allowedUp = d; flags |= CollisionFlags.Above; }
@@ -820,7 +833,7 @@ namespace UnityEngine
 			for (int i = 0; i < solids.Count; i++)
 			{
 				RaycastHit hit;
-				if (RaycastOne(solids[i], probe, Vector3.down, reach, out hit) && hit.distance < best)
+				if (RaycastBox(solids[i], solidBoxes[i], probe, Vector3.down, reach, out hit) && hit.distance < best)
 					best = hit.distance;
 			}
 			float finalBottom = targetBottom;
@@ -872,31 +885,37 @@ namespace UnityEngine
 			return null;
 		}
 
+		// Pairs of a collider that moves with a body and any other collider, one of them a trigger.
 		private static void Triggers()
 		{
 			List<Collider> live = Live();
 			int n = live.Count;
-			Box[] boxes = new Box[n];
 			Component[] bodies = new Component[n];
+			Box[] boxes = new Box[n];
+			bool[] boxed = new bool[n];
+			List<int> moving = new List<int>();
 			for (int i = 0; i < n; i++)
 			{
-				boxes[i] = WorldBox(live[i]);
 				bodies[i] = Body(live[i]);
+				if (bodies[i] != null) moving.Add(i);
 			}
 			List<Pair> now = new List<Pair>();
-			for (int i = 0; i < n; i++)
+			for (int m = 0; m < moving.Count; m++)
 			{
-				for (int j = i + 1; j < n; j++)
+				int i = moving[m];
+				for (int j = 0; j < n; j++)
 				{
+					if (j == i || (bodies[j] != null && j < i)) continue;
 					Collider a = live[i], b = live[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					if (bodies[i] == null && bodies[j] == null) continue;
-					if (bodies[i] != null && bodies[i] == bodies[j]) continue;
+					if (bodies[j] != null && bodies[i] == bodies[j]) continue;
 					if (s_IgnoreLayers[a.gameObject.layer * 32 + b.gameObject.layer]) continue;
+					if (!boxed[i]) { boxes[i] = WorldBox(a); boxed[i] = true; }
+					if (!boxed[j]) { boxes[j] = WorldBox(b); boxed[j] = true; }
 					if (!Overlap(boxes[i], boxes[j])) continue;
 					Pair p = new Pair();
-					p.a = a;
-					p.b = b;
+					p.a = i < j ? a : b;
+					p.b = i < j ? b : a;
 					now.Add(p);
 				}
 			}
@@ -944,49 +963,17 @@ namespace UnityEngine
 			if (bodyGo != null && bodyGo != go) Deliver(bodyGo, other, message);
 		}
 
-		private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
-
-		internal static void Deliver(GameObject go, object arg, string message)
+		// To every script on the object, enabled or not, as Unity sends trigger messages.
+		private static void Deliver(GameObject go, Collider other, string message)
 		{
 			if (go == null || !go.activeInHierarchy) return;
 			MonoBehaviour[] scripts = go.GetComponents<MonoBehaviour>();
 			for (int i = 0; i < scripts.Length; i++)
 			{
-				MonoBehaviour script = scripts[i];
-				if (script == null) continue;
-				MethodInfo m = FindMessage(script.GetType(), message, arg.GetType());
-				if (m == null) continue;
-				try
-				{
-					m.Invoke(script, m.GetParameters().Length == 1 ? new object[] { arg } : null);
-				}
-				catch (TargetInvocationException e)
-				{
-					Debug.LogError(e.InnerException);
-				}
+				if (scripts[i] == null) continue;
+				Engine.CallMessage(scripts[i], message, other);
 				if (!go.activeInHierarchy) return;
 			}
-		}
-
-		internal static MethodInfo FindMessage(Type type, string name, Type argType)
-		{
-			string key = type.FullName + ":" + name + ":" + argType.Name;
-			MethodInfo found;
-			if (s_Methods.TryGetValue(key, out found)) return found;
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo[] methods = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				for (int i = 0; i < methods.Length && found == null; i++)
-				{
-					if (methods[i].Name != name) continue;
-					ParameterInfo[] ps = methods[i].GetParameters();
-					if (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType)) found = methods[i];
-					else if (ps.Length == 0) found = methods[i];
-				}
-				if (found != null) break;
-			}
-			s_Methods[key] = found;
-			return found;
 		}
 	}
 }
