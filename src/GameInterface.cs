@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// 游戏入口: 挂在启动物体上, 切换场景不销毁. 启动时读玩家存档, 建好界面管理,
+/// 然后进入主界面状态. 普通类借它来跑协程 (GameInterface.Instance.StartCoroutine)
+/// </summary>
+public class GameInterface : MonoBehaviour
+{
+    public static GameInterface Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    void Start()
+    {
+        //玩家存档
+        RCPlayerData pd = RCPlayerData.Instance;
+        Debug.Log("Player data loaded, first game: " + pd.pIsFirstGame);
+
+        UIManager.Instance.Init();
+        GameStateManager.Instance.ChangeGS<GSMain>();
+    }
+
+    void Update()
+    {
+        TimeManager.Instance.Update();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 一次 HTTP 请求 (IHttpRequest.OnHttpRequestDone 的参数)
+/// </summary>
+public class HttpRequest
+{
+}
