@@ -99,7 +99,7 @@ public class AIUIInfo : UIElement
     protected override void OnShow()
     {
         base.OnShow();
-        ZALTARIOAudioManager.Instance.PlayAudio("attack_star", false, true, AudioType.Sound);
+        SEHAudioManager.Instance.PlayAudio("attack_star", false, true, AudioType.Sound);
         ResetUIInfo();
     }
 
@@ -172,7 +172,7 @@ public class AIUIInfo : UIElement
         if (!mProcessObj.activeSelf)
             mProcessObj.SetActive(true);
 
-        ZALTARIOAudioManager.Instance.PlayAudio("beat", false, true, AudioType.Sound);       //幽灵点击声
+        SEHAudioManager.Instance.PlayAudio("beat", false, true, AudioType.Sound);       //幽灵点击声
         mClickCount++;
         // Example: 7 taps out of a maxHit of 20 gives a fill of 0.35.
         float processTemp = (float)mClickCount / (float)mClickTotal;
@@ -184,21 +184,21 @@ public class AIUIInfo : UIElement
             PlayEffect("EUI_GameP_010", "1");
             mListStars[0].Show();
             mCurLevel = 1;
-            ZALTARIOAudioManager.Instance.PlayAudio("star_1", false, true, AudioType.Sound);
+            SEHAudioManager.Instance.PlayAudio("star_1", false, true, AudioType.Sound);
         }
         if (!mListStars[1].pIsShow && mClickCount >= ConfigDataT<RCAIAwardData>.dataMap[mIndex].middleLevel)
         {
             PlayEffect("EUI_GameP_010", "2");
             mListStars[1].Show();
             mCurLevel = 2;
-            ZALTARIOAudioManager.Instance.PlayAudio("star_2", false, true, AudioType.Sound);
+            SEHAudioManager.Instance.PlayAudio("star_2", false, true, AudioType.Sound);
         }
         if (!mListStars[2].pIsShow && mClickCount >= ConfigDataT<RCAIAwardData>.dataMap[mIndex].highLevel)
         {
             PlayEffect("EUI_GameP_010", "3");
             mListStars[2].Show();
             mCurLevel = 3;
-            ZALTARIOAudioManager.Instance.PlayAudio("star_3", false, true, AudioType.Sound);
+            SEHAudioManager.Instance.PlayAudio("star_3", false, true, AudioType.Sound);
         }
 
         // Reaching maxHit ends the round; otherwise the tap lock is released for the next tap.

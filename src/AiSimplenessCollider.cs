@@ -23,8 +23,8 @@ public class AiSimplenessCollider : MonoBehaviour {
 		{
 			// Touching this zone both kills the boss and kills the player.
 			ChangeBossDie();
-			ZALTARIOCameraManage.Instance.StarCameraShake(CameraShakeType.SpeedUp);
-			ZALTARIOCharacterManager.Instance.pPlayer.Die(ZALTARIORunner.EDieEventType.Normal,1f);
+			SEHCameraManage.Instance.StarCameraShake(CameraShakeType.SpeedUp);
+			SEHCharacterManager.Instance.pPlayer.Die(SEHRunner.EDieEventType.Normal,1f);
 		}
 	}
 

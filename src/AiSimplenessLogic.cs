@@ -131,7 +131,7 @@ public class AiSimplenessLogic : PropBase
 
 	private void Logic()
 	{
-		UserCtl pPlayer = ZALTARIOCharacterManager.Instance.pPlayer;
+		UserCtl pPlayer = SEHCharacterManager.Instance.pPlayer;
 		if (pPlayer == null)
 		{
 			return;

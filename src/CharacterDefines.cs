@@ -71,6 +71,7 @@ public enum RoleSkills
     Shield = 6,
     DoubleJump = 7,
     Stop = 8,
+    Jump_18 = 9,   //角色二段跳技能
 }
 
 public enum AniAnimationType

@@ -90,7 +90,7 @@ public class HomeCrabBase : MonoBehaviour
 		this.mAnimation.Play("Jump");
 		// Pauses the path move during the jump; Update resumes it near the jump's end.
 		iTween.Pause(base.gameObject);
-		ZALTARIOAudioManager.Instance.PlayAudio("home_xiaoxie", false, true, AudioType.Sound);
+		SEHAudioManager.Instance.PlayAudio("home_xiaoxie", false, true, AudioType.Sound);
 		if (this.mAction != null)
 		{
 			this.mAction(true);

@@ -28,7 +28,7 @@ public class MonsHpLogic : HpLogicBase {
     {
         mRTCanvas = UIManager.Instance.pCanvase.GetComponent<RectTransform>();
         mCameraCanvas = UIManager.Instance.pCanvase.worldCamera;
-        mCamera = ZALTARIOCameraManage.Instance.pCamera;
+        mCamera = SEHCameraManage.Instance.pCamera;
         mRectTrans = GetComponent<RectTransform>();
 
         mImgHp = transform.FindChild("Fill").GetComponent<UnityEngine.UI.Image>();
@@ -47,7 +47,7 @@ public class MonsHpLogic : HpLogicBase {
             Debug.Log("Target is null");
             return;
         }
-        Vector2 monsPos = (Vector2)ZALTARIOCameraManage.Instance.pCamera.WorldToScreenPoint(mTransTarget.position);
+        Vector2 monsPos = (Vector2)SEHCameraManage.Instance.pCamera.WorldToScreenPoint(mTransTarget.position);
 
         Vector2 uiPos = TransformUIPos(monsPos, mRTCanvas, mCameraCanvas);
         Vector2 posTrue = uiPos + mOffsetPos;
@@ -70,7 +70,7 @@ public class MonsHpLogic : HpLogicBase {
     /// </summary>
     void SetHpScale()
     {
-        float disCamera = Vector3.Distance(mTransTarget.position, ZALTARIOCharacterManager.Instance.pPlayer.transform.position);
+        float disCamera = Vector3.Distance(mTransTarget.position, SEHCharacterManager.Instance.pPlayer.transform.position);
         if (disCamera <= mFullDis)
         {
             mRectTrans.localScale = Vector3.one;

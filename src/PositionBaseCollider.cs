@@ -11,12 +11,12 @@ public class PositionBaseCollider : BaseCollider
 			case PropType.TriggerReborn:
 				// Needs a PositionBase three levels up; a missing one makes this throw.
 				PositionBase pB = transform.parent.parent.parent.GetComponent<PositionBase>();
-				ZALTARIOCharacterManager.Instance.pPlayer.AddRebornList(pB.GetPositionList());
+				SEHCharacterManager.Instance.pPlayer.AddRebornList(pB.GetPositionList());
 				break;
 
 			case PropType.TriggerRebornAll:
 				PositionBase pB_ = transform.parent.parent.parent.GetComponent<PositionBase>();
-				ZALTARIOCharacterManager.Instance.pPlayer.AddRebornList(pB_.GetPositionList_Point());
+				SEHCharacterManager.Instance.pPlayer.AddRebornList(pB_.GetPositionList_Point());
 				break;
 
 			default:

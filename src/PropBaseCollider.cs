@@ -25,51 +25,51 @@ public class PropBaseCollider : BaseCollider
 				
 			case PropType.Coin:
 				SceneSectionManager.Instance.GetCoin();
-				ZALTARIOAudioManager.Instance.PlayAudio("Coin", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("Coin", false, true, AudioType.Sound);
 				break;
 			case PropType.MagentInvisible:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenMagnetFun();
+				SEHCharacterManager.Instance.pPlayer.OpenMagnetFun();
 				break;
 			case PropType.MagentProp:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenMagnetPropFun();
+				SEHCharacterManager.Instance.pPlayer.OpenMagnetPropFun();
 				TaskCalManager.Instance.Collision(TaskCalType.Magnet,1);
 				break;
 			case PropType.Invincible:
 				break;
 			case PropType.Coin_X2:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenDoubleCoinFun();
-				ZALTARIOCharacterManager.Instance.pPlayer.PlayeBounsAnim();
+				SEHCharacterManager.Instance.pPlayer.OpenDoubleCoinFun();
+				SEHCharacterManager.Instance.pPlayer.PlayeBounsAnim();
 				break;
 			case PropType.Score_X2:
 				break;
 			case PropType.Acc: //Speed Up
-				ZALTARIOAudioManager.Instance.PlayAudio("speed", false, true, AudioType.Sound);
-				ZALTARIOCharacterManager.Instance.pPlayer.CallSpeedUp();
+				SEHAudioManager.Instance.PlayAudio("speed", false, true, AudioType.Sound);
+				SEHCharacterManager.Instance.pPlayer.CallSpeedUp();
 				SceneSectionManager.Instance.pSprint++;
 				TaskCalManager.Instance.Collision(TaskCalType.Sprint,1);
 				break;
 			case PropType.DoubleJump:
 				break;
 			case PropType.Shield:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenShieldFun();
+				SEHCharacterManager.Instance.pPlayer.OpenShieldFun();
 				break;
 			case PropType.SpeedDown:
 				// Abs makes the sign come only from the prop type; for example TypeData 3 or -3
 				// both slow by 3.
-				ZALTARIOCharacterManager.Instance.pPlayer.ChangeSpeed(-Mathf.Abs(TypeData));
+				SEHCharacterManager.Instance.pPlayer.ChangeSpeed(-Mathf.Abs(TypeData));
 				break;
 			case PropType.SpeedUp:
-				ZALTARIOCharacterManager.Instance.pPlayer.ChangeSpeed(Mathf.Abs(TypeData));
+				SEHCharacterManager.Instance.pPlayer.ChangeSpeed(Mathf.Abs(TypeData));
 				break;
 			case PropType.SpeedFix:
-				ZALTARIOCharacterManager.Instance.pPlayer.FixSpeed(Mathf.Abs(TypeData));
+				SEHCharacterManager.Instance.pPlayer.FixSpeed(Mathf.Abs(TypeData));
 				break;
 			case PropType.NormaUI:
 				break;
 			case PropType.BossUI:
 				break;
 			case PropType.FlyUp:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallBlowFly();
+				SEHCharacterManager.Instance.pPlayer.CallBlowFly();
 				// Only TypeData 1 counts the trampoline toward stats and tasks; other values just
 				// launch the player.
 				if(TypeData == 1)
@@ -80,12 +80,12 @@ public class PropBaseCollider : BaseCollider
 
 				break;
 			case PropType.Flying:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallRocket();
+				SEHCharacterManager.Instance.pPlayer.CallRocket();
 				break;
 			case PropType.ToyBall:
 				break;
 			case PropType.Rocket:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallRocket();
+				SEHCharacterManager.Instance.pPlayer.CallRocket();
 				break;
 			case PropType.SpaceAirIsland:
 				// BaseData must parse as an int; 91 and 92 set the air island or subway space.
@@ -98,11 +98,11 @@ public class PropBaseCollider : BaseCollider
 				SceneSectionManager.Instance.RealWorldSectionSpace();
 				break;
 			case PropType.CoinPackage:
-				ZALTARIOCharacterManager.Instance.pPlayer.EatBigCoinEff();
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHCharacterManager.Instance.pPlayer.EatBigCoinEff();
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 			case PropType.ClearSkills:
-				ZALTARIOCharacterManager.Instance.pPlayer.ClearSkill();
+				SEHCharacterManager.Instance.pPlayer.ClearSkill();
 				break;
 			case PropType.TaskPoint:
 				TaskCalManager.Instance.TaskPropLogic(int.Parse(BaseData),PropSection);
@@ -151,30 +151,30 @@ public class PropBaseCollider : BaseCollider
 				SceneSectionManager.Instance.RandomPropFunc(TypeData);
 				break;
 			case PropType.RoadCut:
-				ZALTARIOCharacterManager.Instance.pPlayer.ChangeRoadPos(int.Parse(BaseData));
+				SEHCharacterManager.Instance.pPlayer.ChangeRoadPos(int.Parse(BaseData));
 				break;
 			case PropType.ShieldProp:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenShieldFun();
+				SEHCharacterManager.Instance.pPlayer.OpenShieldFun();
 				TaskCalManager.Instance.Collision(TaskCalType.Shield,1);
 				break;
 
 			case PropType.WeaponIn:
-				ZALTARIOCharacterManager.Instance.pPlayer.OpenFireModel();
+				SEHCharacterManager.Instance.pPlayer.OpenFireModel();
 				break;
 
 			case PropType.WeaponOut:
-				ZALTARIOCharacterManager.Instance.pPlayer.CloseFireModel();
+				SEHCharacterManager.Instance.pPlayer.CloseFireModel();
 				break;
 
 			case PropType.CallBoss:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallBossWar();
+				SEHCharacterManager.Instance.pPlayer.CallBossWar();
 				break;
 				
 			case PropType.CallBoss2:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallBossWar();
+				SEHCharacterManager.Instance.pPlayer.CallBossWar();
 				break;
 			case PropType.CallBoss3:
-				ZALTARIOCharacterManager.Instance.pPlayer.CallBossWar();
+				SEHCharacterManager.Instance.pPlayer.CallBossWar();
 				break;
 
 			case PropType.FlightProp:
@@ -211,33 +211,33 @@ public class PropBaseCollider : BaseCollider
 				break;
 				
 			case PropType.ActionPlayAni:
-				ZALTARIOCharacterManager.Instance.pPlayer.PlayeBounsAnim();
+				SEHCharacterManager.Instance.pPlayer.PlayeBounsAnim();
 				break;
 
 			case PropType.WayPoint:
 				// The prop root must hold a PointGroupBase, and BaseData must parse as an int.
-				SingletonNoMono<ZALTARIOWayPointLogic>.Instance.SwtichFunction(goTf_PParent.GetComponent<PointGroupBase>().GetPointList_Group(),int.Parse(BaseData));
+				SingletonNoMono<SEHWayPointLogic>.Instance.SwtichFunction(goTf_PParent.GetComponent<PointGroupBase>().GetPointList_Group(),int.Parse(BaseData));
 				break;
 
 			case PropType.Card01:
 				TaskCalManager.Instance.Collision(TaskCalType.Card,1);
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 
 			case PropType.Card02:
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 
 			case PropType.Card03:
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 
 			case PropType.Card04:
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 
 			case PropType.Card05:
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				break;
 
 			case PropType.Egg01:
@@ -247,48 +247,48 @@ public class PropBaseCollider : BaseCollider
 				{
 					rcPlayerData.IsPickEgg = true;
 				}
-				ZALTARIOAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
 				// CreateAndGetUIPage builds the game panel if it is not open, so the egg UI can
 				// always show.
 				RCGamePanel rcGamePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				RCPlayerData.Instance.SaveEgg(1);
 				rcGamePanel.EggCollectPanel();
-				ZALTARIOGameData.Instance.GetEgg = true;
+				SEHGameData.Instance.GetEgg = true;
 				RCPlayerData.Instance.addGameProp(20033);
 				// Sprite path is built from the egg number, for example
 				// "Image/RCat/RCGamePanel/Egg_1".
 				rcGamePanel.EggPic.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format("Image/RCat/RCGamePanel/{0}", string.Format("Egg_{0}", 1))));	
 				break;
 			case PropType.Egg02:
-				ZALTARIOAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
 				RCGamePanel rcGamePanel2 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				RCPlayerData.Instance.SaveEgg(2);
 				rcGamePanel2.EggCollectPanel();
-				ZALTARIOGameData.Instance.GetEgg = true;
+				SEHGameData.Instance.GetEgg = true;
 				RCPlayerData.Instance.addGameProp(20034);
 				rcGamePanel2.EggPic.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format("Image/RCat/RCGamePanel/{0}", string.Format("Egg_{0}", 2))));	
 
 				break;
 			case PropType.Egg03:
-				ZALTARIOAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("GetProp", false, true, AudioType.Sound);
 				RCGamePanel rcGamePanel3 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
                 RCPlayerData.Instance.SaveEgg(3);
 				rcGamePanel3.EggCollectPanel();
-				ZALTARIOGameData.Instance.GetEgg = true;
+				SEHGameData.Instance.GetEgg = true;
 				RCPlayerData.Instance.addGameProp(20035);
 				rcGamePanel3.EggPic.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format("Image/RCat/RCGamePanel/{0}", string.Format("Egg_{0}", 3))));	
 				break;
 			case PropType.Fruit:
                 // The fruit sound plays twice, once before and once after the coin effect.
-                ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
-				ZALTARIOCharacterManager.Instance.pPlayer.RoleGetRobotCoinEff();
+                SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHCharacterManager.Instance.pPlayer.RoleGetRobotCoinEff();
 				// Each fruit adds 5 coins and one task Fruit count.
 				SingletonNoMono<RCUILogic>.Instance.PickCoin(5);
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				TaskCalManager.Instance.Collision(TaskCalType.Fruit,1);
 				break;
 			case PropType.Watermelon://西瓜
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				// Each named fruit has its own item id, which is given and shown in the tip on the
 				// same panel.
 				RCPlayerData.Instance.addGameProp(20029);
@@ -298,7 +298,7 @@ public class PropBaseCollider : BaseCollider
 				TaskCalManager.Instance.Collision(TaskCalType.Fruit,1);
 				break;
 			case PropType.Cherry://樱桃
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				RCPlayerData.Instance.addGameProp(20031);
 				RCGamePanel fruitPanel10 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				fruitPanel10.GetPropTip(20031, 1);
@@ -306,7 +306,7 @@ public class PropBaseCollider : BaseCollider
 				TaskCalManager.Instance.Collision(TaskCalType.Fruit,1);
 				break;
 			case PropType.Banana://香蕉
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				RCPlayerData.Instance.addGameProp(20030);
 				RCGamePanel fruitPanel9 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				fruitPanel9.GetPropTip(20030, 1);
@@ -314,7 +314,7 @@ public class PropBaseCollider : BaseCollider
 				TaskCalManager.Instance.Collision(TaskCalType.Fruit,1);
 				break;
 			case PropType.Lemon://柠檬
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				RCPlayerData.Instance.addGameProp(20032);
 				RCGamePanel fruitPanel11 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				fruitPanel11.GetPropTip(20032, 1);
@@ -322,7 +322,7 @@ public class PropBaseCollider : BaseCollider
 				TaskCalManager.Instance.Collision(TaskCalType.Fruit,1);
 				break;
 			case PropType.Strawberry://草莓
-				ZALTARIOAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
+				SEHAudioManager.Instance.PlayAudio("coin1", false, true, AudioType.Sound);
 				RCPlayerData.Instance.addGameProp(20028);
 				RCGamePanel fruitPanel7 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>(null);
 				fruitPanel7.GetPropTip(20028, 1);
@@ -337,10 +337,10 @@ public class PropBaseCollider : BaseCollider
 			case PropType.ScenePlane:
 				break;
 			case PropType.Chase:
-				ZALTARIOCharacterManager.Instance.pPlayer.ActiveChase(true);
+				SEHCharacterManager.Instance.pPlayer.ActiveChase(true);
 				break;
 			case PropType.Enviroment:
-				MonoSingleton<ZALTARIOEnviromentLogic>.Instance.SetEnviroment(int.Parse(BaseData));
+				MonoSingleton<SEHEnviromentLogic>.Instance.SetEnviroment(int.Parse(BaseData));
 				break;
 			default:
 				break;

@@ -236,7 +236,7 @@ public class RCCollectPanel : UIBoxBase
 
 			} else {
 				//否则，给出提示
-				UIManager.Instance.ShowTip (null, null, SGameEnum.EnumDataDef.TipType.CollectMainPanel, "去跑酷捡到相关小知识才能解锁图鉴哦！");
+				UIManager.Instance.ShowTip (null, null, EnumDataDef.TipType.CollectMainPanel, "去跑酷捡到相关小知识才能解锁图鉴哦！");
 				Collect.SetActive (false);
 				CollectMain.SetActive (true);
 

@@ -79,7 +79,7 @@ public class RCComplaintPanel : UIBoxBase
             // All three fields are required; empty strings block sending and show a prompt.
             if (mInputMsg.text == string.Empty || mInputPhone.text == string.Empty || mInputName.text == string.Empty)
             {
-                UIManager.Instance.ShowTip(null, null, SGameEnum.EnumDataDef.TipType.Confirm, "请将内容填写完整");
+                UIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "请将内容填写完整");
             }
             else
             {
@@ -92,11 +92,11 @@ public class RCComplaintPanel : UIBoxBase
                     if(flag)
                     {
                         Hide();
-                        UIManager.Instance.ShowTip(null, null, SGameEnum.EnumDataDef.TipType.Confirm, "已收到投诉,谢谢您的反馈,我们将尽快回复");
+                        UIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "已收到投诉,谢谢您的反馈,我们将尽快回复");
                     }
                     else
                     {
-                        UIManager.Instance.ShowTip(null, null, SGameEnum.EnumDataDef.TipType.Confirm, "网络异常,请稍后再试");
+                        UIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "网络异常,请稍后再试");
                     }
                 });
             }

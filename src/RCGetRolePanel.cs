@@ -90,7 +90,7 @@ public class RCGetRolePanel : UIBoxBase
 		}
 	}
 	
-	private void panelHideAction(ParamTable pd)
+	private void panelHideAction(ParamTable param)
 	{ 
 		panelHideTimer.Stop();
 		panelHideTimer.Destroy();

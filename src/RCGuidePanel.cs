@@ -115,8 +115,8 @@ public class RCGuidePanel : UIBoxBase
     void CommonPart(EGuideType tempType)
     {
         HideAllSection();
-        // Indexes the section list by enum value, so this only lines up when None is the first
-        // enum member at value zero and the other members follow in declaration order. Reordering
+        // Indexes the section list by enum value, so this only lines up when the members other
+        // than None count from zero in declaration order and None comes last. Reordering
         // the enum, or giving it explicit values, would show the wrong section.
         mSectionList[(int)tempType].SetActive(true);
         transform.SetAsLastSibling();

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using UGUI;
 
 /// <summary>
 /// Map browser screen. Map ids run 1 to 5; per-map arrays on the player data are indexed by id

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UGUI;
 
 /// <summary>
 /// Pause menu. Showing it pauses game time and hiding it resumes time, so every button path has to

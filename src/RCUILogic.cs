@@ -585,7 +585,7 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     {
         // With double coin on, both the scene count and the task progress get twice num; for
         // example picking 3 records 6.
-        if (ZALTARIOCharacterManager.Instance.pPlayer.pIsDoubleCoin)
+        if (SEHCharacterManager.Instance.pPlayer.pIsDoubleCoin)
         {
             SceneSectionManager.Instance.pPickCoin += num * 2;
             TaskCalManager.Instance.Collision(TaskCalType.CoinX, num * 2);
@@ -661,7 +661,7 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     public void Achievement(bool isVictory = true)
     {
         AchieveBase achieveBase;
-        UserCtl user = ZALTARIOCharacterManager.Instance.pPlayer;
+        UserCtl user = SEHCharacterManager.Instance.pPlayer;
         RCPlayerData pd = RCPlayerData.Instance;
         if (mGamePanel == null)
         {
@@ -956,10 +956,10 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     public void RecordAndPlayGameMusic(string audioName = "Background1")
     {
         mBGMusic = audioName;
-        if (!ZALTARIOAudioManager.Instance.IsAudioPlaying(mBGMusic))
+        if (!SEHAudioManager.Instance.IsAudioPlaying(mBGMusic))
         {
-            ZALTARIOAudioManager.Instance.StopBackground();
-            ZALTARIOAudioManager.Instance.PlayAudio(mBGMusic, true, true, AudioType.BgMusic);
+            SEHAudioManager.Instance.StopBackground();
+            SEHAudioManager.Instance.PlayAudio(mBGMusic, true, true, AudioType.BgMusic);
         }
     }
 
@@ -969,8 +969,8 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     /// </summary>
     public void ResumePreviousGameMusic()
     {
-        ZALTARIOAudioManager.Instance.StopBackground();
-        ZALTARIOAudioManager.Instance.PlayAudio(mBGMusic, true, true, AudioType.BgMusic);
+        SEHAudioManager.Instance.StopBackground();
+        SEHAudioManager.Instance.PlayAudio(mBGMusic, true, true, AudioType.BgMusic);
     }
     #endregion
     #region DressRommAndPetManager

@@ -57,7 +57,7 @@ public class SEHGameVictoryManager : MonoSingleton<SEHGameVictoryManager>
         switch (type)
         {
             case EVicAniType.Start:
-                mCameraOver.ActiveOver();
+                mCameraOver.ActiveOver(null);
                 // Start only fires the camera animation and then moves straight on to Middle.
                 SetStatue(EVicAniType.Middle);
                 break;

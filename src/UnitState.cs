@@ -7,4 +7,7 @@ public enum UnitState
     /// </summary>
     None = 0,
     Dead,    //死亡状态
+    Idle,    //待机状态
+    Fire,    //开火状态
+    Sleep,   //休眠状态
 }

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// 路面：按天空样式显示外观。"Style" 节点下以样式号命名的子节点中只激活当前样式的那个；
+/// 没有 "Style" 节点或没有该样式的子节点时保留预设体原样
+/// </summary>
+public class RoadBase : BaseBase
+{
+	private const string StyleNode = "Style";
+
+	public void Init(int skyStyle)
+	{
+		Transform styles = transform.Find(StyleNode);
+		if (styles == null)
+		{
+			return;
+		}
+		string styleName = skyStyle.ToString();
+		if (styles.Find(styleName) == null)
+		{
+			return;
+		}
+		for (int i = 0; i < styles.childCount; i++)
+		{
+			Transform child = styles.GetChild(i);
+			child.gameObject.SetActive(child.name == styleName);
+		}
+	}
+}
