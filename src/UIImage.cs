@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// An element over the node's Image.
+/// </summary>
+[RequireComponent(typeof(Image))]
+public class UIImage : UIElement
+{
+    private Image _image = null;
+
+    public Image image
+    {
+        get { return _image; }
+    }
+
+    protected override void OnCreate()
+    {
+        base.OnCreate();
+        _image = gameObject.GetComponent<Image>();
+    }
+
+    public virtual void SetSprit(Sprite sprite)
+    {
+        _image.sprite = sprite;
+    }
+
+    public virtual void SetColor(Color color)
+    {
+        _image.color = color;
+    }
+}
