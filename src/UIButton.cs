@@ -77,6 +77,10 @@ public class UIButton : UIImage, IPointerClickHandler, IPointerDownHandler, IPoi
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        if (pDefaultAudio != EAudio_UIBtn.None)
+        {
+            SEHAudioManager.Instance.PlayAudio(pDefaultAudio.ToString(), false, true, AudioType.Sound);
+        }
         if (mOnClick != null)
         {
             mOnClick(gameObject);
