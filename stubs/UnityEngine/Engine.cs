@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: the host and the tests run frames of a fixed step through
 // Engine. Per frame: input, Start of new behaviours, fixed steps (FixedUpdate, PhysicsStep,
-// WaitForFixedUpdate), UI clicks, Update, coroutines, Invoke, LateUpdate, WaitForEndOfFrame,
+// WaitForFixedUpdate), UI clicks, Update, coroutines, Invoke, LateUpdate, OnGUI, WaitForEndOfFrame,
 // then the objects given to Destroy are destroyed.
 using System;
 using System.Collections;
@@ -123,6 +123,7 @@ namespace UnityEngine
 			ResumeCoroutines(WaitFrame);
 			RunInvokes();
 			CallAll("LateUpdate");
+			CallAll("OnGUI");
 			ResumeCoroutines(WaitEndOfFrame);
 			ProcessDestroys();
 			Compact();
@@ -271,15 +272,21 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		static Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
+		static Dictionary<Type, Dictionary<string, MethodInfo>> sMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		// A method of that name on the type or its bases (any visibility) taking argCount arguments
 		// (or more, when the rest are optional).
 		internal static MethodInfo FindMethod(Type type, string name, int argCount)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+			Dictionary<string, MethodInfo> methods;
+			if (!sMethods.TryGetValue(type, out methods))
+			{
+				methods = new Dictionary<string, MethodInfo>();
+				sMethods[type] = methods;
+			}
+			string key = argCount == 0 ? name : name + "/" + argCount;
 			MethodInfo found;
-			if (sMethods.TryGetValue(key, out found)) return found;
+			if (methods.TryGetValue(key, out found)) return found;
 			found = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 			{
@@ -295,7 +302,7 @@ namespace UnityEngine
 					if (ps.Length == argCount) break;
 				}
 			}
-			sMethods[key] = found;
+			methods[key] = found;
 			return found;
 		}
 
@@ -661,7 +668,17 @@ namespace UnityEngine
 		// kind 0 down, 1 up, 2 click: to every enabled component of the node that handles it
 		internal static void SendPointerEvent(GameObject node, int kind)
 		{
-			// TODO: EventSystems handlers (engine2)
+			EventSystems.PointerEventData data = new EventSystems.PointerEventData(EventSystems.EventSystem.current);
+			data.position = Input.mousePosition;
+			data.pressPosition = data.position;
+			data.pointerPress = node;
+			data.rawPointerPress = node;
+			data.eligibleForClick = true;
+			data.clickCount = 1;
+			data.clickTime = Time.unscaledTime;
+			if (kind == 0) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerDownHandler);
+			else if (kind == 1) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerUpHandler);
+			else EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerClickHandler);
 		}
 	}
 }
