@@ -17,6 +17,9 @@ namespace UnityEngine
 		/// <summary>Raised once a fixed step, after FixedUpdate (triggers are raised from here).</summary>
 		public static event Action PhysicsStep;
 
+		/// <summary>Raised once a frame after Update, coroutines and Invoke, before LateUpdate: Animator and Animation advance here.</summary>
+		internal static event Action AnimationStep;
+
 		/// <summary>Host name -> address used by web requests (e.g. a fixed server name -> 127.0.0.1).</summary>
 		public static Dictionary<string, string> HostMap = new Dictionary<string, string>();
 
@@ -122,6 +125,7 @@ namespace UnityEngine
 			CallAll("Update");
 			ResumeCoroutines(WaitFrame);
 			RunInvokes();
+			if (AnimationStep != null) AnimationStep();
 			CallAll("LateUpdate");
 			ResumeCoroutines(WaitEndOfFrame);
 			ProcessDestroys();
@@ -271,15 +275,21 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		static Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
+		static Dictionary<Type, Dictionary<string, MethodInfo>> sMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		// A method of that name on the type or its bases (any visibility) taking argCount arguments
 		// (or more, when the rest are optional).
 		internal static MethodInfo FindMethod(Type type, string name, int argCount)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+			Dictionary<string, MethodInfo> methods;
+			if (!sMethods.TryGetValue(type, out methods))
+			{
+				methods = new Dictionary<string, MethodInfo>();
+				sMethods[type] = methods;
+			}
+			string key = argCount == 0 ? name : name + "/" + argCount;
 			MethodInfo found;
-			if (sMethods.TryGetValue(key, out found)) return found;
+			if (methods.TryGetValue(key, out found)) return found;
 			found = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 			{
@@ -295,7 +305,7 @@ namespace UnityEngine
 					if (ps.Length == argCount) break;
 				}
 			}
-			sMethods[key] = found;
+			methods[key] = found;
 			return found;
 		}
 
