@@ -757,6 +757,12 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         return new AchieveBase(achieveType, 0, string.Empty);
     }
 
+    //不在成就列表里的特殊成就
+    public AchieveBase GetAchieveBase(EnumDataDef.DifferenceData achieveType)
+    {
+        return GetAchieveBase((int)achieveType);
+    }
+
     public void SetAchieveBase(AchieveBase achieve)
     {
         string info = achieve.pAchieveType + "|" + achieve.pAchieveProcess + "|" + achieve.pStatue;

@@ -1,0 +1,54 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Job "start the game": from the bootstrap object, a first start shows the start screen and its
+// start button leads to the main screen; a returning player (saved pIsFirstGame false) goes
+// straight to the main screen.
+public class StartTests
+{
+	[Fact]
+	public void FirstStartShowsStartScreenThenMainScreen_ReturningPlayerGoesStraightToMain()
+	{
+		// a new player: no save yet
+		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
+		if (Directory.Exists(saves))
+		{
+			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
+		}
+
+		// first start
+		Boot();
+		GameState gs = GameStateManager.Instance.pCurrentGS;
+		RCStartPanel startPanel = gs.GetUIPage<RCStartPanel>();
+		RCMainPanel mainPanel = gs.GetUIPage<RCMainPanel>();
+		Assert.NotNull(startPanel);
+		Assert.NotNull(mainPanel);
+		Assert.True(startPanel.pIsShow);
+		Assert.False(mainPanel.pIsShow);
+
+		Engine.Click(startPanel.transform.Find("BtnStart").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.False(startPanel.pIsShow);
+		Assert.True(mainPanel.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+
+		// the start screen has cleared the first-game flag in the save; start again from it
+		Boot();
+		Assert.False(RCPlayerData.Instance.pIsFirstGame);
+		gs = GameStateManager.Instance.pCurrentGS;
+		Assert.False(gs.GetUIPage<RCStartPanel>().pIsShow);
+		Assert.True(gs.GetUIPage<RCMainPanel>().pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A fresh process as far as the game can tell: no objects, player data read again from the save.
+	static void Boot()
+	{
+		Engine.Reset();
+		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		new GameObject("GameInterface").AddComponent<GameInterface>();
+		Engine.RunSeconds(1f);
+	}
+}
