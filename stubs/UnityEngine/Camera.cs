@@ -15,13 +15,6 @@ namespace UnityEngine
 		Nothing = 4
 	}
 
-	public enum DepthTextureMode
-	{
-		None = 0,
-		Depth = 1,
-		DepthNormals = 2
-	}
-
 	public class Camera : Behaviour
 	{
 		private static readonly List<Camera> s_Cameras = new List<Camera>();
@@ -38,9 +31,6 @@ namespace UnityEngine
 		private Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		private RenderTexture m_TargetTexture;
 		private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-		private DepthTextureMode m_DepthTextureMode;
-		private bool m_UseOcclusionCulling = true;
-		private bool m_AllowHDR;
 
 		public Camera()
 		{
@@ -58,17 +48,12 @@ namespace UnityEngine
 		public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 		public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
 		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
-		public DepthTextureMode depthTextureMode { get { return m_DepthTextureMode; } set { m_DepthTextureMode = value; } }
-		public bool useOcclusionCulling { get { return m_UseOcclusionCulling; } set { m_UseOcclusionCulling = value; } }
-		public bool allowHDR { get { return m_AllowHDR; } set { m_AllowHDR = value; } }
 
 		public float aspect
 		{
 			get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
 			set { m_Aspect = value; }
 		}
-
-		public void ResetAspect() { m_Aspect = -1f; }
 
 		private float TargetWidth { get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; } }
 		private float TargetHeight { get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; } }
@@ -95,11 +80,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera current { get { return null; } }
-
-		public static Camera[] allCameras { get { return Live().ToArray(); } }
-		public static int allCamerasCount { get { return Live().Count; } }
-
 		private static List<Camera> Live()
 		{
 			List<Camera> live = new List<Camera>();
@@ -114,8 +94,6 @@ namespace UnityEngine
 			}
 			return live;
 		}
-
-		public void Render() { }
 
 		// Camera space: x right, y up, z forward from the camera's position (scale plays no part).
 		private Vector3 ToCamera(Vector3 world)
@@ -153,29 +131,26 @@ namespace UnityEngine
 			return FromCamera(local);
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position)
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
+			Vector3 v = WorldToViewportPoint(position);
 			Rect r = pixelRect;
-			return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
+			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
 		}
 
-		public Vector3 ScreenToViewportPoint(Vector3 position)
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			return ViewportToWorldPoint(ToViewport(position));
+		}
+
+		private Vector3 ToViewport(Vector3 position)
 		{
 			Rect r = pixelRect;
 			return new Vector3(r.width != 0f ? (position.x - r.x) / r.width : 0f, r.height != 0f ? (position.y - r.y) / r.height : 0f, position.z);
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			return ViewportToScreenPoint(WorldToViewportPoint(position));
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(ScreenToViewportPoint(position));
-		}
-
-		public Ray ViewportPointToRay(Vector3 position)
+		private Ray ViewportPointToRay(Vector3 position)
 		{
 			if (m_Orthographic)
 			{
@@ -188,32 +163,8 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return ViewportPointToRay(ScreenToViewportPoint(position));
+			return ViewportPointToRay(ToViewport(position));
 		}
-	}
-
-	public enum ScreenOrientation
-	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		Landscape = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
-	}
-
-	public sealed class Resolution
-	{
-		public int width;
-		public int height;
-		public int refreshRate;
-	}
-
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	// A fixed screen; the host sets its size with SetResolution.
@@ -224,19 +175,8 @@ namespace UnityEngine
 
 		public static int width { get { return s_Width; } }
 		public static int height { get { return s_Height; } }
-		public static float dpi { get { return 320f; } }
 		public static bool fullScreen { get; set; }
 		public static int sleepTimeout { get; set; }
-		public static ScreenOrientation orientation { get; set; }
-		public static bool autorotateToPortrait { get; set; }
-		public static bool autorotateToPortraitUpsideDown { get; set; }
-		public static bool autorotateToLandscapeLeft { get; set; }
-		public static bool autorotateToLandscapeRight { get; set; }
-
-		public static Resolution currentResolution
-		{
-			get { Resolution r = new Resolution(); r.width = s_Width; r.height = s_Height; r.refreshRate = 60; return r; }
-		}
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
@@ -250,7 +190,7 @@ namespace UnityEngine
 	{
 		// The screen point's ray (from the camera, or straight into the screen without one) meets
 		// the rectangle's plane; the result is that point in the rectangle's local space.
-		public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+		private static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
 		{
 			worldPoint = Vector2.zero;
 			Ray ray;
@@ -272,12 +212,6 @@ namespace UnityEngine
 			if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out world)) return false;
 			localPoint = rect.InverseTransformPoint(world);
 			return true;
-		}
-
-		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-		{
-			if (cam == null) return new Vector2(worldPoint.x, worldPoint.y);
-			return cam.WorldToScreenPoint(worldPoint);
 		}
 	}
 }

@@ -676,10 +676,6 @@ namespace UnityEngine
 			data.position = Input.mousePosition;
 			data.pressPosition = data.position;
 			data.pointerPress = node;
-			data.rawPointerPress = node;
-			data.eligibleForClick = true;
-			data.clickCount = 1;
-			data.clickTime = Time.unscaledTime;
 			if (kind == 0) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerDownHandler);
 			else if (kind == 1) EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerUpHandler);
 			else EventSystems.ExecuteEvents.ExecuteHierarchy(node, data, EventSystems.ExecuteEvents.pointerClickHandler);

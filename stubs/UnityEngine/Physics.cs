@@ -21,31 +21,8 @@ namespace UnityEngine
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
-
-		public void SetMinMax(Vector3 min, Vector3 max)
-		{
-			m_Extents = (max - min) * 0.5f;
-			m_Center = min + m_Extents;
-		}
-
-		public void Encapsulate(Vector3 point)
-		{
-			SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-		}
-
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.min);
-			Encapsulate(bounds.max);
-		}
-
-		public void Expand(float amount)
-		{
-			amount *= 0.5f;
-			m_Extents += new Vector3(amount, amount, amount);
-		}
+		public Vector3 min { get { return m_Center - m_Extents; } }
+		public Vector3 max { get { return m_Center + m_Extents; } }
 
 		public bool Contains(Vector3 point)
 		{
@@ -64,33 +41,6 @@ namespace UnityEngine
 			Vector3 a = min, b = max;
 			return new Vector3(Mathf.Clamp(point.x, a.x, b.x), Mathf.Clamp(point.y, a.y, b.y), Mathf.Clamp(point.z, a.z, b.z));
 		}
-
-		public float SqrDistance(Vector3 point)
-		{
-			return (ClosestPoint(point) - point).sqrMagnitude;
-		}
-
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
-		public bool IntersectRay(Ray ray, out float distance)
-		{
-			int axis;
-			float tExit;
-			bool inside;
-			if (!Physics.Slab(ray.origin, ray.direction, min, max, out distance, out tExit, out axis, out inside))
-				return false;
-			if (inside) distance = 0f;
-			return tExit >= 0f;
-		}
-
-		public override string ToString()
-		{
-			return "Center: " + m_Center + ", Extents: " + m_Extents;
-		}
 	}
 
 	public struct Ray
@@ -104,8 +54,8 @@ namespace UnityEngine
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
+		public Vector3 origin { get { return m_Origin; } }
+		public Vector3 direction { get { return m_Direction; } }
 
 		public Vector3 GetPoint(float distance)
 		{
@@ -124,6 +74,8 @@ namespace UnityEngine
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
 		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 		public Collider collider { get { return m_Collider; } }
+
+		// The rigidbody's transform when the collider belongs to one, as in Unity.
 		public Transform transform
 		{
 			get
@@ -133,17 +85,6 @@ namespace UnityEngine
 				return body != null ? body.transform : m_Collider.transform;
 			}
 		}
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
-	}
-
-	public struct LayerMask
-	{
-		private int m_Mask;
-
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
 	}
 
 	[Flags]
@@ -152,31 +93,7 @@ namespace UnityEngine
 		None = 0,
 		Sides = 1,
 		Above = 2,
-		Below = 4,
-		CollidedSides = 1,
-		CollidedAbove = 2,
-		CollidedBelow = 4
-	}
-
-	public enum QueryTriggerInteraction
-	{
-		UseGlobal = 0,
-		Ignore = 1,
-		Collide = 2
-	}
-
-	public enum RigidbodyConstraints
-	{
-		None = 0,
-		FreezePositionX = 2,
-		FreezePositionY = 4,
-		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
-		FreezeAll = 126
+		Below = 4
 	}
 
 	public class Collider : Component
@@ -222,11 +139,6 @@ namespace UnityEngine
 			return bounds.ClosestPoint(position);
 		}
 
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Physics.RaycastOne(this, ray.origin, ray.direction, maxDistance, out hitInfo);
-		}
-
 		// The collider's box in the space of its own transform.
 		internal virtual void GetLocalBox(out Vector3 center, out Vector3 size)
 		{
@@ -250,48 +162,26 @@ namespace UnityEngine
 		}
 	}
 
+	// Not simulated: a body keeps its settings, its colliders move with it, and MovePosition
+	// places it at the next physics step.
 	public class Rigidbody : Component
 	{
 		private bool m_IsKinematic;
 		private bool m_UseGravity = true;
-		private bool m_DetectCollisions = true;
 		private Vector3 m_Velocity;
-		private Vector3 m_AngularVelocity;
-		private float m_Mass = 1f;
-		private float m_Drag;
-		private float m_AngularDrag = 0.05f;
-		private RigidbodyConstraints m_Constraints;
 		internal bool m_HasMove;
 		internal Vector3 m_MoveTarget;
 
 		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
 		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
-		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
 		public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-		public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
-		public float mass { get { return m_Mass; } set { m_Mass = value; } }
-		public float drag { get { return m_Drag; } set { m_Drag = value; } }
-		public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }
-		public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-		// The body reaches the position at the next physics step, as with Unity's MovePosition.
 		public void MovePosition(Vector3 position)
 		{
 			m_MoveTarget = position;
 			m_HasMove = true;
 			Physics.RegisterMove(this);
 		}
-
-		public void MoveRotation(Quaternion rot)
-		{
-			transform.rotation = rot;
-		}
-
-		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public class CharacterController : Collider
@@ -302,10 +192,7 @@ namespace UnityEngine
 		private float m_SkinWidth = 0.08f;
 		private float m_StepOffset = 0.3f;
 		private float m_SlopeLimit = 45f;
-		private bool m_DetectCollisions = true;
 		private bool m_IsGrounded;
-		private Vector3 m_Velocity;
-		private CollisionFlags m_CollisionFlags;
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
@@ -313,10 +200,7 @@ namespace UnityEngine
 		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
-		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
 		public bool isGrounded { get { return m_IsGrounded; } }
-		public Vector3 velocity { get { return m_Velocity; } }
-		public CollisionFlags collisionFlags { get { return m_CollisionFlags; } }
 
 		internal override void GetLocalBox(out Vector3 center, out Vector3 size)
 		{
@@ -326,42 +210,28 @@ namespace UnityEngine
 		}
 
 		// Moves the transform by motion; the controller stands on non-trigger colliders below it
-		// (climbing steps up to stepOffset and slopes up to slopeLimit) and stops at walls.
+		// (climbing steps up to stepOffset and slopes up to slopeLimit) and stops at walls. A
+		// disabled controller does not move.
 		public CollisionFlags Move(Vector3 motion)
 		{
-			m_CollisionFlags = CollisionFlags.None;
-			if (!enabled || !gameObject.activeInHierarchy)
-				return m_CollisionFlags;
-			Transform t = transform;
-			Vector3 start = t.position;
-			Vector3 pos = Physics.MoveController(this, start, motion, out m_CollisionFlags);
-			t.position = pos;
-			m_IsGrounded = (m_CollisionFlags & CollisionFlags.Below) != 0;
-			float dt = Time.deltaTime;
-			m_Velocity = dt > 0f ? (pos - start) / dt : Vector3.zero;
-			return m_CollisionFlags;
-		}
-
-		public bool SimpleMove(Vector3 speed)
-		{
-			Vector3 motion = speed * Time.deltaTime + Physics.gravity * Time.deltaTime;
-			Move(motion);
-			return m_IsGrounded;
+			if (!enabled || !gameObject.activeInHierarchy) return CollisionFlags.None;
+			CollisionFlags flags;
+			transform.position = Physics.MoveController(this, transform.position, motion, out flags);
+			m_IsGrounded = (flags & CollisionFlags.Below) != 0;
+			return flags;
 		}
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
 		public const int AllLayers = -1;
 
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		// As in Unity's default settings, queries hit triggers too.
 		public static bool queriesHitTriggers = true;
 
 		private static readonly List<Collider> s_Colliders = new List<Collider>();
 		private static readonly List<Rigidbody> s_Moves = new List<Rigidbody>();
-		private static readonly bool[] s_IgnoreLayers = new bool[32 * 32];
 		private static List<Pair> s_Pairs = new List<Pair>();
 		private static bool s_Hooked;
 
@@ -397,22 +267,6 @@ namespace UnityEngine
 			Engine.PhysicsStep += Simulate;
 		}
 
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-		{
-			s_IgnoreLayers[layer1 * 32 + layer2] = ignore;
-			s_IgnoreLayers[layer2 * 32 + layer1] = ignore;
-		}
-
-		public static void IgnoreLayerCollision(int layer1, int layer2)
-		{
-			IgnoreLayerCollision(layer1, layer2, true);
-		}
-
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-		{
-			return s_IgnoreLayers[layer1 * 32 + layer2];
-		}
-
 		// ---- queries ----
 
 		public static bool Raycast(Vector3 origin, Vector3 direction)
@@ -443,23 +297,18 @@ namespace UnityEngine
 			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		}
 
+		// The nearest hit on the enabled colliders of active objects in the mask.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
-		{
-			return Raycast(origin, direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
 			Vector3 dir = direction.normalized;
 			if (dir.sqrMagnitude == 0f) return false;
-			bool triggers = HitsTriggers(queryTriggerInteraction);
 			List<Collider> list = Live();
 			for (int i = 0; i < list.Count; i++)
 			{
 				Collider c = list[i];
-				if (!InMask(c, layerMask) || (c.isTrigger && !triggers)) continue;
+				if (!Queried(c, layerMask)) continue;
 				RaycastHit hit;
 				if (RaycastOne(c, origin, dir, maxDistance, out hit) && (!found || hit.distance < hitInfo.distance))
 				{
@@ -468,31 +317,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		public static bool Raycast(Ray ray)
-		{
-			return Raycast(ray.origin, ray.direction);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-		}
-
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction)
-		{
-			return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
 		}
 
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
@@ -505,76 +329,38 @@ namespace UnityEngine
 			List<RaycastHit> hits = new List<RaycastHit>();
 			Vector3 dir = direction.normalized;
 			if (dir.sqrMagnitude == 0f) return hits.ToArray();
-			bool triggers = HitsTriggers(QueryTriggerInteraction.UseGlobal);
 			List<Collider> list = Live();
 			for (int i = 0; i < list.Count; i++)
 			{
 				Collider c = list[i];
-				if (!InMask(c, layermask) || (c.isTrigger && !triggers)) continue;
+				if (!Queried(c, layermask)) continue;
 				RaycastHit hit;
 				if (RaycastOne(c, origin, dir, maxDistance, out hit)) hits.Add(hit);
 			}
 			return hits.ToArray();
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray)
-		{
-			return RaycastAll(ray.origin, ray.direction);
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
-		{
-			return RaycastAll(ray.origin, ray.direction, maxDistance);
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-		{
-			return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
-		}
-
-		public static Collider[] OverlapSphere(Vector3 position, float radius)
-		{
-			return OverlapSphere(position, radius, AllLayers);
-		}
-
+		// The colliders whose box comes within radius of position.
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			List<Collider> result = new List<Collider>();
-			bool triggers = HitsTriggers(QueryTriggerInteraction.UseGlobal);
 			List<Collider> list = Live();
 			for (int i = 0; i < list.Count; i++)
 			{
 				Collider c = list[i];
-				if (!InMask(c, layerMask) || (c.isTrigger && !triggers)) continue;
+				if (!Queried(c, layerMask)) continue;
 				Box box = WorldBox(c);
 				if ((ClosestPoint(box, position) - position).sqrMagnitude <= radius * radius) result.Add(c);
 			}
 			return result.ToArray();
 		}
 
-		public static bool CheckSphere(Vector3 position, float radius)
-		{
-			return OverlapSphere(position, radius).Length > 0;
-		}
-
-		public static bool CheckSphere(Vector3 position, float radius, int layerMask)
-		{
-			return OverlapSphere(position, radius, layerMask).Length > 0;
-		}
-
 		// ---- geometry ----
 
-		private static bool HitsTriggers(QueryTriggerInteraction q)
+		private static bool Queried(Collider c, int layerMask)
 		{
-			if (q == QueryTriggerInteraction.Ignore) return false;
-			if (q == QueryTriggerInteraction.Collide) return true;
-			return queriesHitTriggers;
-		}
-
-		private static bool InMask(Collider c, int layerMask)
-		{
-			int layer = c.gameObject.layer;
-			return (layerMask & (1 << layer)) != 0;
+			if (c.isTrigger && !queriesHitTriggers) return false;
+			return (layerMask & (1 << c.gameObject.layer)) != 0;
 		}
 
 		internal static bool IsLive(Collider c)
@@ -649,7 +435,7 @@ namespace UnityEngine
 
 		// Slab test of the line origin + t*dir against the box [min, max]: tEnter/tExit along the
 		// line, the axis of the entry face, and whether the origin lies strictly inside.
-		internal static bool Slab(Vector3 origin, Vector3 dir, Vector3 min, Vector3 max, out float tEnter, out float tExit, out int axis, out bool inside)
+		private static bool Slab(Vector3 origin, Vector3 dir, Vector3 min, Vector3 max, out float tEnter, out float tExit, out int axis, out bool inside)
 		{
 			tEnter = float.NegativeInfinity;
 			tExit = float.PositiveInfinity;
@@ -759,12 +545,11 @@ namespace UnityEngine
 			Vector3 sweepMax = box.center + box.aabbExtents + new Vector3(reachOut, reachUp, reachOut);
 			List<Collider> solids = new List<Collider>();
 			List<Box> solidBoxes = new List<Box>();
-			List<Collider> list = cc.detectCollisions ? Live() : new List<Collider>();
+			List<Collider> list = Live();
 			for (int i = 0; i < list.Count; i++)
 			{
 				Collider c = list[i];
 				if (c == cc || c.isTrigger) continue;
-				if (s_IgnoreLayers[cc.gameObject.layer * 32 + c.gameObject.layer]) continue;
 				Box b = WorldBox(c);
 				Vector3 lo = b.center - b.aabbExtents, hi = b.center + b.aabbExtents;
 				if (lo.x > sweepMax.x || hi.x < sweepMin.x || lo.y > sweepMax.y || hi.y < sweepMin.y || lo.z > sweepMax.z || hi.z < sweepMin.z) continue;
@@ -909,7 +694,6 @@ namespace UnityEngine
 					Collider a = live[i], b = live[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
 					if (bodies[j] != null && bodies[i] == bodies[j]) continue;
-					if (s_IgnoreLayers[a.gameObject.layer * 32 + b.gameObject.layer]) continue;
 					if (!boxed[i]) { boxes[i] = WorldBox(a); boxed[i] = true; }
 					if (!boxed[j]) { boxes[j] = WorldBox(b); boxed[j] = true; }
 					if (!Overlap(boxes[i], boxes[j])) continue;

@@ -2,7 +2,6 @@
 // plainly and draw nothing. A Button invokes onClick when Engine.Click reaches it; Slider,
 // InputField and ScrollRect raise their value events when their value is set.
 using System;
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -21,53 +20,16 @@ namespace UnityEngine
 		private Camera m_WorldCamera;
 		private int m_SortingOrder;
 		private string m_SortingLayerName = "Default";
-		private int m_SortingLayerID;
 		private bool m_OverrideSorting;
-		private bool m_PixelPerfect;
-		private float m_PlaneDistance = 100f;
-		private float m_ScaleFactor = 1f;
 
 		public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; } }
 		public Camera worldCamera { get { return m_WorldCamera; } set { m_WorldCamera = value; } }
 		public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
 		public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
-		public int sortingLayerID { get { return m_SortingLayerID; } set { m_SortingLayerID = value; } }
 		public bool overrideSorting { get { return m_OverrideSorting; } set { m_OverrideSorting = value; } }
-		public bool pixelPerfect { get { return m_PixelPerfect; } set { m_PixelPerfect = value; } }
-		public float planeDistance { get { return m_PlaneDistance; } set { m_PlaneDistance = value; } }
-		public float scaleFactor { get { return m_ScaleFactor; } set { m_ScaleFactor = value; } }
 
 		// Without a renderer the order a canvas is drawn in is its sorting order.
 		public int renderOrder { get { return m_SortingOrder; } }
-
-		public bool isRootCanvas { get { return ParentCanvas() == null; } }
-
-		public Canvas rootCanvas
-		{
-			get
-			{
-				Canvas c = this;
-				Canvas p = ParentCanvas();
-				while (p != null)
-				{
-					c = p;
-					p = p.ParentCanvas();
-				}
-				return c;
-			}
-		}
-
-		private Canvas ParentCanvas()
-		{
-			Transform t = transform.parent;
-			while (t != null)
-			{
-				Canvas c = t.GetComponent<Canvas>();
-				if (c != null) return c;
-				t = t.parent;
-			}
-			return null;
-		}
 	}
 }
 
@@ -97,31 +59,17 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
-		public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
-		public virtual Material materialForRendering { get { return material; } }
-		public virtual Texture mainTexture { get { return null; } }
+		public virtual Material material { get { return m_Material != null ? m_Material : defaultGraphicMaterial; } set { m_Material = value; } }
 
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-		public int depth { get { return -1; } }
-
-		// The alpha a cross-fade ends at (the fade itself is not timed).
-		public float crossFadeAlpha { get { return m_CrossFadeAlpha; } }
 
 		public virtual void SetNativeSize() { }
-		public virtual void SetAllDirty() { }
-		public virtual void SetLayoutDirty() { }
-		public virtual void SetVerticesDirty() { }
-		public virtual void SetMaterialDirty() { }
 
+		// The fade is not timed: the alpha it ends at is kept.
 		public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
 		{
 			m_CrossFadeAlpha = alpha;
-		}
-
-		public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-		{
 		}
 	}
 
@@ -156,22 +104,12 @@ namespace UnityEngine.UI
 		private Type m_Type;
 		private FillMethod m_FillMethod = FillMethod.Radial360;
 		private float m_FillAmount = 1f;
-		private bool m_FillClockwise = true;
-		private int m_FillOrigin;
-		private bool m_FillCenter = true;
-		private bool m_PreserveAspect;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } set { m_OverrideSprite = value; } }
 		public Type type { get { return m_Type; } set { m_Type = value; } }
 		public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; } }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-		public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
-		public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
-		public bool fillCenter { get { return m_FillCenter; } set { m_FillCenter = value; } }
-		public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
-
-		public override Texture mainTexture { get { Sprite s = overrideSprite; return s != null ? s.texture : null; } }
 
 		// The rect takes the sprite's pixel size.
 		public override void SetNativeSize()
@@ -191,8 +129,6 @@ namespace UnityEngine.UI
 		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
 		public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
 
-		public override Texture mainTexture { get { return m_Texture; } }
-
 		// The rect takes the texture's pixel size scaled by uvRect.
 		public override void SetNativeSize()
 		{
@@ -202,18 +138,6 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public enum HorizontalWrapMode
-	{
-		Wrap = 0,
-		Overflow = 1
-	}
-
-	public enum VerticalWrapMode
-	{
-		Truncate = 0,
-		Overflow = 1
-	}
-
 	public class Text : MaskableGraphic
 	{
 		private string m_Text = "";
@@ -221,47 +145,26 @@ namespace UnityEngine.UI
 		private int m_FontSize = 14;
 		private FontStyle m_FontStyle;
 		private TextAnchor m_Alignment;
-		private float m_LineSpacing = 1f;
-		private bool m_SupportRichText = true;
-		private bool m_ResizeTextForBestFit;
-		private HorizontalWrapMode m_HorizontalOverflow;
-		private VerticalWrapMode m_VerticalOverflow;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 		public Font font { get { return m_Font; } set { m_Font = value; } }
 		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
 		public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
 		public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
-		public float lineSpacing { get { return m_LineSpacing; } set { m_LineSpacing = value; } }
-		public bool supportRichText { get { return m_SupportRichText; } set { m_SupportRichText = value; } }
-		public bool resizeTextForBestFit { get { return m_ResizeTextForBestFit; } set { m_ResizeTextForBestFit = value; } }
-		public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { m_HorizontalOverflow = value; } }
-		public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { m_VerticalOverflow = value; } }
 	}
 
-	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+	public class Selectable : UIBehaviour
 	{
 		private bool m_Interactable = true;
 		private Graphic m_TargetGraphic;
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
 		public virtual bool IsInteractable()
 		{
 			return m_Interactable;
 		}
-
-		public virtual void Select()
-		{
-			if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
-		}
-
-		public virtual void OnPointerDown(PointerEventData eventData) { }
-		public virtual void OnPointerUp(PointerEventData eventData) { }
-		public virtual void OnPointerEnter(PointerEventData eventData) { }
-		public virtual void OnPointerExit(PointerEventData eventData) { }
 	}
 
 	public class Button : Selectable, IPointerClickHandler
@@ -277,7 +180,6 @@ namespace UnityEngine.UI
 		// A click on an active, interactable button runs its listeners.
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
 			if (!IsActive() || !IsInteractable()) return;
 			m_OnClick.Invoke();
 		}
@@ -289,29 +191,15 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public enum Direction
-		{
-			LeftToRight = 0,
-			RightToLeft = 1,
-			BottomToTop = 2,
-			TopToBottom = 3
-		}
-
 		private float m_MinValue;
 		private float m_MaxValue = 1f;
 		private bool m_WholeNumbers;
 		private float m_Value;
-		private Direction m_Direction;
-		private RectTransform m_FillRect;
-		private RectTransform m_HandleRect;
 		private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, false); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, false); } }
 		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, false); } }
-		public Direction direction { get { return m_Direction; } set { m_Direction = value; } }
-		public RectTransform fillRect { get { return m_FillRect; } set { m_FillRect = value; } }
-		public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
 		public virtual float value { get { return m_Value; } set { Set(value, true); } }
@@ -343,34 +231,14 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public enum ContentType
-		{
-			Standard = 0,
-			Autocorrected = 1,
-			IntegerNumber = 2,
-			DecimalNumber = 3,
-			Alphanumeric = 4,
-			Name = 5,
-			EmailAddress = 6,
-			Password = 7,
-			Pin = 8,
-			Custom = 9
-		}
-
 		private string m_Text = "";
 		private int m_CharacterLimit;
-		private ContentType m_ContentType;
 		private Text m_TextComponent;
-		private Graphic m_Placeholder;
-		private bool m_Focused;
 		private SubmitEvent m_OnEndEdit = new SubmitEvent();
 		private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
 		public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); } }
-		public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; } }
 		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
-		public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; } }
-		public bool isFocused { get { return m_Focused; } }
 		public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
 		public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
@@ -388,52 +256,24 @@ namespace UnityEngine.UI
 				m_OnValueChanged.Invoke(v);
 			}
 		}
-
-		public void ActivateInputField() { m_Focused = true; }
-
-		public void DeactivateInputField()
-		{
-			if (!m_Focused) return;
-			m_Focused = false;
-			m_OnEndEdit.Invoke(m_Text);
-		}
 	}
 
-	public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+	public class ScrollRect : UIBehaviour
 	{
 		public class ScrollRectEvent : UnityEvent<Vector2>
 		{
 		}
 
-		public enum MovementType
-		{
-			Unrestricted = 0,
-			Elastic = 1,
-			Clamped = 2
-		}
-
 		private RectTransform m_Content;
-		private RectTransform m_Viewport;
 		private bool m_Horizontal = true;
 		private bool m_Vertical = true;
-		private MovementType m_MovementType = MovementType.Elastic;
-		private float m_Elasticity = 0.1f;
-		private bool m_Inertia = true;
-		private float m_DecelerationRate = 0.135f;
-		private float m_ScrollSensitivity = 1f;
 		private Vector2 m_Velocity;
 		private Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 		private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
 		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
 		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-		public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
-		public float elasticity { get { return m_Elasticity; } set { m_Elasticity = value; } }
-		public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
-		public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
-		public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 		public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
@@ -464,27 +304,6 @@ namespace UnityEngine.UI
 		public void StopMovement()
 		{
 			m_Velocity = Vector2.zero;
-		}
-
-		// A drag moves the view by the pointer's delta over the viewport's size.
-		public virtual void OnBeginDrag(PointerEventData eventData)
-		{
-			m_Velocity = Vector2.zero;
-		}
-
-		public virtual void OnDrag(PointerEventData eventData)
-		{
-			RectTransform view = m_Viewport != null ? m_Viewport : transform as RectTransform;
-			if (view == null) return;
-			Vector2 size = view.sizeDelta;
-			Vector2 p = m_NormalizedPosition;
-			if (m_Horizontal && size.x > 0f) p.x = Mathf.Clamp01(p.x - eventData.delta.x / size.x);
-			if (m_Vertical && size.y > 0f) p.y = Mathf.Clamp01(p.y - eventData.delta.y / size.y);
-			normalizedPosition = p;
-		}
-
-		public virtual void OnEndDrag(PointerEventData eventData)
-		{
 		}
 	}
 
@@ -518,20 +337,6 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Corner
-		{
-			UpperLeft = 0,
-			UpperRight = 1,
-			LowerLeft = 2,
-			LowerRight = 3
-		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
-		}
-
 		public enum Constraint
 		{
 			Flexible = 0,
@@ -541,15 +346,11 @@ namespace UnityEngine.UI
 
 		private Vector2 m_CellSize = new Vector2(100f, 100f);
 		private Vector2 m_Spacing = Vector2.zero;
-		private Corner m_StartCorner;
-		private Axis m_StartAxis;
 		private Constraint m_Constraint;
 		private int m_ConstraintCount = 2;
 
 		public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
 		public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; } }
-		public Corner startCorner { get { return m_StartCorner; } set { m_StartCorner = value; } }
-		public Axis startAxis { get { return m_StartAxis; } set { m_StartAxis = value; } }
 		public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; } }
 		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Math.Max(1, value); } }
 	}
@@ -575,7 +376,6 @@ namespace UnityEngine.UI
 
 	public class RectMask2D : UIBehaviour
 	{
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
 	public class Mask : UIBehaviour
@@ -583,24 +383,19 @@ namespace UnityEngine.UI
 		private bool m_ShowMaskGraphic = true;
 
 		public bool showMaskGraphic { get { return m_ShowMaskGraphic; } set { m_ShowMaskGraphic = value; } }
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Graphic graphic { get { return GetComponent<Graphic>(); } }
 	}
 
 	public abstract class BaseMeshEffect : UIBehaviour
 	{
-		public Graphic graphic { get { return GetComponent<Graphic>(); } }
 	}
 
 	public class Shadow : BaseMeshEffect
 	{
 		private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
 		private Vector2 m_EffectDistance = new Vector2(1f, -1f);
-		private bool m_UseGraphicAlpha = true;
 
 		public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
 		public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; } }
-		public bool useGraphicAlpha { get { return m_UseGraphicAlpha; } set { m_UseGraphicAlpha = value; } }
 	}
 
 	public class Outline : Shadow
