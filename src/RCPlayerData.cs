@@ -757,6 +757,11 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         return new AchieveBase(achieveType, 0, string.Empty);
     }
 
+    public AchieveBase GetAchieveBase(EnumDataDef.DifferenceData achieveType)
+    {
+        return GetAchieveBase((int)achieveType);
+    }
+
     public void SetAchieveBase(AchieveBase achieve)
     {
         string info = achieve.pAchieveType + "|" + achieve.pAchieveProcess + "|" + achieve.pStatue;
