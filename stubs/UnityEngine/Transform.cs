@@ -84,26 +84,25 @@ namespace UnityEngine
 		}
 
 		// "a/b/c": each part a direct child by name, inactive ones included
+		// Like Unity, a path tries each child of a matching name in turn until the rest of the path is found.
 		public Transform Find(string name)
 		{
 			if (name == null) return null;
-			Transform t = this;
-			foreach (string part in name.Split('/'))
+			return FindPath(this, name.Split('/'), 0);
+		}
+
+		private static Transform FindPath(Transform t, string[] parts, int i)
+		{
+			while (i < parts.Length && parts[i].Length == 0) i++;
+			if (i == parts.Length) return t;
+			if (parts[i] == "..") return (object)t.m_Parent == null ? null : FindPath(t.m_Parent, parts, i + 1);
+			foreach (Transform ch in t.m_Children)
 			{
-				if (part.Length == 0) continue;
-				Transform found = null;
-				if (part == "..") found = t.m_Parent;
-				else
-				{
-					foreach (Transform ch in t.m_Children)
-					{
-						if (ch.name == part) { found = ch; break; }
-					}
-				}
-				if ((object)found == null) return null;
-				t = found;
+				if (ch.name != parts[i]) continue;
+				Transform found = FindPath(ch, parts, i + 1);
+				if ((object)found != null) return found;
 			}
-			return t;
+			return null;
 		}
 
 		public Transform FindChild(string name) { return Find(name); }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's prefab assets: reads a view file (DESIGN.md "Views") into a template
 // hierarchy that is not in the scene and gets no messages; Instantiate copies it into the scene.
 //   path  Component Component{field=value;field=value} inactive pos=x,y,z layer=N tag=T   # comment
-// "." is the root; parents are made on the way. A value is parsed by the field's type: numbers,
+// "." is the root (a path with spaces goes in double quotes); parents are made on the way. A value is parsed by the field's type: numbers,
 // bool, string, enum, Vector2/3/4 and Color as "x,y,z", a GameObject/Component as a node path
 // ("." for the root); arrays and lists take items separated by '|'.
 using System;
@@ -82,13 +82,16 @@ namespace UnityEngine
 		{
 			List<string> tokens = new List<string>();
 			int depth = 0;
+			bool quoted = false;
 			System.Text.StringBuilder cur = new System.Text.StringBuilder();
 			foreach (char c in line)
 			{
-				if (c == '#' && depth == 0) break;
+				// a path with spaces is written in double quotes: "Fill Area/Fill"
+				if (c == '"' && depth == 0) { quoted = !quoted; continue; }
+				if (c == '#' && depth == 0 && !quoted) break;
 				if (c == '{') depth++;
 				if (c == '}') depth--;
-				if (char.IsWhiteSpace(c) && depth == 0)
+				if (char.IsWhiteSpace(c) && depth == 0 && !quoted)
 				{
 					if (cur.Length > 0) { tokens.Add(cur.ToString()); cur.Length = 0; }
 					continue;
