@@ -16,9 +16,8 @@ public class GameInterface : MonoBehaviour
 
     void Start()
     {
-        //玩家存档
-        RCPlayerData pd = RCPlayerData.Instance;
-        Debug.Log("Player data loaded, first game: " + pd.pIsFirstGame);
+        //读玩家存档
+        RCPlayerData.Instance.Save();
 
         UIManager.Instance.Init();
         GameStateManager.Instance.ChangeGS<GSMain>();

@@ -88,9 +88,12 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
         Sdk.LogEvent("package", "buy", "0");
     }
 
+    /// <summary>
+    /// 每帧调用: 交给 SDK 处理退出 (返回键时发行方的退出框)
+    /// </summary>
     public void exitData()
     {
-        Sdk.LogEvent("exit", "0", "0");
+        Sdk.ExitData();
     }
     #endregion
 

@@ -83,6 +83,14 @@ namespace PhoneSdk
 		}
 
 		/// <summary>
+		/// Called every frame so that the publisher's exit dialog can follow the back key; there
+		/// is none here.
+		/// </summary>
+		public static void ExitData()
+		{
+		}
+
+		/// <summary>
 		/// A screen or service of the publisher (activity, more games, tips, level report ...).
 		/// </summary>
 		public static void Call(string method, string arg)
