@@ -549,7 +549,7 @@ public class RCMainPanel : UIBoxBase {
         {
             // Counts the finished guide once per day: the process only goes from 0 to 1 and is
             // saved right away.
-            AchieveBase dayFinishGuide = pd.GetAchieveBase((int)EnumDataDef.DifferenceData.DayFinishGuide);
+            AchieveBase dayFinishGuide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
             if (dayFinishGuide.pAchieveProcess < 1)
             {
                 dayFinishGuide.pAchieveProcess++;
