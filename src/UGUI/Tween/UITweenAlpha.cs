@@ -4,7 +4,8 @@ using UnityEngine.UI;
 namespace UGUI
 {
     /// <summary>
-    /// Fades the alpha of the node's Graphic (Image, Text ...) from "from" to "to".
+    /// Fades the node from alpha "from" to "to", like a CanvasGroup: the alpha of every Graphic
+    /// (Image, Text ...) on the node and under it.
     /// </summary>
     public class UITweenAlpha : UITweenerBase
     {
@@ -13,10 +14,14 @@ namespace UGUI
 
         protected override void OnUpdate(float factor)
         {
-            Graphic graphic = GetComponent<Graphic>();
-            Color color = graphic.color;
-            color.a = Mathf.Lerp(from, to, factor);
-            graphic.color = color;
+            float alpha = Mathf.Lerp(from, to, factor);
+            Graphic[] graphics = GetComponentsInChildren<Graphic>(true);
+            for (int i = 0; i < graphics.Length; i++)
+            {
+                Color color = graphics[i].color;
+                color.a = alpha;
+                graphics[i].color = color;
+            }
         }
     }
 }
