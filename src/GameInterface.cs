@@ -16,8 +16,8 @@ public class GameInterface : MonoBehaviour
 
     void Start()
     {
-        //读玩家存档
-        RCPlayerData.Instance.Save();
+        //读玩家存档 (第一次取 Instance 时读)
+        RCPlayerData pd = RCPlayerData.Instance;
 
         UIManager.Instance.Init();
         GameStateManager.Instance.ChangeGS<GSMain>();

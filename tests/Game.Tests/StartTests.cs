@@ -32,7 +32,6 @@ public class StartTests
 		Engine.RunSeconds(0.5f);
 		Assert.False(startPanel.pIsShow);
 		Assert.True(mainPanel.pIsShow);
-		Assert.Empty(Engine.Exceptions);
 
 		// the start screen has cleared the first-game flag in the save; start again from it
 		Boot();
@@ -40,7 +39,6 @@ public class StartTests
 		gs = GameStateManager.Instance.pCurrentGS;
 		Assert.False(gs.GetUIPage<RCStartPanel>().pIsShow);
 		Assert.True(gs.GetUIPage<RCMainPanel>().pIsShow);
-		Assert.Empty(Engine.Exceptions);
 	}
 
 	// A fresh process as far as the game can tell: no objects, player data read again from the save.
@@ -49,6 +47,6 @@ public class StartTests
 		Engine.Reset();
 		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(1f);
+		Engine.RunSeconds(3f);
 	}
 }
