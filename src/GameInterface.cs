@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 游戏入口: 挂在启动物体上, 切换场景不销毁. 启动时读玩家存档, 建好界面管理,
+/// 游戏入口: 挂在启动物体上, 切换场景不销毁. 启动时读玩家存档和配置表, 建好界面管理,
 /// 然后进入主界面状态. 普通类借它来跑协程 (GameInterface.Instance.StartCoroutine)
 /// </summary>
 public class GameInterface : MonoBehaviour
@@ -16,8 +16,9 @@ public class GameInterface : MonoBehaviour
 
     void Start()
     {
-        //读玩家存档 (第一次取 Instance 时读)
+        //读玩家存档和编辑器配置表 (第一次取 Instance 时读), 其余配置表第一次用到时读
         RCPlayerData pd = RCPlayerData.Instance;
+        CfgCollectorManager cfg = CfgCollectorManager.Instance;
 
         UIManager.Instance.Init();
         GameStateManager.Instance.ChangeGS<GSMain>();
