@@ -1,6 +1,7 @@
 // Stands in for Unity's UnityEngine.EventSystems: the pointer handler interfaces, the event data
 // and ExecuteEvents that Engine.Click uses to reach the components on a clicked node, and
 // UIBehaviour, the base of the UI components.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -62,7 +63,12 @@ namespace UnityEngine.EventSystems
 		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
 		{
 			List<T> handlers = Handlers<T>(target);
-			for (int i = 0; i < handlers.Count; i++) functor(handlers[i], eventData);
+			for (int i = 0; i < handlers.Count; i++)
+			{
+				// Like Unity's event system, a handler's exception is logged and the frame goes on.
+				try { functor(handlers[i], eventData); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			return handlers.Count > 0;
 		}
 

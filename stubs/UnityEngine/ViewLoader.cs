@@ -3,7 +3,8 @@
 //   path  Component Component{field=value;field=value} inactive pos=x,y,z layer=N tag=T   # comment
 // "." is the root; parents are made on the way. A value is parsed by the field's type: numbers,
 // bool, string, enum, Vector2/3/4 and Color as "x,y,z", a GameObject/Component as a node path
-// ("." for the root); arrays and lists take items separated by '|'.
+// ("." for the root); arrays and lists take items separated by '|'. A path with spaces is written
+// in double quotes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -83,8 +84,12 @@ namespace UnityEngine
 			List<string> tokens = new List<string>();
 			int depth = 0;
 			System.Text.StringBuilder cur = new System.Text.StringBuilder();
+			bool quoted = false;
 			foreach (char c in line)
 			{
+				// a token in double quotes may hold spaces, e.g. a node named "Sliding Area"
+				if (c == '"' && depth == 0) { quoted = !quoted; continue; }
+				if (quoted) { cur.Append(c); continue; }
 				if (c == '#' && depth == 0) break;
 				if (c == '{') depth++;
 				if (c == '}') depth--;
