@@ -26,7 +26,7 @@ static class RunSetup
 		pd.Save();
 		ClearSingletons();
 		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(2f);
+		Engine.RunSeconds(3f);
 	}
 
 	// The game's singletons live in static fields (mInstance, SingletonNoMono<T>); a new process
