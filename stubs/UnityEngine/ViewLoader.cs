@@ -3,7 +3,8 @@
 //   path  Component Component{field=value;field=value} inactive pos=x,y,z layer=N tag=T   # comment
 // "." is the root; parents are made on the way. A value is parsed by the field's type: numbers,
 // bool, string, enum, Vector2/3/4 and Color as "x,y,z", a GameObject/Component as a node path
-// ("." for the root); arrays and lists take items separated by '|'.
+// ("." for the root), art (Mesh, Material, Texture...) as its blank placeholder named by the value;
+// arrays and lists take items separated by '|'.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -230,6 +231,8 @@ namespace UnityEngine
 				}
 				return list;
 			}
+			// art (mesh, material, texture...): the blank placeholder named by the value
+			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(value, type);
 			float[] n = Numbers(value);
 			if (type == typeof(Vector2)) return new Vector2(At(n, 0), At(n, 1));
 			if (type == typeof(Vector3)) return new Vector3(At(n, 0), At(n, 1), At(n, 2));
