@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 
 /// <summary>
 /// A fresh start of the game for the run tests: no objects, no singletons, a save written for the
-/// case, then the bootstrap object and a second of frames (the main screen and the loaded track).
+/// case, then the bootstrap object and the frames that load the main screen and the track.
 /// </summary>
 static class RunSetup
 {
@@ -27,6 +26,40 @@ static class RunSetup
 		ClearSingletons();
 		new GameObject("GameInterface").AddComponent<GameInterface>();
 		Engine.RunSeconds(3f);
+	}
+
+	/// <summary>
+	/// Boots with map mapId open and selected, and presses the main screen's level button: the
+	/// level 10 + mapId starts (see LevelID.xml); returns once the runner runs on its own.
+	/// </summary>
+	public static void StartLevel(int mapId, Action<RCPlayerData> save = null)
+	{
+		Boot(pd =>
+		{
+			pd.MapId = mapId;
+			pd.setUnLockMap(mapId);
+			if (save != null) save(pd);
+		});
+		RCMainPanel main = State.GetUIPage<RCMainPanel>();
+		Engine.Click(main.transform.Find("Common/FunBtns/RightTopBtns/Common/BtnStar").gameObject);
+		RunUntil(() => Player != null && !Player.LockStatue(), 10f);
+	}
+
+	/// <summary>Runs frames until the condition holds (true) or the seconds are over (false).</summary>
+	public static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Engine.FrameTime)
+		{
+			if (done()) return true;
+			Engine.RunFrames(1);
+		}
+		return done();
+	}
+
+	/// <summary>Runs until the runner has passed z (world).</summary>
+	public static void RunTo(float z)
+	{
+		RunUntil(() => Player.transform.position.z >= z, 30f);
 	}
 
 	// The game's singletons live in static fields (mInstance, SingletonNoMono<T>); a new process
@@ -55,4 +88,14 @@ static class RunSetup
 	public static UserCtl Player { get { return SEHCharacterManager.Instance.pPlayer; } }
 
 	public static GameState State { get { return GameStateManager.Instance.pCurrentGS; } }
+
+	public static T Page<T>() where T : UIBoxBase { return State.GetUIPage<T>(); }
+
+	public static bool Shown<T>() where T : UIBoxBase { T p = Page<T>(); return p != null && p.pIsShow; }
+
+	public static void Click<T>(string path) where T : UIBoxBase
+	{
+		Engine.Click(Page<T>().transform.Find(path).gameObject);
+		Engine.RunFrames(1);
+	}
 }

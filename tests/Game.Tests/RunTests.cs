@@ -1,26 +1,38 @@
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// The run: the main screen's level button starts level 10 + MapId (LevelID.xml): the runner dashes
+// off the start area onto the level's roads, collects what its triggers touch and ends at the finish
+// line, in the water or by a hit; the results box closes the run.
 public class RunTests
 {
-	readonly ITestOutputHelper mOut;
-	public RunTests(ITestOutputHelper o) { mOut = o; }
+	const float Lane = 4.4f;
 
+	// Level 11 from the start: coins on the middle lane, untouched coins on the left lane, a magnet
+	// that pulls the next left-lane coins in, the finish line, the results and back to the main screen.
 	[Fact]
-	public void Scratch()
+	public void ALevelRunsFromTheStartToTheResults()
 	{
-		RunSetup.Boot(null);
-		RCMainPanel main = RunSetup.State.GetUIPage<RCMainPanel>();
-		mOut.WriteLine("main " + (main != null && main.pIsShow));
-		Engine.Click(main.transform.Find("Common/FunBtns/RightTopBtns/Common/BtnStar").gameObject);
-		for (int i = 0; i < 30; i++)
-		{
-			Engine.RunSeconds(1f);
-			UserCtl p = RunSetup.Player;
-			foreach (RoadPoint rp in PoolsManager.Instance.GetComponentsInChildren<RoadPoint>(false)) mOut.WriteLine("   rp " + rp.transform.position + " " + rp.GetComponent<BoxCollider>().enabled + " " + rp.gameObject.activeInHierarchy);
-			mOut.WriteLine(i + ": " + (p == null ? "none" : p.transform.position + " " + p.GetType()) + " coins " + (SceneSectionManager.Instance == null ? -1 : SceneSectionManager.Instance.pPickCoin) + " ex " + Engine.Exceptions.Count);
-		}
-		foreach (System.Exception e in Engine.Exceptions) mOut.WriteLine(e.ToString());
+		RunSetup.StartLevel(1);
+		RCPlayerData pd = RCPlayerData.Instance;
+		int bank = pd.GetPropNum(20004);
+		Assert.True(RunSetup.Shown<RCGamePanel>());
+		Assert.Equal(11, pd.pCurSelectLevel);
+
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		RCGamePanel hud = RunSetup.Page<RCGamePanel>();
+		// start area 4 and the middle lane 8, not the left lane's 8; the magnet's 7 and the next 8
+		Assert.Equal(27, hud.pCoinCount);
+		Assert.True(hud.pScoreCount > 0);
+		Assert.Equal(2, pd.challengeNumList[0]);
+
+		Engine.RunSeconds(5f);
+		RCVictoryPanel results = RunSetup.Page<RCVictoryPanel>();
+		Assert.Equal("27", results.transform.Find("Content/Board/Grid/Share/Coin/Text").GetComponent<UIText>().GetText());
+		RunSetup.Click<RCVictoryPanel>("Top/BtnMain");
+		Engine.RunSeconds(1f);
+		Assert.Equal(bank + 27, pd.GetPropNum(20004));
+		Assert.True(RunSetup.Shown<RCMainPanel>());
+		Assert.Empty(Engine.Exceptions);
 	}
 }
