@@ -35,4 +35,106 @@ public class RunTests
 		Assert.True(RunSetup.Shown<RCMainPanel>());
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// Swipes move the runner one lane at a time and not past the edge; only the coins on its lane are
+	// collected, and the HUD counts them.
+	[Fact]
+	public void SwipesChangeTheLaneAndTheLaneDecidesTheCoins()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(142f);
+		Assert.Equal(12, SceneSectionManager.Instance.pPickCoin);
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(-Lane, player.transform.position.x, 2);
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(-Lane, player.transform.position.x, 2);
+		Assert.Equal(0, player.pCurRoadPosId);
+
+		// the left lane's eight coins of the next road
+		RunSetup.RunTo(176f);
+		Assert.Equal(20, SceneSectionManager.Instance.pPickCoin);
+		Engine.RunFrames(1);
+		Assert.Equal("20", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/BottomLeft/Coin/Text").GetComponent<UIText>().GetText());
+
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(Lane, player.transform.position.x, 2);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The magnet pulls in the coins of the other lanes while it lasts; the finish line ends it.
+	[Fact]
+	public void AMagnetPullsInTheOtherLanesCoinsUntilTheFinish()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(170f);
+		Assert.False(player.GetMagnetStatue());
+		Assert.Equal(12, SceneSectionManager.Instance.pPickCoin);
+		// the magnet at the start of the road, then its seven coins and the left lane's eight
+		RunSetup.RunTo(183f);
+		Assert.True(player.GetMagnetStatue());
+		RunSetup.RunTo(236f);
+		Assert.Equal(0f, player.transform.position.x, 2);
+		Assert.Equal(27, SceneSectionManager.Instance.pPickCoin);
+		// it would last 10 s (upgrade 20001), but the finish line ends every power-up
+		Assert.True(player.GetMagnetStatue());
+		RunSetup.RunTo(252f);
+		Assert.False(player.GetMagnetStatue());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Role 4101's skill doubles the coins for its time, once per charge; without a charge the
+	// button does nothing.
+	[Fact]
+	public void TheRoleSkillDoublesTheCoinsOncePerCharge()
+	{
+		RunSetup.StartLevel(1, pd => { pd.pInGameModelName = 4101; pd.SetRoleSkillNum(4101, 1); });
+		UserCtl player = RunSetup.Player;
+		Assert.Equal(4101, SEHCharacterManager.Instance.pPlayerName);
+		RunSetup.RunTo(112f);
+		Assert.Equal(4, SceneSectionManager.Instance.pPickCoin);
+		RunSetup.Click<RCGamePanel>("BtnSkill/BtnSkill");
+		Assert.True(player.pSEHSki.pIsDoubleCoin());
+		RunSetup.RunTo(142f);
+		Assert.Equal(4 + 2 * 8, SceneSectionManager.Instance.pPickCoin);
+		Assert.Equal("X0", RunSetup.Page<RCGamePanel>().transform.Find("BtnSkill/BtnSkill/SkillNum").GetComponent<UIText>().GetText());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Pause stops the run and continue takes it up again at a slow time that eases back to normal;
+	// quit leaves the run for the main screen.
+	[Fact]
+	public void PauseStopsTheRunUntilContinueAndQuitLeavesIt()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(130f);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		Assert.True(RunSetup.Shown<RCPausePanel>());
+		float z = player.transform.position.z;
+		Engine.RunSeconds(2f);
+		Assert.Equal(z, player.transform.position.z);
+		Assert.Equal(0f, Time.timeScale);
+
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnContinue");
+		Assert.False(RunSetup.Shown<RCPausePanel>());
+		Assert.True(Time.timeScale > 0f && Time.timeScale < 1f);
+		Engine.RunSeconds(3f);
+		Assert.True(player.transform.position.z > z + 20f);
+		Assert.Equal(1f, Time.timeScale);
+
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnQuit");
+		Engine.RunSeconds(3f);
+		Assert.True(player == null);
+		Assert.True(RunSetup.Shown<RCMainPanel>());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
