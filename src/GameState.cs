@@ -59,11 +59,11 @@ public class GameState
             }
             GameObject go = Object.Instantiate(prefab, UIManager.Instance.pCanvase.transform) as GameObject;
             go.name = typeof(T).Name;
-            // 先关掉, 创建好的界面处于隐藏状态, Show 时才打开
-            go.SetActive(false);
             page = go.AddComponent<T>();
             mUIPages[typeof(T)] = page;
+            // 创建时界面是打开的 (OnCreate 能取到子节点上的组件), 创建好后关掉, Show 时才打开
             page.Create();
+            go.SetActive(false);
         }
         if (data != null)
         {
