@@ -49,6 +49,15 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
     private void OnADFinish(string id)
     {
         Debug.Log("AD finish " + id);
+        // 6: 结算前的广告, 看完打开已设好类型的结算界面
+        if (id == "6")
+        {
+            RCVictoryPanel panel = GameStateManager.Instance.pCurrentGS.GetUIPage<RCVictoryPanel>();
+            if (panel != null)
+            {
+                panel.Show();
+            }
+        }
     }
 
     public void HideADNotify(string id)

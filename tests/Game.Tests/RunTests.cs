@@ -137,4 +137,59 @@ public class RunTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// Level 12 from its weapon pick-up: the runner fires at the monster ahead on its own; the
+	// fireball beats it before it can reach the runner and it drops coins.
+	[Fact]
+	public void ShootingBeatsTheMonsterAhead()
+	{
+		RunSetup.StartLevel(2);
+		UserCtl player = RunSetup.Player;
+		Assert.False(player.pSEHAtk.pIsFireModel);
+		RunSetup.RunTo(120f);
+		Assert.True(player.pSEHAtk.pIsFireModel);
+		AiSimplenessLogic monster = PoolsManager.Instance.GetComponentsInChildren<AiSimplenessLogic>()[0];
+		Vector3 spot = monster.transform.position;
+		RunSetup.RunTo(spot.z + 2f);
+		Assert.True(!monster.gameObject.activeInHierarchy || Vector3.Distance(spot, monster.transform.position) > 20f);
+		Assert.Equal(5, SEHGameData.Instance.RoleHp);
+		Assert.True(SceneSectionManager.Instance.pPickCoin > 4);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Drowning takes every hit point and opens the revive box; the dead runner stays where it fell. A revive costs
+	// 2 diamonds times the revives so far and puts the runner on the revive point past the water;
+	// without the diamonds the button does nothing, and closing the box ends the run as failed.
+	[Fact]
+	public void ARunnerWhoDrownsRevivesForDiamondsOrFails()
+	{
+		RunSetup.StartLevel(2, pd => pd.AddAll((int)PropID.Diamond, 2));
+		RCPlayerData pd2 = RCPlayerData.Instance;
+		UserCtl player = RunSetup.Player;
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 20f));
+		float z = player.transform.position.z;
+		Engine.RunSeconds(1f);
+		Assert.True(player.IsPlayerDie());
+		Assert.Equal(z, player.transform.position.z);
+
+		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
+		Assert.False(RunSetup.Shown<RCRebornPanel>());
+		Assert.Equal(0, pd2.GetPropNum((int)PropID.Diamond));
+		Engine.RunSeconds(1f);
+		Assert.False(player.IsPlayerDie());
+		Assert.Equal(5, SEHGameData.Instance.RoleHp);
+		Assert.True(player.transform.position.z > z + 10f);
+
+		// the water again: 4 diamonds now, none left
+		player.transform.position = new Vector3(0f, 0.02f, z - 2f);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 5f));
+		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
+		Assert.True(RunSetup.Shown<RCRebornPanel>());
+		Assert.True(player.IsPlayerDie());
+		RunSetup.Click<RCRebornPanel>("Common/BtnClose");
+		Engine.RunSeconds(1f);
+		Assert.True(RunSetup.Shown<RCVictoryPanel>());
+		Assert.NotEqual(2, pd2.challengeNumList[1]);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

@@ -8,13 +8,16 @@ public class ScratchTests
 	[Fact]
 	public void Scratch()
 	{
-		RunSetup.StartLevel(2);
-		for (int i = 0; i < 60; i++)
-		{
-			Engine.RunSeconds(0.25f);
-			UserCtl p = RunSetup.Player;
-			mOut.WriteLine(i + ": " + (p == null ? "none" : p.transform.position + " skill " + p.GetSkill() + " fire " + p.pSEHAtk.pIsFireModel + " die " + p.IsPlayerDie()) + " coins " + (SceneSectionManager.Instance == null ? -1 : SceneSectionManager.Instance.pPickCoin) + " ex " + Engine.Exceptions.Count);
-		}
+		RunSetup.StartLevel(2, pd => pd.AddAll((int)PropID.Diamond, 2));
+		RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 20f);
+		UserCtl player = RunSetup.Player;
+		float z = player.transform.position.z;
+		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
+		Engine.RunSeconds(1f);
+		player.transform.position = new Vector3(0f, 0.02f, z - 2f);
+		for (int i = 0; i < 20; i++) { Engine.RunSeconds(0.2f); mOut.WriteLine(player.transform.position + " die " + player.IsPlayerDie() + " shown " + RunSetup.Shown<RCRebornPanel>() + " ts " + Time.timeScale); }
+		foreach (Water w in new Water[0]) {}
 		foreach (System.Exception e in Engine.Exceptions) mOut.WriteLine(e.ToString());
 	}
+	class Water {}
 }
