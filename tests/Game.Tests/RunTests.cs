@@ -35,4 +35,161 @@ public class RunTests
 		Assert.True(RunSetup.Shown<RCMainPanel>());
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// Swipes move the runner one lane at a time and not past the edge; only the coins on its lane are
+	// collected, and the HUD counts them.
+	[Fact]
+	public void SwipesChangeTheLaneAndTheLaneDecidesTheCoins()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(142f);
+		Assert.Equal(12, SceneSectionManager.Instance.pPickCoin);
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(-Lane, player.transform.position.x, 2);
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(-Lane, player.transform.position.x, 2);
+		Assert.Equal(0, player.pCurRoadPosId);
+
+		// the left lane's eight coins of the next road
+		RunSetup.RunTo(176f);
+		Assert.Equal(20, SceneSectionManager.Instance.pPickCoin);
+		Engine.RunFrames(1);
+		Assert.Equal("20", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/BottomLeft/Coin/Text").GetComponent<UIText>().GetText());
+
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(Lane, player.transform.position.x, 2);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The magnet pulls in the coins of the other lanes while it lasts; the finish line ends it.
+	[Fact]
+	public void AMagnetPullsInTheOtherLanesCoinsUntilTheFinish()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(170f);
+		Assert.False(player.GetMagnetStatue());
+		Assert.Equal(12, SceneSectionManager.Instance.pPickCoin);
+		// the magnet at the start of the road, then its seven coins and the left lane's eight
+		RunSetup.RunTo(183f);
+		Assert.True(player.GetMagnetStatue());
+		RunSetup.RunTo(236f);
+		Assert.Equal(0f, player.transform.position.x, 2);
+		Assert.Equal(27, SceneSectionManager.Instance.pPickCoin);
+		// it would last 10 s (upgrade 20001), but the finish line ends every power-up
+		Assert.True(player.GetMagnetStatue());
+		RunSetup.RunTo(252f);
+		Assert.False(player.GetMagnetStatue());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Role 4101's skill doubles the coins for its time, once per charge; without a charge the
+	// button does nothing.
+	[Fact]
+	public void TheRoleSkillDoublesTheCoinsOncePerCharge()
+	{
+		RunSetup.StartLevel(1, pd => { pd.pInGameModelName = 4101; pd.SetRoleSkillNum(4101, 1); });
+		UserCtl player = RunSetup.Player;
+		Assert.Equal(4101, SEHCharacterManager.Instance.pPlayerName);
+		RunSetup.RunTo(112f);
+		Assert.Equal(4, SceneSectionManager.Instance.pPickCoin);
+		RunSetup.Click<RCGamePanel>("BtnSkill/BtnSkill");
+		Assert.True(player.pSEHSki.pIsDoubleCoin());
+		RunSetup.RunTo(142f);
+		Assert.Equal(4 + 2 * 8, SceneSectionManager.Instance.pPickCoin);
+		Assert.Equal("X0", RunSetup.Page<RCGamePanel>().transform.Find("BtnSkill/BtnSkill/SkillNum").GetComponent<UIText>().GetText());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Pause stops the run and continue takes it up again at a slow time that eases back to normal;
+	// quit leaves the run for the main screen.
+	[Fact]
+	public void PauseStopsTheRunUntilContinueAndQuitLeavesIt()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(130f);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		Assert.True(RunSetup.Shown<RCPausePanel>());
+		float z = player.transform.position.z;
+		Engine.RunSeconds(2f);
+		Assert.Equal(z, player.transform.position.z);
+		Assert.Equal(0f, Time.timeScale);
+
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnContinue");
+		Assert.False(RunSetup.Shown<RCPausePanel>());
+		Assert.True(Time.timeScale > 0f && Time.timeScale < 1f);
+		Engine.RunSeconds(3f);
+		Assert.True(player.transform.position.z > z + 20f);
+		Assert.Equal(1f, Time.timeScale);
+
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnQuit");
+		Engine.RunSeconds(3f);
+		Assert.True(player == null);
+		Assert.True(RunSetup.Shown<RCMainPanel>());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Level 12 from its weapon pick-up: the runner fires at the monster ahead on its own; the
+	// fireball beats it before it can reach the runner and it drops coins.
+	[Fact]
+	public void ShootingBeatsTheMonsterAhead()
+	{
+		RunSetup.StartLevel(2);
+		UserCtl player = RunSetup.Player;
+		Assert.False(player.pSEHAtk.pIsFireModel);
+		RunSetup.RunTo(120f);
+		Assert.True(player.pSEHAtk.pIsFireModel);
+		AiSimplenessLogic monster = PoolsManager.Instance.GetComponentsInChildren<AiSimplenessLogic>()[0];
+		Vector3 spot = monster.transform.position;
+		RunSetup.RunTo(spot.z + 2f);
+		Assert.True(!monster.gameObject.activeInHierarchy || Vector3.Distance(spot, monster.transform.position) > 20f);
+		Assert.Equal(5, SEHGameData.Instance.RoleHp);
+		Assert.True(SceneSectionManager.Instance.pPickCoin > 4);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Drowning takes every hit point and opens the revive box; the dead runner stays where it fell. A revive costs
+	// 2 diamonds times the revives so far and puts the runner on the revive point past the water;
+	// without the diamonds the button does nothing, and closing the box ends the run as failed.
+	[Fact]
+	public void ARunnerWhoDrownsRevivesForDiamondsOrFails()
+	{
+		RunSetup.StartLevel(2, pd => pd.AddAll((int)PropID.Diamond, 2));
+		RCPlayerData pd2 = RCPlayerData.Instance;
+		UserCtl player = RunSetup.Player;
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 20f));
+		float z = player.transform.position.z;
+		Engine.RunSeconds(1f);
+		Assert.True(player.IsPlayerDie());
+		Assert.Equal(z, player.transform.position.z);
+
+		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
+		Assert.False(RunSetup.Shown<RCRebornPanel>());
+		Assert.Equal(0, pd2.GetPropNum((int)PropID.Diamond));
+		Engine.RunSeconds(1f);
+		Assert.False(player.IsPlayerDie());
+		Assert.Equal(5, SEHGameData.Instance.RoleHp);
+		Assert.True(player.transform.position.z > z + 10f);
+
+		// the water again: 4 diamonds now, none left
+		player.transform.position = new Vector3(0f, 0.02f, z - 2f);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 5f));
+		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
+		Assert.True(RunSetup.Shown<RCRebornPanel>());
+		Assert.True(player.IsPlayerDie());
+		RunSetup.Click<RCRebornPanel>("Common/BtnClose");
+		Engine.RunSeconds(1f);
+		Assert.True(RunSetup.Shown<RCVictoryPanel>());
+		Assert.NotEqual(2, pd2.challengeNumList[1]);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
