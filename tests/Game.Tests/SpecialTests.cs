@@ -1,12 +1,118 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Jobs of the special parts of the run, through the program as it joins the pieces: the plane-shooter
 // section, the boss fight, the chaser and the space section; then the rules that they rest on.
 public class SpecialTests
 {
+	// ---- the boss ----
+
+	static float[] BossBar()
+	{
+		Transform hp = RunSetup.Page<RCGamePanel>().transform.Find("BossUIInfo/Hp");
+		float[] fill = new float[3];
+		for (int i = 0; i < 3; i++)
+		{
+			Transform bar = hp.Find("Fill" + (i + 1));
+			fill[i] = bar.gameObject.activeSelf ? bar.GetComponent<Image>().fillAmount : -1;
+		}
+		return fill;
+	}
+
+	// Level 13 for a player's first boss: the runner takes up shooting, the boss's trigger calls the
+	// boss ahead; its fireballs take 12 of the boss's 100 HP a hit down to 28, where the guide stops
+	// the game for the final blow; the big skill fells the boss, which drops its coins, and the
+	// level, whose roads repeated while the boss lived, runs on to its finish.
+	[Fact]
+	public void BossFight_HitsLowerItsHpAndBeatingItEndsTheFight()
+	{
+		RunSetup.StartLevel(3, pd => { pd.pIsFirstEndless = false; pd.pIsFinishBossGuide = false; });
+		UserCtl runner = RunSetup.Player;
+		Assert.True(RunSetup.RunUntil(() => SEHGameData.Instance.BossShow, 20f));
+		Assert.True(runner.pSEHAtk.pIsFireModel);
+		SEHBossLogic2 boss = GameObject.Find("Boss1(Clone)").GetComponent<SEHBossLogic2>();
+		Assert.True(RunSetup.Page<RCGamePanel>().transform.Find("BossUIInfo").gameObject.activeSelf);
+		Assert.Equal(new float[] { 1, 1, 1 }, BossBar());
+		// the runner stands while the boss shows itself, then runs and shoots
+		float z = runner.transform.position.z;
+		Engine.RunSeconds(2f);
+		Assert.Equal(z, runner.transform.position.z);
+		Assert.True(RunSetup.RunUntil(() => boss.pBossStatus == SEHBossLogic2.BossStatus.Fire, 10f));
+		Assert.True(RunSetup.RunUntil(() => BossBar()[2] < 1, 10f));
+		// 88 of 100 over three bars of 33: two full, the third 22/33
+		Assert.Equal(22f / 33f, BossBar()[2], 3);
+		Assert.True(runner.transform.position.z > z);
+
+		// at 28 hit points the guide stops the game for the big skill; fireballs do no more
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGuidePanel>(), 30f));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(new float[] { 28f / 33f, -1, -1 }, BossBar());
+		RunSetup.Click<RCGuidePanel>("Section/FinalKill/BtnFinalKill");
+		Assert.True(RunSetup.RunUntil(() => boss.pBossStatus == SEHBossLogic2.BossStatus.Die, 5f));
+		Assert.False(RunSetup.Page<RCGamePanel>().transform.Find("BossUIInfo").gameObject.activeSelf);
+
+		// the death camera ends the fight: the boss is gone, its coins fall, the runner runs and
+		// shoots again and the first boss is marked beaten in the save
+		Assert.True(RunSetup.RunUntil(() => boss == null, 10f));
+		Assert.True(SEHGameData.Instance.BossDie);
+		int coins = 0;
+		foreach (AniDefaultSuck c in PoolsManager.Instance.GetPoolByName("PropPool").GetComponentsInChildren<AniDefaultSuck>()) coins++;
+		Assert.Equal(50, coins);
+		z = runner.transform.position.z;
+		Engine.RunSeconds(1f);
+		Assert.True(runner.transform.position.z > z + 10);
+		Assert.True(runner.pSEHAtk.pIsFireModel);
+		Assert.True(ReadSave().pIsFirstEndless);
+
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 30f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Once the first boss is beaten a fireball takes 1 hit point; the HUD's big skill spends a charge
+	// for a shot that takes 11, and with no charge left the button does nothing.
+	[Fact]
+	public void BossFight_LaterFireballsTakeOneAndTheBigSkillElevenForACharge()
+	{
+		RunSetup.StartLevel(3, pd => { pd.pIsFirstEndless = true; pd.pIsFinishBossGuide = true; pd.pBigSkill = 1; });
+		Assert.True(RunSetup.RunUntil(() => SEHGameData.Instance.BossShow, 20f));
+		SEHBossLogic2 boss = GameObject.Find("Boss1(Clone)").GetComponent<SEHBossLogic2>();
+		FieldInfo hpField = typeof(SEHBossLogic2).GetField("m_iHp", BindingFlags.NonPublic | BindingFlags.Instance);
+		Func<int> hp = () => (int)hpField.GetValue(boss);
+		Assert.True(RunSetup.RunUntil(() => boss.pBossStatus == SEHBossLogic2.BossStatus.Fire, 10f));
+		Transform bigSkill = RunSetup.Page<RCGamePanel>().transform.Find("BtnBigSkill");
+		Assert.True(bigSkill.gameObject.activeSelf);
+
+		List<int> drops = new List<int>();
+		int last = hp();
+		Action watch = () => { if (hp() != last) { drops.Add(last - hp()); last = hp(); } };
+		for (float t = 0; t < 4f; t += Engine.FrameTime) { Engine.RunFrames(1); watch(); }
+		Assert.NotEmpty(drops);
+		Assert.All(drops, d => Assert.Equal(1, d));
+		drops.Clear();
+		RunSetup.Click<RCGamePanel>("BtnBigSkill");
+		Assert.Equal(0, RCPlayerData.Instance.pBigSkill);
+		for (float t = 0; t < 3f; t += Engine.FrameTime) { Engine.RunFrames(1); watch(); }
+		Assert.Contains(11, drops);
+		Assert.All(drops, d => Assert.True(d == 1 || d == 11));
+
+		// no charge: the button fires nothing
+		drops.Clear();
+		RunSetup.Click<RCGamePanel>("BtnBigSkill");
+		for (float t = 0; t < 3f; t += Engine.FrameTime) { Engine.RunFrames(1); watch(); }
+		Assert.All(drops, d => Assert.Equal(1, d));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static RCPlayerData ReadSave()
+	{
+		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		return RCPlayerData.Instance;
+	}
+
 	// ---- the plane-shooter section ----
 
 	// The plane section runs on the section logic in mode 2 ("2是飞机"): a level is laid, then
