@@ -107,6 +107,71 @@ public class SpecialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// ---- the chaser ----
+
+	// A row of SEHChaserData as the attacks it throws, in order: "Type|lanes" (lanes 1..3 at x 4.5, 0,
+	// -4.5); Wood once in the middle.
+	static List<string> Throws(SEHChaserData row)
+	{
+		List<string> list = new List<string>();
+		foreach (string atk in row.pAtkType)
+		{
+			string[] p = atk.Split('|');
+			if (p[0] == "Wood") { list.Add("Wood@0"); continue; }
+			for (int lane = 0; lane < 3; lane++)
+			{
+				if (p[1][lane] != '0') list.Add(p[0] + "@" + (4.5f - 4.5f * lane));
+			}
+		}
+		return list;
+	}
+
+	// Level 14: the chase trigger stops the runner while the view turns round to the chaser, which
+	// appears 100 behind; it throws the attacks of a chaser row along their lanes: those in the
+	// runner's (middle) lane cost it a hit point, the others fly past; once all are thrown the chase is
+	// over, the chaser goes and the view turns back.
+	[Fact]
+	public void Chase_TheChaserThrowsItsRowAtTheLanesUntilAllAreThrown()
+	{
+		RunSetup.StartLevel(4);
+		SEHGameChaseManager chase = SingletonNoMono<SEHGameChaseManager>.Instance;
+		UserCtl runner = RunSetup.Player;
+		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.Start, 15f));
+		Transform chaser = GameObject.Find("Chaser1(Clone)").transform;
+		Assert.True(SEHCameraManage.Instance.pCamAround.gameObject.activeSelf);
+		Assert.False(SEHCameraManage.Instance.pCamera.enabled);
+		float z = runner.transform.position.z;
+		Engine.RunSeconds(1f);
+		Assert.Equal(z, runner.transform.position.z);
+
+		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.Chase, 10f));
+		Engine.RunFrames(2);
+		Assert.Equal(runner.transform.position.z - 100, chaser.position.z, 1);
+		List<string> thrown = new List<string>();
+		List<Transform> seen = new List<Transform>();
+		Assert.True(RunSetup.RunUntil(() =>
+		{
+			foreach (ChaseAtkBase atk in PoolsManager.Instance.GetPoolByName("EffectPool").GetComponentsInChildren<ChaseAtkBase>())
+			{
+				if (seen.Contains(atk.transform)) continue;
+				seen.Add(atk.transform);
+				thrown.Add(atk.name.Substring(0, atk.name.Length - 3) + "@" + atk.transform.position.x);
+			}
+			return chase.pEChaseType == SEHGameChaseManager.EChaseType.End;
+		}, 10f));
+		Assert.Contains(ConfigDataT<SEHChaserData>.dataMap.Values, row => string.Join(",", Throws(row)) == string.Join(",", thrown));
+		Assert.Contains("@0", string.Join(",", thrown));
+		Assert.Equal("x4", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/Pause/Hp/HpNum").GetComponent<UIText>().GetText());
+
+		// two seconds on, the chaser goes and the view turns back to the runner
+		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.None, 5f));
+		Engine.RunFrames(1);
+		Assert.True(chaser == null);
+		Assert.True(RunSetup.RunUntil(() => SEHCameraManage.Instance.pCamera.enabled, 5f));
+		Assert.False(runner.IsPlayerDie());
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static RCPlayerData ReadSave()
 	{
 		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
