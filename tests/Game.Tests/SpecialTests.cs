@@ -172,6 +172,51 @@ public class SpecialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// ---- the space section ----
+
+	static List<float> RoadHeights()
+	{
+		List<float> list = new List<float>();
+		foreach (RoadBase r in PoolsManager.Instance.GetPoolByName("RoadPool").GetComponentsInChildren<RoadBase>()) list.Add(r.transform.position.y);
+		return list;
+	}
+
+	// Level 15: the space door (SpaceAirIsland) takes the runner up into the space section: the state
+	// turns to Space, the space level's roads (LevelID 19101) are laid at the space height and the
+	// runner and the camera go up onto them; its first road counts in the save's space progress. The
+	// exit there brings the runner down where it left the ground, the space roads go, and the level's
+	// own roads lead on to the finish.
+	[Fact]
+	public void SpaceSection_TheDoorTakesTheRunnerUpAndTheExitBackToTheLevel()
+	{
+		RunSetup.StartLevel(5);
+		UserCtl runner = RunSetup.Player;
+		SceneSectionManager ssm = SceneSectionManager.Instance;
+		float h = TheGlobalVariable.SpaceHeight;
+		float left = 0;
+		Assert.True(RunSetup.RunUntil(() =>
+		{
+			if (runner.transform.position.y < 1) left = runner.transform.position.z;
+			return ssm.pSectionState == SectionState.Space;
+		}, 15f));
+		Engine.RunFrames(1);
+		Assert.Equal(h, runner.transform.position.y, 0);
+		Assert.InRange(runner.transform.position.z, -1f, 2f);
+		Assert.Contains(h, RoadHeights());
+		Assert.True(SEHCameraManage.Instance.transform.position.y > h);
+		Assert.Equal(1, ReadSave().pSpaceSection);
+
+		// on through the space road to its exit, and back down
+		Assert.True(RunSetup.RunUntil(() => ssm.pSectionState == SectionState.Common, 5f));
+		Engine.RunFrames(1);
+		Assert.True(runner.transform.position.y < 1);
+		Assert.InRange(runner.transform.position.z, left - 15, left + 15);
+		Assert.DoesNotContain(h, RoadHeights());
+		Assert.True(SEHCameraManage.Instance.transform.position.y < 10);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 20f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static RCPlayerData ReadSave()
 	{
 		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
