@@ -22,6 +22,8 @@ public class UIImage : UIElement
 
     public virtual void SetSprit(Sprite sprite)
     {
+        // 界面直接 GetComponent 取得、没经过 GetElement 的图片也要先创建
+        Create();
         _image.sprite = sprite;
     }
 
