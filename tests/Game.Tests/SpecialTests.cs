@@ -217,6 +217,51 @@ public class SpecialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Level 15 after the space section: a bonus gate lets the runner through while the random prop set
+	// is not full; the random prop fills it (one of type 0); the next gate lays the bonus section
+	// (LevelID 19201), takes the runner up onto it with the bonus sky and empties the set; the far wall
+	// brings the runner down 15 ahead of where it left, and the bonus roads and sky go.
+	[Fact]
+	public void BonusSection_TheGateOpensOnlyOnAFullRandomPropSet()
+	{
+		RunSetup.StartLevel(5);
+		UserCtl runner = RunSetup.Player;
+		SceneSectionManager ssm = SceneSectionManager.Instance;
+		float h = TheGlobalVariable.SpaceHeight;
+		Assert.True(RunSetup.RunUntil(() => ssm.pSectionState == SectionState.Space, 15f));
+		Assert.True(RunSetup.RunUntil(() => ssm.pSectionState == SectionState.Common, 5f));
+		float firstGate = 0;
+		foreach (ActionRole_BaseCollider g in PoolsManager.Instance.GetPoolByName("PropPool").GetComponentsInChildren<ActionRole_BaseCollider>())
+		{
+			firstGate = firstGate == 0 ? g.transform.position.z : Mathf.Min(firstGate, g.transform.position.z);
+		}
+		Assert.True(firstGate > runner.transform.position.z);
+		Assert.True(RunSetup.RunUntil(() => ssm.RandomPropFlag || ssm.pSectionState != SectionState.Common, 10f));
+		Assert.Equal(SectionState.Common, ssm.pSectionState);
+		Assert.True(runner.transform.position.z > firstGate);
+
+		float left = 0;
+		Assert.True(RunSetup.RunUntil(() =>
+		{
+			if (runner.transform.position.y < 1) left = runner.transform.position.z;
+			return ssm.pSectionState == SectionState.Award;
+		}, 5f));
+		Engine.RunFrames(1);
+		Assert.False(ssm.RandomPropFlag);
+		Assert.Equal(h, runner.transform.position.y, 0);
+		Assert.Contains(h, RoadHeights());
+		Assert.NotNull(SkyBoxSubLogic.Instance);
+
+		Assert.True(RunSetup.RunUntil(() => ssm.pSectionState == SectionState.Common, 5f));
+		Engine.RunFrames(1);
+		Assert.True(runner.transform.position.y < 1);
+		Assert.InRange(runner.transform.position.z, left + 15, left + 17);
+		Assert.DoesNotContain(h, RoadHeights());
+		Assert.Null(SkyBoxSubLogic.Instance);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 20f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static RCPlayerData ReadSave()
 	{
 		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
