@@ -10,6 +10,11 @@ public class RoadBase : BaseBase
 
 	public void Init(int skyStyle)
 	{
+		// 池里再取出的路面: 起点触发器重新打开 (RoadPoint 碰到一次就关掉自己)
+		foreach (RoadPoint point in GetComponentsInChildren<RoadPoint>(true))
+		{
+			point.GetComponent<BoxCollider>().enabled = true;
+		}
 		Transform styles = transform.Find(StyleNode);
 		if (styles == null)
 		{

@@ -42,6 +42,9 @@ public class SEHBossDieCamera : MonoBehaviour {
             m_bossLogic.SetBossStatus(SEHBossLogic2.BossStatus.Destory);
 
             Destroy(gameObject);
+            // Destroy waits for the end of the frame; a second fixed step in the same frame must
+            // not destroy the boss again (that would stop the runner it has just set running).
+            enabled = false;
         }
 
     }

@@ -192,4 +192,36 @@ public class RunTests
 		Assert.NotEqual(2, pd2.challengeNumList[1]);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// Level 13: the weapon, then the boss 100 ahead; the runner stands until it is ready. In the first
+	// fight fireballs wear it down only to 28 of 100, then the guide's final-kill button fires the big
+	// skill that beats it; the runner runs on, the fight is recorded, and the roads that repeated
+	// during the fight give way to the finish.
+	[Fact]
+	public void TheFirstBossFightIsWonByTheFinalKill()
+	{
+		RunSetup.StartLevel(3);
+		UserCtl player = RunSetup.Player;
+		SEHBossLogic2 boss = null;
+		Assert.True(RunSetup.RunUntil(() => (boss = Boss()) != null, 10f));
+		Assert.True(player.LockStatue());
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGuidePanel>(), 30f));
+		Assert.Equal(SEHBossLogic2.BossStatus.Fire, boss.pBossStatus);
+		Engine.RunSeconds(3f);
+		Assert.Equal(SEHBossLogic2.BossStatus.Fire, boss.pBossStatus);
+
+		RunSetup.Click<RCGuidePanel>("Section/FinalKill/BtnFinalKill");
+		Assert.True(RunSetup.RunUntil(() => boss.pBossStatus == SEHBossLogic2.BossStatus.Die, 5f));
+		Assert.True(RCPlayerData.Instance.pIsFirstEndless);
+		Assert.True(RunSetup.RunUntil(() => Boss() == null, 10f));
+		Assert.False(player.LockStatue());
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 30f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static SEHBossLogic2 Boss()
+	{
+		GameObject boss = GameObject.Find("Boss1(Clone)");
+		return boss == null ? null : boss.GetComponent<SEHBossLogic2>();
+	}
 }

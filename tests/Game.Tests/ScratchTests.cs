@@ -8,16 +8,18 @@ public class ScratchTests
 	[Fact]
 	public void Scratch()
 	{
-		RunSetup.StartLevel(2, pd => pd.AddAll((int)PropID.Diamond, 2));
-		RunSetup.RunUntil(() => RunSetup.Shown<RCRebornPanel>(), 20f);
+		RunSetup.StartLevel(3);
 		UserCtl player = RunSetup.Player;
-		float z = player.transform.position.z;
-		RunSetup.Click<RCRebornPanel>("BuyBtn/BuyBtn/ImgBuy");
-		Engine.RunSeconds(1f);
-		player.transform.position = new Vector3(0f, 0.02f, z - 2f);
-		for (int i = 0; i < 20; i++) { Engine.RunSeconds(0.2f); mOut.WriteLine(player.transform.position + " die " + player.IsPlayerDie() + " shown " + RunSetup.Shown<RCRebornPanel>() + " ts " + Time.timeScale); }
-		foreach (Water w in new Water[0]) {}
+		var f = typeof(SEHRunner).GetField("mESEHAction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		string last = "";
+		for (int i = 0; i < 1800; i++)
+		{
+			Engine.RunFrames(1);
+			if (RunSetup.Shown<RCGuidePanel>()) { mOut.WriteLine("guide " + i); RunSetup.Click<RCGuidePanel>("Section/FinalKill/BtnFinalKill"); }
+			GameObject bo = GameObject.Find("Boss1(Clone)"); SEHBossLogic2 boss = bo == null ? null : bo.GetComponent<SEHBossLogic2>();
+			string s = f.GetValue(player) + " " + (boss == null ? "-" : boss.pBossStatus.ToString());
+			if (s != last) { mOut.WriteLine(i + " " + s + " z " + player.transform.position.z); last = s; }
+		}
 		foreach (System.Exception e in Engine.Exceptions) mOut.WriteLine(e.ToString());
 	}
-	class Water {}
 }
