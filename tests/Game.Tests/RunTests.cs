@@ -219,6 +219,29 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Level 14: the chase trigger stops the runner while the chaser comes up behind; while it chases,
+	// left and right are swapped; the chase ends by itself and the runner runs on to the finish.
+	[Fact]
+	public void DuringTheChaseLeftAndRightAreSwapped()
+	{
+		RunSetup.StartLevel(4);
+		UserCtl player = RunSetup.Player;
+		SEHGameChaseManager chase = SingletonNoMono<SEHGameChaseManager>.Instance;
+		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.Chase, 10f));
+		Assert.NotNull(GameObject.Find("Chaser1(Clone)"));
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(Lane, player.transform.position.x, 2);
+
+		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.None, 15f));
+		Assert.True(RunSetup.RunUntil(() => !player.LockStatue(), 5f));
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(0f, player.transform.position.x, 2);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 30f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static SEHBossLogic2 Boss()
 	{
 		GameObject boss = GameObject.Find("Boss1(Clone)");

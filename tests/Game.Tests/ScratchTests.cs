@@ -8,17 +8,14 @@ public class ScratchTests
 	[Fact]
 	public void Scratch()
 	{
-		RunSetup.StartLevel(3);
+		RunSetup.StartLevel(5);
 		UserCtl player = RunSetup.Player;
 		var f = typeof(SEHRunner).GetField("mESEHAction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		string last = "";
-		for (int i = 0; i < 1800; i++)
+		for (int i = 0; i < 40; i++)
 		{
-			Engine.RunFrames(1);
-			if (RunSetup.Shown<RCGuidePanel>()) { mOut.WriteLine("guide " + i); RunSetup.Click<RCGuidePanel>("Section/FinalKill/BtnFinalKill"); }
-			GameObject bo = GameObject.Find("Boss1(Clone)"); SEHBossLogic2 boss = bo == null ? null : bo.GetComponent<SEHBossLogic2>();
-			string s = f.GetValue(player) + " " + (boss == null ? "-" : boss.pBossStatus.ToString());
-			if (s != last) { mOut.WriteLine(i + " " + s + " z " + player.transform.position.z); last = s; }
+			Engine.RunSeconds(0.5f);
+			GameObject co = GameObject.Find("Chaser1(Clone)");
+			mOut.WriteLine(i + " " + (player == null ? "none" : player.transform.position + " " + f.GetValue(player) + " sec " + SceneSectionManager.Instance.pSectionState + " hp " + SEHGameData.Instance.RoleHp) + " chaser " + (co == null ? "-" : co.transform.position.ToString()) + " vic " + RunSetup.Shown<RCVictoryPanel>() + " reb " + RunSetup.Shown<RCRebornPanel>());
 		}
 		foreach (System.Exception e in Engine.Exceptions) mOut.WriteLine(e.ToString());
 	}
