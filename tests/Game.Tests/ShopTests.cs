@@ -168,7 +168,9 @@ public class ShopTests
 	[Fact]
 	public void Upgrade_CostsCoinsPerLevel_NotEnoughChangesNothing_StopsAtMaxLevel()
 	{
+		const string HINT = "RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnUpgrade/RedPoint";
 		Boot();
+		Assert.False(Visible(HINT));
 		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnUpgrade");
 		Assert.True(Shown<UpgradePanel>());
 		Click("UpgradePanel/Content/Constructor/PropContent/Prop20016/BtnClick");
@@ -184,25 +186,27 @@ public class ShopTests
 		Assert.Equal(0, Pd.GetUpgradeBase(20016).pCurLevel);
 
 		// 500 + 1000 + 2000 + 4000 + 8000 coins take it to the top level, where the button goes
-		Pd.AddAll(COIN, 15600);
+		Pd.AddAll(COIN, 16000);
 		Click(UPINFO + "BtnUp");
 		Assert.Equal("1", Text(UPINFO + "Level"));
 		Assert.Equal("12", Text(UPINFO + "Time"));
 		Assert.Equal("1000", Text(UPINFO + "Cost"));
 		Assert.Equal("等级：1", Text("UpgradePanel/Content/Constructor/PropContent/Prop20016/LevelImg/Level"));
-		Assert.Equal(15100, Pd.GetPropNum(COIN));
+		Assert.Equal(15500, Pd.GetPropNum(COIN));
 		for (int i = 0; i < 4; i++) Click(UPINFO + "BtnUp");
 		Assert.Equal("5", Text(UPINFO + "Level"));
-		Assert.Equal(100, Pd.GetPropNum(COIN));
+		Assert.Equal(500, Pd.GetPropNum(COIN));
 		Assert.False(Visible(UPINFO + "BtnUp"));
 		Assert.Equal(string.Empty, Text(UPINFO + "Cost"));
 
 		Click(UPINFO + "BtnClose");
 		Click("UpgradePanel/BtnClose");
 		Assert.False(Shown<UpgradePanel>());
+		// back on the main screen, the upgrade button marks that another prop's level is affordable
+		Assert.True(Visible(HINT));
 		Start();
 		Assert.Equal(5, Pd.GetUpgradeBase(20016).pCurLevel);
-		Assert.Equal(100, Pd.GetPropNum(COIN));
+		Assert.Equal(500, Pd.GetPropNum(COIN));
 		Assert.Empty(Engine.Exceptions);
 	}
 
