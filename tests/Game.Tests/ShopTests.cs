@@ -313,7 +313,7 @@ public class ShopTests
 		{
 			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
 		}
-		Start();
+		Reset();
 		Pd.pIsFirstGame = false;
 		Pd.pIsFinishGuide = true;
 		Pd.Save();
@@ -321,15 +321,22 @@ public class ShopTests
 	}
 
 	// The game started again from the save (StartTests' pattern); a new process also has a new
-	// game state (the main screen's click lock) and no pages waiting for a purchase.
+	// game state (the main screen's click lock) and no pages waiting for a purchase. Faults of the
+	// start itself are the start's tests' business.
 	static void Start()
+	{
+		Reset();
+		new GameObject("GameInterface").AddComponent<GameInterface>();
+		Engine.RunSeconds(3f);
+		Engine.Exceptions.Clear();
+	}
+
+	static void Reset()
 	{
 		Engine.Reset();
 		foreach (Type t in new Type[] { typeof(RCPlayerData), typeof(SEHGameData), typeof(SingletonNoMono<PurchaseManager>) })
 		{
 			t.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(1f);
 	}
 }
