@@ -91,10 +91,20 @@ public class UIElement : MonoBehaviour
     /// <summary>
     /// Clones origin beside it (same parent, same local placement) under the given name and returns
     /// the created element on the copy. The copy keeps the template's active state, so a copy of a
-    /// hidden template stays hidden until shown.
+    /// hidden template stays hidden until shown. A copy made here before under that name, beside
+    /// origin and not removed since, is returned again: pages that build their lists on every show
+    /// keep one copy a name.
     /// </summary>
     public T AddElement<T>(GameObject origin, string name) where T : UIElement
     {
+        for (int i = 0; i < mDynamicElements.Count; i++)
+        {
+            T made = mDynamicElements[i] as T;
+            if (made != null && made.name == name && made.transform.parent == origin.transform.parent)
+            {
+                return made;
+            }
+        }
         GameObject obj = Instantiate(origin, origin.transform.parent);
         obj.name = name;
 
