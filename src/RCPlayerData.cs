@@ -158,7 +158,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
 
     //签到, 成就, 升级, 场景
     public string pPreSignDate = string.Empty;
-    public int pSignCount = 0;
+    public int pSignCount = 1;
     public List<string> pAchieveList = new List<string>();
     public List<string> pListUpgradeProp = new List<string>() { "20012|0", "20016|0", "20001|0", "20017|0", "20002|0" };
     public List<int> pUnlockSceneList = new List<int>();
