@@ -94,8 +94,7 @@ public class RCChallengeItem : UIElement
         }
         else if (pd.challengeNumList[ChallengeId - 1] == 2)
         {
-            // The reward is read from the entry for pd.MapId, not for ChallengeId.
-            Dictionary<int, int> tempDict = ConfigDataT<ChallengeData>.dataMap[pd.MapId].getItem;
+            Dictionary<int, int> tempDict = ConfigDataT<ChallengeData>.dataMap[ChallengeId].getItem;
             foreach (KeyValuePair<int, int> kv in tempDict)
             {
                 // These three item ids are stored as eggs 1, 2 and 3 instead of going through
@@ -259,8 +258,7 @@ public class RCChallengeItem : UIElement
                 }
                 else
                 {
-                    // When the cooldown ends, the state reset uses pd.MapId, not ChallengeId.
-                    pd.challengeNumList[pd.MapId - 1] = 1;
+                    pd.challengeNumList[ChallengeId - 1] = 1;
                     mBtnChallenge.Show();
 
                 }
@@ -295,7 +293,7 @@ public class RCChallengeItem : UIElement
                 }
                 else
                 {
-                    pd.challengeNumList[pd.MapId - 1] = 1;
+                    pd.challengeNumList[ChallengeId - 1] = 1;
                     mBtnChallenge.Show();
 
                 }
@@ -328,7 +326,7 @@ public class RCChallengeItem : UIElement
                 }
                 else
                 {
-                    pd.challengeNumList[pd.MapId - 1] = 1;
+                    pd.challengeNumList[ChallengeId - 1] = 1;
                     mBtnChallenge.Show();
 
                 }
@@ -361,7 +359,7 @@ public class RCChallengeItem : UIElement
                 }
                 else
                 {
-                    pd.challengeNumList[pd.MapId - 1] = 1;
+                    pd.challengeNumList[ChallengeId - 1] = 1;
                     mBtnChallenge.Show();
 
                 }
@@ -394,7 +392,7 @@ public class RCChallengeItem : UIElement
                 }
                 else
                 {
-                    pd.challengeNumList[pd.MapId - 1] = 1;
+                    pd.challengeNumList[ChallengeId - 1] = 1;
                     mBtnChallenge.Show();
 
                 }
