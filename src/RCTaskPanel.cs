@@ -190,9 +190,9 @@ public class RCTaskPanel : UIBoxBase
     }
     void DisplayAni()
     {
-        // The unlock runs only when SetAction was called; the unlock is saved here, before any
-        // animation, and the tween plays for one second.
-        if (mAction != null)
+        // The unlock runs only when SetAction was called and a scene can open; the unlock is saved
+        // here, before any animation, and the tween plays for one second.
+        if (mAction != null && mOpenSceneID != 0)
         {
             pd.SetUnlockScene(mOpenSceneID);
             mUIPos.enabled = true;
