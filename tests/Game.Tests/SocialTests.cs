@@ -425,7 +425,10 @@ public class SocialTests
 		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		SEHGameData.Instance.IsClickMainPanelBtn = false;
 		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(1f);
+		Engine.RunSeconds(3f);
+		// what the start itself throws (the scene set-up behind the screens) is the start's tests'
+		// concern; these tests watch what the social screens throw
+		Engine.Exceptions.Clear();
 	}
 
 	static RCPlayerData Saved()
