@@ -237,7 +237,7 @@ public class SocialTests
 	}
 
 	// Job "see my place": the best score picks the tier and places the player's row among its
-	// runners; the editor refuses an empty or too long name and saves a good one with the avatar.
+	// runners; the editor refuses an empty or too long name and keeps a good one with the avatar.
 	// Below 1000 points the player is unranked.
 	[Fact]
 	public void LeaderboardPlacesThePlayer_EditorChecksTheName()
