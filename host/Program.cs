@@ -22,6 +22,9 @@ namespace Host
 		public static int Main(string[] args)
 		{
 			Application.dataPath = Path.Combine(FindRoot(), "Assets");
+			// The activity server that the game names is reached on this machine
+			// (dotnet run --project stubs/ActivityServer).
+			Engine.HostMap["app.activity.example"] = "127.0.0.1:9448";
 
 			GameObject start = new GameObject("GameInterface");
 			start.AddComponent<GameInterface>();
