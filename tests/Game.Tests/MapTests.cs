@@ -47,6 +47,70 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The last step finishes the map: the next map and its role unlock, the unlock prompt shows
+	// and its button moves on to the new map.
+	[Fact]
+	public void LastUpgradeFinishesMap_UnlocksNextMapAndRole()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pMapschedule[0] = 5;
+			p.AddAll(20004, 1000 - p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
+		RCMapPanel map = Page<RCMapPanel>();
+		Assert.False(pd.isUnlockMap(2));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(6, pd.pMapschedule[0]);
+		Assert.Equal(0, pd.GetPropNum(20004));
+		Assert.True(pd.isUnlockMap(2));
+		Assert.Equal("6/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.True(Active(map, "Mask/Content/Collect/Finshed"));
+		Assert.False(Active(map, "Mask/Content/Map/UpGrand"));
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1/Max/Effect"));
+		Engine.RunSeconds(0.5f);
+		Assert.True(Active(map, "Mask/Content/UnLockMap"));
+
+		Assert.False(pd.GetRoleUnlock(2101));
+		Click(map, "Mask/Content/UnLockMap/mBtnChangeMap");
+		Assert.Equal(2, pd.MapId);
+		Assert.True(pd.GetRoleUnlock(2101));
+		Assert.False(Active(map, "Mask/Content/UnLockMap"));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand"));
+		Assert.Equal("2000", Text(map, "Mask/Content/Map/UpGrand/UpGrandbg/Cost/PropNum"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The upgrade spends a held map item (20038) before coins; without either nothing moves.
+	[Fact]
+	public void UpgradeSpendsMapItemFirst_ShortOfCoinsDoesNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.AddAll(20038, 1);
+			p.AddAll(20004, 999 - p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
+		RCMapPanel map = Page<RCMapPanel>();
+		Assert.Equal("1", Text(map, "Mask/Content/Map/UpGrand/Tip/Text"));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand/UpGrandbg/UpGrandImg"));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(1, pd.pMapschedule[0]);
+		Assert.Equal(0, pd.GetPropNum(20038));
+		Assert.Equal(999, pd.GetPropNum(20004));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand/UpGrandbg/Cost"));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(1, pd.pMapschedule[0]);
+		Assert.Equal(999, pd.GetPropNum(20004));
+		Assert.Equal("1/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// ---- helpers ----
 
 	// A returning player whose first-game guide is done; setup changes the save before the start.
