@@ -111,7 +111,144 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job "choose a level": the level screen (opened as the results screen's level button opens it)
+	// shows the open levels with their stars; a click on an open level moves the head there.
+	[Fact]
+	public void LevelScreenShowsOpenLevels_ClickSelectsLevel()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.SetLevelUnLock(2, 0, 0);
+			p.SetLevelUnLock(3, 0, 0);
+			p.LevelStar[1] = 3;
+			p.LevelStar[3] = 1;
+		});
+		RCLevelPanel level = OpenLevelPanel();
+		Assert.Equal(20, level.GetComponentsInChildren<RCLevelItem>().Length);
+		RCLevelItem one = Item(level, 1), three = Item(level, 3), four = Item(level, 4);
+		Assert.True(Active(one, "TxtUnlock"));
+		Assert.True(Active(one, "Stars/3/Image"));
+		Assert.True(Active(three, "Stars/1/Image"));
+		Assert.False(Active(three, "Stars/2/Image"));
+		Assert.True(Active(four, "Txtlock"));
+		Assert.False(Active(four, "Stars"));
+		Assert.Equal("4", four.transform.Find("Txtlock").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(one.pIsSelect);
+
+		Engine.Click(three.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(three.pIsSelect);
+		Assert.False(one.pIsSelect);
+		Assert.True(Active(three, "ImgHead"));
+		Assert.False(Active(one, "ImgHead"));
+
+		// a locked level is not chosen
+		Engine.Click(four.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(three.pIsSelect);
+		Assert.False(four.pIsSelect);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The gate levels 5, 10, 15, 20 open by stars (8, 20, 30, 47): short of them a click on the gate
+	// brings the unlock prompt naming the stars needed; enough stars open the gate on the screen.
+	[Fact]
+	public void GateLevelOpensByStars_ShortOfStarsShowsUnlockPrompt()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			for (int i = 2; i <= 4; i++) p.SetLevelUnLock(i, 0, 0);
+			p.StarNum = 7;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		RCLevelItem five = Item(level, 5);
+		Assert.False(pd.newGetLevelUnLock(5));
+
+		Engine.Click(five.gameObject);
+		Engine.RunSeconds(0.5f);
+		RCUnLockLevelPanel prompt = Page<RCUnLockLevelPanel>();
+		Assert.True(prompt.pIsShow);
+		Assert.Contains("8", Text(prompt, "BuyBtn/Text"));
+		Assert.False(five.pIsSelect);
+		Click(prompt, "BuyBtn/ImgBuy/Cost");
+		Assert.True(prompt.pIsShow);
+		Assert.False(pd.newGetLevelUnLock(5));
+		Click(prompt, "BtnClose/Image");
+		Assert.False(prompt.pIsShow);
+
+		pd.StarNum = 8;
+		Engine.RunSeconds(0.5f);
+		Assert.True(pd.newGetLevelUnLock(5));
+		Assert.False(pd.newGetLevelUnLock(10));
+		Assert.True(Active(five, "TxtUnlock"));
+		Engine.Click(five.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(five.pIsSelect);
+		Assert.False(prompt.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The star box: with its star cost gathered the box tip shows and opening spends the stars and
+	// gives the box's items; short of stars there is no tip and the box gives nothing.
+	[Fact]
+	public void StarBoxOpensWithEnoughStars_ShortGivesNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pLevelStars = 12;
+			p.AddAll(20004, -p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		Assert.True(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+
+		Click(level, "StarMove/BtnBox");
+		UIBoxInfo box = level.transform.Find("UIBoxInfo").GetComponent<UIBoxInfo>();
+		Assert.True(box.pIsShow);
+		Assert.Equal("12/10", Text(box, "Process/Image/Text"));
+		Click(box, "EUI_LvlP_Box/BtnBox");
+		Engine.RunSeconds(1f);
+		Assert.Equal(2, pd.pLevelStars);
+		Assert.Equal(1, pd.pOpenLevelBox);
+		Assert.Equal(1000, pd.GetPropNum(20004));
+		Assert.Equal(5, pd.GetPropNum(20005));
+
+		// short of the box's stars: no tip, and the box gives nothing
+		BootReturning(delegate (RCPlayerData p) { p.pLevelStars = 9; });
+		pd = RCPlayerData.Instance;
+		int coins = pd.GetPropNum(20004);
+		level = OpenLevelPanel();
+		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+		Click(level, "StarMove/BtnBox");
+		box = level.transform.Find("UIBoxInfo").GetComponent<UIBoxInfo>();
+		Assert.Equal("9/10", Text(box, "Process/Image/Text"));
+		Click(box, "EUI_LvlP_Box/BtnBox");
+		Engine.RunSeconds(1f);
+		Assert.Equal(9, pd.pLevelStars);
+		Assert.Equal(0, pd.pOpenLevelBox);
+		Assert.Equal(coins, pd.GetPropNum(20004));
+		Click(box, "BtnClose");
+		Assert.False(box.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// ---- helpers ----
+
+	// As the results screen's level button does.
+	static RCLevelPanel OpenLevelPanel()
+	{
+		RCLevelPanel level = Page<RCLevelPanel>();
+		level.Show();
+		Engine.RunSeconds(3f);
+		Assert.True(level.pIsShow);
+		return level;
+	}
+
+	static RCLevelItem Item(RCLevelPanel level, int id)
+	{
+		return level.transform.Find("Scroll/Content/" + id).GetComponentInChildren<RCLevelItem>();
+	}
 
 	// A returning player whose first-game guide is done; setup changes the save before the start.
 	static void BootReturning(Action<RCPlayerData> setup)
@@ -149,7 +286,7 @@ public class MapTests
 		return GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>();
 	}
 
-	static void Click(UIBoxBase page, string path)
+	static void Click(Component page, string path)
 	{
 		Transform node = page.transform.Find(path);
 		Assert.True(node != null && node.gameObject.activeInHierarchy, "no visible node " + path);
@@ -157,12 +294,12 @@ public class MapTests
 		Engine.RunSeconds(0.5f);
 	}
 
-	static string Text(UIBoxBase page, string path)
+	static string Text(Component page, string path)
 	{
 		return page.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 	}
 
-	static bool Active(UIBoxBase page, string path)
+	static bool Active(Component page, string path)
 	{
 		return page.transform.Find(path).gameObject.activeInHierarchy;
 	}
