@@ -233,6 +233,65 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Transition "cut": the main screen's role arrow plays the cut screen over the role change; it
+	// closes itself after its second.
+	[Fact]
+	public void RoleArrowPlaysCutTransition_ThatClosesItself()
+	{
+		BootReturning(delegate (RCPlayerData p) { p.SetRoleUnLock(2101); });
+		RCMainPanel main = Page<RCMainPanel>();
+		Assert.Equal("1101", main.pRoleManager.GetCurModelName());
+
+		Engine.Click(main.transform.Find("Common/CommonBtn/BtnRight").gameObject);
+		Engine.RunFrames(3);
+		RCCutPanel cut = Page<RCCutPanel>();
+		Assert.True(cut.pIsShow);
+		Assert.Equal("2101", main.pRoleManager.GetCurModelName());
+		Engine.RunSeconds(1f);
+		Assert.False(cut.pIsShow);
+		Assert.True(main.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The first-game guide: on a first game the main screen hides its button groups and the guide
+	// shows its start step; a player past the result step who has picked an egg resumes at the egg
+	// step instead.
+	[Fact]
+	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
+	{
+		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
+		if (Directory.Exists(saves))
+		{
+			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
+		}
+		Boot();
+		Click(Page<RCStartPanel>(), "BtnStart");
+		RCMainPanel main = Page<RCMainPanel>();
+		RCGuidePanel guide = Page<RCGuidePanel>();
+		Assert.True(main.pIsShow);
+		Assert.True(guide.pIsShow);
+		Assert.True(Active(guide, "Section/Main/mBtnStar"));
+		Assert.False(Active(guide, "Section/Egg"));
+		Assert.False(main.UpCommon.activeSelf);
+		Assert.False(main.BottonCommon.activeSelf);
+		Assert.Equal(EGuideType.Main, SingletonNoMono<RCGuideManager>.Instance.pCurGuideType);
+		Assert.Equal(0, RCPlayerData.Instance.pFinishGuideStep);
+
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pIsFinishGuide = false;
+			p.pFinishGuideStep = 3;
+			p.IsPickEgg = true;
+		});
+		guide = Page<RCGuidePanel>();
+		Assert.True(guide.pIsShow);
+		Assert.True(Active(guide, "Section/Egg/mBtnEgg"));
+		Assert.False(Active(guide, "Section/Main"));
+		Assert.Equal(4, RCPlayerData.Instance.pFinishGuideStep);
+		Assert.False(Page<RCMainPanel>().RightTopCommon.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// ---- helpers ----
 
 	// As the results screen's level button does.
