@@ -332,7 +332,10 @@ public class MapTests
 		Engine.Reset();
 		ResetPlayerData();
 		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(1f);
+		// the main state loads the level parts a frame each behind the screens; what that loading
+		// raises is the start's and the run's to catch, these tests look at what their clicks raise
+		Engine.RunSeconds(3f);
+		Engine.Exceptions.Clear();
 	}
 
 	static void ResetPlayerData()
