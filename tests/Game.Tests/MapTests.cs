@@ -150,6 +150,47 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Back from a won level (as the results screen leaves the save): the new stars fly into the box
+	// once, then the next level opens; both marks are cleared in the save.
+	[Fact]
+	public void AfterAWinStarsFlyToBoxAndNextLevelOpens_Once()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.LevelStar[1] = 2;
+			p.pLevelStars = 2;
+			p.pStrNewLevelStars = "1|2";
+			p.pLevelAward = 2;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = Page<RCLevelPanel>();
+		level.Show();
+		Engine.RunFrames(2);
+		Assert.True(Active(level, "StarMove/2"));
+		Assert.False(Active(level, "StarMove/3"));
+		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
+		Assert.False(pd.newGetLevelUnLock(2));
+
+		Engine.RunSeconds(4f);
+		Assert.False(Active(level, "StarMove/2"));
+		Assert.True(pd.newGetLevelUnLock(2));
+		Assert.True(Active(Item(level, 2), "TxtUnlock"));
+		Assert.Equal(0, pd.pLevelAward);
+		Assert.True(Item(level, 1).pIsSelect);
+
+		// a second visit plays nothing more
+		Click(level, "CloseContent/BtnClose");
+		Assert.False(level.pIsShow);
+		Boot();
+		pd = RCPlayerData.Instance;
+		Assert.True(pd.newGetLevelUnLock(2));
+		Assert.Equal(0, pd.pLevelAward);
+		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
+		level = OpenLevelPanel();
+		Assert.False(Active(level, "StarMove/2"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// The gate levels 5, 10, 15, 20 open by stars (8, 20, 30, 47): short of them a click on the gate
 	// brings the unlock prompt naming the stars needed; enough stars open the gate on the screen.
 	[Fact]
