@@ -150,6 +150,33 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Without stamina the start button (after the gift offer) starts nothing and a tip says so.
+	[Fact]
+	public void StartWithoutStaminaShowsTipAndStartsNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.SetLevelUnLock(2, 0, 0);
+			p.pPhysical = 0;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		Engine.Click(Item(level, 2).gameObject);
+		Engine.RunSeconds(3f);
+
+		Click(level, "Bottom/BtnStart");
+		RCGiftPanel gift = Page<RCGiftPanel>();
+		Assert.True(gift.pIsShow);
+		Click(gift, "Content/Gift/BtnClose");
+		RCTipPanel tip = Page<RCTipPanel>();
+		Assert.True(tip.pIsShow);
+		Assert.Contains("体力不足", Text(tip, "Content/BG/Text"));
+		Assert.True(level.pIsShow);
+		Assert.True(Page<RCMainPanel>().pIsShow);
+		Assert.Equal(0, pd.pPhysical);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Back from a won level (as the results screen leaves the save): the new stars fly into the box
 	// once, then the next level opens; both marks are cleared in the save.
 	[Fact]
@@ -231,7 +258,7 @@ public class MapTests
 	}
 
 	// The star box: with its star cost gathered the box tip shows and opening spends the stars and
-	// gives the box's items; short of stars there is no tip and the box gives nothing.
+	// gives the box's items in a reward popup; short of stars there is no tip and nothing is given.
 	[Fact]
 	public void StarBoxOpensWithEnoughStars_ShortGivesNothing()
 	{
@@ -254,6 +281,16 @@ public class MapTests
 		Assert.Equal(1, pd.pOpenLevelBox);
 		Assert.Equal(1000, pd.GetPropNum(20004));
 		Assert.Equal(5, pd.GetPropNum(20005));
+
+		// the reward popup; its close shows the next box (id 2), which wants 10 more stars
+		RCGetPanel reward = Page<RCGetPanel>();
+		Assert.True(reward.pIsShow);
+		Click(reward, "Content/BtnSure");
+		Assert.False(reward.pIsShow);
+		Assert.Equal("2/10", Text(box, "Process/Image/Text"));
+		Click(box, "BtnClose");
+		Assert.False(box.pIsShow);
+		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
 
 		// short of the box's stars: no tip, and the box gives nothing
 		BootReturning(delegate (RCPlayerData p) { p.pLevelStars = 9; });
