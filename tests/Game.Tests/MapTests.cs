@@ -11,7 +11,8 @@ using Xunit;
 public class MapTests
 {
 	// Job "upgrade a map": the main screen's map button opens the map screen; the upgrade button
-	// spends the map's cost and moves its progress on; the arrows walk the maps; close goes back.
+	// spends the map's cost and moves its progress on; the arrows and swipes walk the maps; close
+	// goes back.
 	[Fact]
 	public void MapButtonOpensMap_UpgradeSpendsCoinsAndAdvances_CloseReturnsToMain()
 	{
@@ -40,6 +41,12 @@ public class MapTests
 		Assert.True(Active(map, "Mask/Content/Maplist/Map2"));
 		Assert.False(Active(map, "Mask/Content/Maplist/Map1"));
 		Assert.True(Active(map, "Mask/Tip"));
+
+		// a swipe to the right on the map goes back to the previous map
+		Engine.Swipe(Vector2.right, map.transform.Find("Mask/Content/Maplist").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(1, pd.MapId);
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1"));
 
 		Click(map, "Mask/Content/Top/CloseBtn");
 		Assert.False(map.pIsShow);
