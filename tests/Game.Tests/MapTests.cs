@@ -1,0 +1,453 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UGUI;
+using UnityEngine;
+using Xunit;
+
+// Group "Map": the map screen (RCMapPanel), the level screen (RCLevelPanel with its items and the
+// star box UIBoxInfo), the unlock prompt, the first-game guide and the main-scene hand-off, each
+// reached through the game's own buttons.
+public class MapTests
+{
+	// Job "upgrade a map": the main screen's map button opens the map screen; the upgrade button
+	// spends the map's cost and moves its progress on; the arrows and swipes walk the maps; close
+	// goes back.
+	[Fact]
+	public void MapButtonOpensMap_UpgradeSpendsCoinsAndAdvances_CloseReturnsToMain()
+	{
+		BootReturning(delegate (RCPlayerData p) { p.AddAll(20004, 5000 - p.GetPropNum(20004)); });
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCMainPanel main = Page<RCMainPanel>();
+		Assert.True(main.pIsShow);
+
+		Click(main, "Common/FunBtns/UpBtns/Common/MapBtn");
+		RCMapPanel map = Page<RCMapPanel>();
+		Assert.True(map.pIsShow);
+		Assert.False(main.pIsShow);
+		Assert.Equal("1000", Text(map, "Mask/Content/Map/UpGrand/UpGrandbg/Cost/PropNum"));
+		Assert.Equal("0/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1/Step0"));
+		Assert.False(Active(map, "Mask/Content/Maplist/Map1/Step1"));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(1, pd.pMapschedule[0]);
+		Assert.Equal(4000, pd.GetPropNum(20004));
+		Assert.Equal("1/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1/Step1"));
+
+		Click(map, "Mask/Content/Map/Right/Image");
+		Assert.Equal(2, pd.MapId);
+		Assert.True(Active(map, "Mask/Content/Maplist/Map2"));
+		Assert.False(Active(map, "Mask/Content/Maplist/Map1"));
+		Assert.True(Active(map, "Mask/Tip"));
+
+		// a swipe to the right on the map goes back to the previous map
+		Engine.Swipe(Vector2.right, map.transform.Find("Mask/Content/Maplist").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(1, pd.MapId);
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1"));
+
+		Click(map, "Mask/Content/Top/CloseBtn");
+		Assert.False(map.pIsShow);
+		Assert.True(main.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The last step finishes the map: the next map and its role unlock, the unlock prompt shows
+	// and its button moves on to the new map.
+	[Fact]
+	public void LastUpgradeFinishesMap_UnlocksNextMapAndRole()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pMapschedule[0] = 5;
+			p.AddAll(20004, 1000 - p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
+		RCMapPanel map = Page<RCMapPanel>();
+		Assert.False(pd.isUnlockMap(2));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(6, pd.pMapschedule[0]);
+		Assert.Equal(0, pd.GetPropNum(20004));
+		Assert.True(pd.isUnlockMap(2));
+		Assert.Equal("6/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.True(Active(map, "Mask/Content/Collect/Finshed"));
+		Assert.False(Active(map, "Mask/Content/Map/UpGrand"));
+		Assert.True(Active(map, "Mask/Content/Maplist/Map1/Max/Effect"));
+		Engine.RunSeconds(0.5f);
+		Assert.True(Active(map, "Mask/Content/UnLockMap"));
+
+		Assert.False(pd.GetRoleUnlock(2101));
+		Click(map, "Mask/Content/UnLockMap/mBtnChangeMap");
+		Assert.Equal(2, pd.MapId);
+		Assert.True(pd.GetRoleUnlock(2101));
+		Assert.False(Active(map, "Mask/Content/UnLockMap"));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand"));
+		Assert.Equal("2000", Text(map, "Mask/Content/Map/UpGrand/UpGrandbg/Cost/PropNum"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The upgrade spends a held map item (20038) before coins; without either nothing moves.
+	[Fact]
+	public void UpgradeSpendsMapItemFirst_ShortOfCoinsDoesNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.AddAll(20038, 1);
+			p.AddAll(20004, 999 - p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
+		RCMapPanel map = Page<RCMapPanel>();
+		Assert.Equal("1", Text(map, "Mask/Content/Map/UpGrand/Tip/Text"));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand/UpGrandbg/UpGrandImg"));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(1, pd.pMapschedule[0]);
+		Assert.Equal(0, pd.GetPropNum(20038));
+		Assert.Equal(999, pd.GetPropNum(20004));
+		Assert.True(Active(map, "Mask/Content/Map/UpGrand/UpGrandbg/Cost"));
+
+		Click(map, "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(1, pd.pMapschedule[0]);
+		Assert.Equal(999, pd.GetPropNum(20004));
+		Assert.Equal("1/6", Text(map, "Mask/Content/Collect/Text"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Job "choose a level": the level screen (opened as the results screen's level button opens it)
+	// shows the open levels with their stars; a click on an open level moves the head there.
+	[Fact]
+	public void LevelScreenShowsOpenLevels_ClickSelectsLevel()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.SetLevelUnLock(2, 0, 0);
+			p.SetLevelUnLock(3, 0, 0);
+			p.LevelStar[1] = 3;
+			p.LevelStar[3] = 1;
+		});
+		RCLevelPanel level = OpenLevelPanel();
+		Assert.Equal(20, level.GetComponentsInChildren<RCLevelItem>().Length);
+		RCLevelItem one = Item(level, 1), three = Item(level, 3), four = Item(level, 4);
+		Assert.True(Active(one, "TxtUnlock"));
+		Assert.True(Active(one, "Stars/3/Image"));
+		Assert.True(Active(three, "Stars/1/Image"));
+		Assert.False(Active(three, "Stars/2/Image"));
+		Assert.True(Active(four, "Txtlock"));
+		Assert.False(Active(four, "Stars"));
+		Assert.Equal("4", four.transform.Find("Txtlock").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(one.pIsSelect);
+
+		Engine.Click(three.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(three.pIsSelect);
+		Assert.False(one.pIsSelect);
+		Assert.True(Active(three, "ImgHead"));
+		Assert.False(Active(one, "ImgHead"));
+
+		// a locked level is not chosen
+		Engine.Click(four.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(three.pIsSelect);
+		Assert.False(four.pIsSelect);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Without stamina the start button (after the gift offer) starts nothing and a tip says so.
+	[Fact]
+	public void StartWithoutStaminaShowsTipAndStartsNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.SetLevelUnLock(2, 0, 0);
+			p.pPhysical = 0;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		Engine.Click(Item(level, 2).gameObject);
+		Engine.RunSeconds(3f);
+
+		Click(level, "Bottom/BtnStart");
+		RCGiftPanel gift = Page<RCGiftPanel>();
+		Assert.True(gift.pIsShow);
+		Click(gift, "Content/Gift/BtnClose");
+		RCTipPanel tip = Page<RCTipPanel>();
+		Assert.True(tip.pIsShow);
+		Assert.Contains("体力不足", Text(tip, "Content/BG/Text"));
+		Assert.True(level.pIsShow);
+		Assert.True(Page<RCMainPanel>().pIsShow);
+		Assert.Equal(0, pd.pPhysical);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Back from a won level (as the results screen leaves the save): the new stars fly into the box
+	// once, then the next level opens; both marks are cleared in the save.
+	[Fact]
+	public void AfterAWinStarsFlyToBoxAndNextLevelOpens_Once()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.LevelStar[1] = 2;
+			p.pLevelStars = 2;
+			p.pStrNewLevelStars = "1|2";
+			p.pLevelAward = 2;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = Page<RCLevelPanel>();
+		level.Show();
+		Engine.RunFrames(2);
+		Assert.True(Active(level, "StarMove/2"));
+		Assert.False(Active(level, "StarMove/3"));
+		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
+		Assert.False(pd.newGetLevelUnLock(2));
+
+		Engine.RunSeconds(4f);
+		Assert.False(Active(level, "StarMove/2"));
+		Assert.True(pd.newGetLevelUnLock(2));
+		Assert.True(Active(Item(level, 2), "TxtUnlock"));
+		Assert.Equal(0, pd.pLevelAward);
+		Assert.True(Item(level, 1).pIsSelect);
+
+		// a second visit plays nothing more
+		Click(level, "CloseContent/BtnClose");
+		Assert.False(level.pIsShow);
+		Boot();
+		pd = RCPlayerData.Instance;
+		Assert.True(pd.newGetLevelUnLock(2));
+		Assert.Equal(0, pd.pLevelAward);
+		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
+		level = OpenLevelPanel();
+		Assert.False(Active(level, "StarMove/2"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The gate levels 5, 10, 15, 20 open by stars (8, 20, 30, 47): short of them a click on the gate
+	// brings the unlock prompt naming the stars needed; enough stars open the gate on the screen.
+	[Fact]
+	public void GateLevelOpensByStars_ShortOfStarsShowsUnlockPrompt()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			for (int i = 2; i <= 4; i++) p.SetLevelUnLock(i, 0, 0);
+			p.StarNum = 7;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		RCLevelItem five = Item(level, 5);
+		Assert.False(pd.newGetLevelUnLock(5));
+
+		Engine.Click(five.gameObject);
+		Engine.RunSeconds(0.5f);
+		RCUnLockLevelPanel prompt = Page<RCUnLockLevelPanel>();
+		Assert.True(prompt.pIsShow);
+		Assert.Contains("8", Text(prompt, "BuyBtn/Text"));
+		Assert.False(five.pIsSelect);
+		Click(prompt, "BuyBtn/ImgBuy/Cost");
+		Assert.True(prompt.pIsShow);
+		Assert.False(pd.newGetLevelUnLock(5));
+		Click(prompt, "BtnClose/Image");
+		Assert.False(prompt.pIsShow);
+
+		pd.StarNum = 8;
+		Engine.RunSeconds(0.5f);
+		Assert.True(pd.newGetLevelUnLock(5));
+		Assert.False(pd.newGetLevelUnLock(10));
+		Assert.True(Active(five, "TxtUnlock"));
+		Engine.Click(five.gameObject);
+		Engine.RunSeconds(3f);
+		Assert.True(five.pIsSelect);
+		Assert.False(prompt.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The star box: with its star cost gathered the box tip shows and opening spends the stars and
+	// gives the box's items in a reward popup; short of stars there is no tip and nothing is given.
+	[Fact]
+	public void StarBoxOpensWithEnoughStars_ShortGivesNothing()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pLevelStars = 12;
+			p.AddAll(20004, -p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCLevelPanel level = OpenLevelPanel();
+		Assert.True(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+
+		Click(level, "StarMove/BtnBox");
+		UIBoxInfo box = level.transform.Find("UIBoxInfo").GetComponent<UIBoxInfo>();
+		Assert.True(box.pIsShow);
+		Assert.Equal("12/10", Text(box, "Process/Image/Text"));
+		Click(box, "EUI_LvlP_Box/BtnBox");
+		Engine.RunSeconds(1f);
+		Assert.Equal(2, pd.pLevelStars);
+		Assert.Equal(1, pd.pOpenLevelBox);
+		Assert.Equal(1000, pd.GetPropNum(20004));
+		Assert.Equal(5, pd.GetPropNum(20005));
+
+		// the reward popup; its close shows the next box (id 2), which wants 10 more stars
+		RCGetPanel reward = Page<RCGetPanel>();
+		Assert.True(reward.pIsShow);
+		Click(reward, "Content/BtnSure");
+		Assert.False(reward.pIsShow);
+		Assert.Equal("2/10", Text(box, "Process/Image/Text"));
+		Click(box, "BtnClose");
+		Assert.False(box.pIsShow);
+		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+
+		// short of the box's stars: no tip, and the box gives nothing
+		BootReturning(delegate (RCPlayerData p) { p.pLevelStars = 9; });
+		pd = RCPlayerData.Instance;
+		int coins = pd.GetPropNum(20004);
+		level = OpenLevelPanel();
+		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+		Click(level, "StarMove/BtnBox");
+		box = level.transform.Find("UIBoxInfo").GetComponent<UIBoxInfo>();
+		Assert.Equal("9/10", Text(box, "Process/Image/Text"));
+		Click(box, "EUI_LvlP_Box/BtnBox");
+		Engine.RunSeconds(1f);
+		Assert.Equal(9, pd.pLevelStars);
+		Assert.Equal(0, pd.pOpenLevelBox);
+		Assert.Equal(coins, pd.GetPropNum(20004));
+		Click(box, "BtnClose");
+		Assert.False(box.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Transition "cut": the main screen's role arrow plays the cut screen over the role change; it
+	// closes itself after its second.
+	[Fact]
+	public void RoleArrowPlaysCutTransition_ThatClosesItself()
+	{
+		BootReturning(delegate (RCPlayerData p) { p.SetRoleUnLock(2101); });
+		RCMainPanel main = Page<RCMainPanel>();
+		Assert.Equal("1101", main.pRoleManager.GetCurModelName());
+
+		Engine.Click(main.transform.Find("Common/CommonBtn/BtnRight").gameObject);
+		Engine.RunFrames(3);
+		RCCutPanel cut = Page<RCCutPanel>();
+		Assert.True(cut.pIsShow);
+		Assert.Equal("2101", main.pRoleManager.GetCurModelName());
+		Engine.RunSeconds(1f);
+		Assert.False(cut.pIsShow);
+		Assert.True(main.pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The first-game guide: on a first game the main screen hides its button groups and the guide
+	// shows its start step; a player past the result step who has picked an egg resumes at the egg
+	// step instead.
+	[Fact]
+	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
+	{
+		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
+		if (Directory.Exists(saves))
+		{
+			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
+		}
+		Boot();
+		Click(Page<RCStartPanel>(), "BtnStart");
+		RCMainPanel main = Page<RCMainPanel>();
+		RCGuidePanel guide = Page<RCGuidePanel>();
+		Assert.True(main.pIsShow);
+		Assert.True(guide.pIsShow);
+		Assert.True(Active(guide, "Section/Main/mBtnStar"));
+		Assert.False(Active(guide, "Section/Egg"));
+		Assert.False(main.UpCommon.activeSelf);
+		Assert.False(main.BottonCommon.activeSelf);
+		Assert.Equal(EGuideType.Main, SingletonNoMono<RCGuideManager>.Instance.pCurGuideType);
+		Assert.Equal(0, RCPlayerData.Instance.pFinishGuideStep);
+
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pIsFinishGuide = false;
+			p.pFinishGuideStep = 3;
+			p.IsPickEgg = true;
+		});
+		guide = Page<RCGuidePanel>();
+		Assert.True(guide.pIsShow);
+		Assert.True(Active(guide, "Section/Egg/mBtnEgg"));
+		Assert.False(Active(guide, "Section/Main"));
+		Assert.Equal(4, RCPlayerData.Instance.pFinishGuideStep);
+		Assert.False(Page<RCMainPanel>().RightTopCommon.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// ---- helpers ----
+
+	// As the results screen's level button does.
+	static RCLevelPanel OpenLevelPanel()
+	{
+		RCLevelPanel level = Page<RCLevelPanel>();
+		level.Show();
+		Engine.RunSeconds(3f);
+		Assert.True(level.pIsShow);
+		return level;
+	}
+
+	static RCLevelItem Item(RCLevelPanel level, int id)
+	{
+		return level.transform.Find("Scroll/Content/" + id).GetComponentInChildren<RCLevelItem>();
+	}
+
+	// A returning player whose first-game guide is done; setup changes the save before the start.
+	static void BootReturning(Action<RCPlayerData> setup)
+	{
+		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
+		if (Directory.Exists(saves))
+		{
+			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
+		}
+		ResetPlayerData();
+		RCPlayerData pd = RCPlayerData.Instance;
+		pd.pIsFirstGame = false;
+		pd.pIsFinishGuide = true;
+		if (setup != null) setup(pd);
+		pd.Save();
+		Boot();
+	}
+
+	// A fresh process as far as the game can tell (as StartTests.Boot).
+	static void Boot()
+	{
+		Engine.Reset();
+		ResetPlayerData();
+		new GameObject("GameInterface").AddComponent<GameInterface>();
+		// the main state loads the level parts a frame each behind the screens; what that loading
+		// raises is the start's and the run's to catch, these tests look at what their clicks raise
+		Engine.RunSeconds(3f);
+		Engine.Exceptions.Clear();
+	}
+
+	static void ResetPlayerData()
+	{
+		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+	}
+
+	static T Page<T>() where T : UIBoxBase
+	{
+		return GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>();
+	}
+
+	static void Click(Component page, string path)
+	{
+		Transform node = page.transform.Find(path);
+		Assert.True(node != null && node.gameObject.activeInHierarchy, "no visible node " + path);
+		Engine.Click(node.gameObject);
+		Engine.RunSeconds(0.5f);
+	}
+
+	static string Text(Component page, string path)
+	{
+		return page.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	static bool Active(Component page, string path)
+	{
+		return page.transform.Find(path).gameObject.activeInHierarchy;
+	}
+}
