@@ -243,7 +243,12 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public override void Load()
     {
         base.Load();
-        DateTime exitTime = DateTime.ParseExact(pExitTime, EXIT_TIME_FORMAT, CultureInfo.InvariantCulture);
+        //空存档或没有退出时间的存档: 当作刚退出
+        DateTime exitTime;
+        if (!DateTime.TryParseExact(pExitTime, EXIT_TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out exitTime))
+        {
+            exitTime = DateTime.Now;
+        }
         ExitData = exitTime.Day + "|" + exitTime.Month + "|" + exitTime.Year;
         float quit = (float)(DateTime.Now - exitTime).TotalSeconds;
         if (quit < 0)
