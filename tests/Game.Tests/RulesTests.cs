@@ -484,6 +484,57 @@ public class RulesTests
 		get { return RCPlayerData.Instance; }
 	}
 
+	[Fact]
+	public void Config_RowsKeyedByIdOrByPlace_ListAndDictionaryColumns_MissingTableIsEmpty()
+	{
+		// a table with an id column is keyed by it, 0 included
+		Assert.Equal(new List<int>() { 1101, 2101, 3101, 4101, 5101 }, new List<int>(ConfigDataT<RCRoleInfoData>.dataMap.Keys));
+		Assert.True(ConfigDataT<RCAchieveData>.dataMap.ContainsKey(0));
+		Assert.Equal(10, ConfigDataT<RCAchieveData>.dataMap[10].id);
+		// without one, by place from 1 (map n is row n)
+		Assert.Equal(new List<int>() { 1, 2, 3, 4, 5 }, new List<int>(ConfigDataT<MapData>.dataMap.Keys));
+		Assert.Equal(3000, ConfigDataT<MapData>.dataMap[3].upGrandNum[0]);
+		Assert.Equal(new List<int>() { 1, 6 }, ConfigDataT<CollectMainData>.dataMap[1].Range);
+
+		// list columns: ints, floats with a decimal point, strings that keep their own ':' and '*'
+		RCRoleInfoData role = ConfigDataT<RCRoleInfoData>.dataMap[2101];
+		Assert.Equal(role.roleMaxLevel + 1, role.rankHp.Count);
+		Assert.Equal(0.05f, role.rankBuffer[1]);
+		Assert.Equal("20004*500", role.upLevelCost[0]);
+		Assert.Equal("20004:200", ConfigDataT<RCAchieveData>.dataMap[5].getItem[0]);
+
+		// dictionary columns keep the file's order (the result screen's stars rest on it); an empty
+		// one is an empty dictionary
+		RCLevelData level = ConfigDataT<RCLevelData>.dataMap[1];
+		Assert.Equal(new List<KeyValuePair<int, int>>() { new KeyValuePair<int, int>(1, 1500), new KeyValuePair<int, int>(2, 4000), new KeyValuePair<int, int>(3, 8000) },
+			new List<KeyValuePair<int, int>>(level.pScore));
+		Assert.NotNull(level.pAward);
+		Assert.Empty(level.pAward);
+
+		// editor tables are keyed by their ID text; the task screen reads level "0"
+		Assert.Equal("1002|1001|1003", CfgCollectorManager.Instance.pLevelEditor["0"].Grammar);
+
+		// a table with no file reads as empty, it does not throw
+		Assert.Empty(ConfigDataT<SEHSigninData>.dataMap);
+	}
+
+	[Fact]
+	public void Save_AnEmptySaveOrOneWithoutExitTimeStartsWithTheDefaults()
+	{
+		NewPlayer();
+		// LocalDataBase reads an empty save as "{}"; an older save may lack the exit time
+		foreach (string json in new string[] { " ", "{\"pIsFirstGame\":false,\"pSignCount\":3}" })
+		{
+			WriteSave(json);
+			RCPlayerData pd = Restart();
+			Assert.Equal(json.Trim().Length == 0, pd.pIsFirstGame);
+			Assert.Equal(1, pd.pRoleUnLockList.Count);
+			Assert.True(pd.GetLevelUnLock(1, out int stars, out int trial));
+			Assert.True(pd.CheckSignDate());
+		}
+		Assert.Equal(3, Pd.pSignCount);
+	}
+
 	static void NoExceptions()
 	{
 		Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions.ConvertAll(delegate (Exception e) { return e.ToString(); })));
@@ -522,6 +573,16 @@ public class RulesTests
 		// that loading throws is the run's business, not these rules'
 		Engine.RunSeconds(3f);
 		Engine.Exceptions.Clear();
+	}
+
+	// A save file as LocalDataBase writes it, holding the given text.
+	static void WriteSave(string json)
+	{
+		System.Security.Cryptography.Aes aes = System.Security.Cryptography.Aes.Create();
+		aes.Key = System.Text.Encoding.UTF8.GetBytes("PLACEHOLDER_32_BYTE_SAVE_KEY_000");
+		byte[] data = System.Text.Encoding.UTF8.GetBytes(json);
+		byte[] sealedData = aes.EncryptEcb(data, System.Security.Cryptography.PaddingMode.PKCS7);
+		File.WriteAllText(Path.Combine(TestSetup.pDataFolder, "SaveRes", "RCPlayerData.json"), Convert.ToBase64String(sealedData));
 	}
 
 	// A new player: no save, the player data made as the game makes it at start.
