@@ -6,8 +6,9 @@ using UGUI.Tween;
 namespace UGUI
 {
     /// <summary>
-    /// Moves a value from "from" to "to" over duration seconds of game time (after delay seconds)
-    /// while the component is enabled, so enabling it plays it. A tween of style Once disables
+    /// Moves a value from "from" to "to" over duration seconds of real time (after delay seconds)
+    /// while the component is enabled, so enabling it plays it, also while the game is paused (the
+    /// pause box and the guide animate over the stopped game). A tween of style Once disables
     /// itself at the end and then calls its finished handlers; Loop starts over and PingPong turns
     /// back at each end, and neither finishes.
     /// </summary>
@@ -34,7 +35,7 @@ namespace UGUI
 
         private void Update()
         {
-            float delta = Time.deltaTime;
+            float delta = Time.unscaledDeltaTime;
             if (!mStarted)
             {
                 mStarted = true;
