@@ -400,6 +400,15 @@ public class RulesTests
 		Assert.Equal(slideIn.from, slideIn.transform.localPosition);
 		Engine.RunSeconds(1.1f);
 		Assert.Equal(2, finished);
+
+		// over a paused game (as the pause box and a run's popups open) the tween still plays out
+		settings.Hide();
+		TimeManager.Instance.GamePause();
+		settings.Show();
+		Engine.RunSeconds(1.1f);
+		Assert.Equal(slideIn.to, slideIn.transform.localPosition);
+		Assert.Equal(3, finished);
+		TimeManager.Instance.GameResume();
 		NoExceptions();
 	}
 
