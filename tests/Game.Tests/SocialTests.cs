@@ -82,8 +82,9 @@ public class SocialTests
 	[Fact]
 	public void AchievementTierPaysOnceWhenReached()
 	{
-		// "sign in {0} days": tier 0 needs 3, tier 1 needs 7
-		Boot(pd => pd.SetAchieveBase(new AchieveBase(4, 3, string.Empty)));
+		// "sign in {0} days": tier 0 needs 3, tier 1 needs 7 (the finished guide's achievement, 0,
+		// already claimed)
+		Boot(pd => { pd.SetAchieveBase(new AchieveBase(4, 3, string.Empty)); pd.SetAchieveBase(new AchieveBase(0, 1, "111")); });
 		Assert.True(Visible(MAIN + "RightTopBtns/Common/BtnAchievement/RedPoint"));
 		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
 		Engine.RunSeconds(5f);
