@@ -293,7 +293,16 @@ public class RulesTests
 	[Fact]
 	public void Achievements_ProgressAndClaimedTiersAreKeptPerType_RankFollowsTheReachedTiers()
 	{
-		RCPlayerData pd = NewPlayer();
+		// the main screen counts a finished guide as the guide's achievement (targets of 1), reached
+		// at once and shown by the achievement button's red point; "play N games" is not touched
+		Boot();
+		RCPlayerData pd = Pd;
+		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
+		Assert.Equal(1, guide.pAchieveProcess);
+		Assert.Equal(1, ConfigDataT<RCAchieveData>.dataMap[guide.pAchieveType].taskTargetCount[0]);
+		Assert.True(Node("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement/RedPoint").gameObject.activeSelf);
+		Assert.Equal(0, pd.GetAchieveBase(2).pAchieveProcess);
+
 		AchieveBase run = pd.GetAchieveBase(5);
 		Assert.Equal(0, run.pAchieveProcess);
 		Assert.False(run.GetStatue(0));
@@ -322,17 +331,11 @@ public class RulesTests
 		Assert.True(run.GetStatue(2));
 		Assert.False(run.GetStatue(1));
 
-		// the special "guide finished today" achievement is type 2 of the same list
-		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
-		guide.pAchieveProcess++;
-		pd.SetAchieveBase(guide);
-		Assert.Equal(1, pd.GetAchieveBase(2).pAchieveProcess);
-
 		pd.Save();
 		pd = Restart();
 		Assert.Equal(21200, pd.GetAchieveBase(5).pAchieveProcess);
 		Assert.True(pd.GetAchieveBase(5).GetStatue(0));
-		Assert.Equal(1, pd.GetAchieveBase(2).pAchieveProcess);
+		Assert.Equal(1, pd.GetAchieveBase(0).pAchieveProcess);
 	}
 
 	[Fact]
@@ -577,6 +580,8 @@ public class RulesTests
 		Pd.Save();
 		Engine.Reset();
 		Restart();
+		// a new process also starts with new game data (the main screen's click lock)
+		typeof(SEHGameData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		new GameObject("GameInterface").AddComponent<GameInterface>();
 		// the main state loads the run's track a step a frame behind the main screen; what
 		// that loading throws is the run's business, not these rules'
