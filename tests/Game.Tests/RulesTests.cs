@@ -451,6 +451,22 @@ public class RulesTests
 		Click("UpgradePanel/BtnClose");
 		panel.Show();
 		Assert.False(panel.transform.Find("UpgradeInfo").gameObject.activeSelf);
+		panel.Hide();
+
+		// an achievement's detail builds its tier rows from the hidden row; closing it removes
+		// them at once, and the next achievement's detail builds its own
+		const string ACHI = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve";
+		const string ROWS = "RCAchiPanel/UIAchiInfo/Scroll/View/Content/Rank0/Grid";
+		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement");
+		Engine.RunSeconds(5f);
+		Click(ACHI + "5/BtnClick");
+		Assert.Equal("0/1000", Text(ROWS + "/Item0/Slider/Text"));
+		Click("RCAchiPanel/UIAchiInfo/BtnClose");
+		Assert.Equal(1, Node(ROWS).childCount);
+		Assert.False(Node(ROWS).GetChild(0).gameObject.activeSelf);
+		Click(ACHI + "6/BtnClick");
+		Assert.Equal("0/500", Text(ROWS + "/Item0/Slider/Text"));
+		Assert.Equal(2, Node(ROWS).childCount);
 		NoExceptions();
 	}
 
