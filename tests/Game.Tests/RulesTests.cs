@@ -412,7 +412,19 @@ public class RulesTests
 		Assert.Equal(slideIn.to, slideIn.transform.localPosition);
 		Assert.Equal(3, finished);
 		TimeManager.Instance.GameResume();
+
 		NoExceptions();
+
+		// leaving the state (as quitting a run does) destroys its pages; the state entered again
+		// makes its own, and the main screen comes back (its track loading is the run's business)
+		GameStateManager.Instance.ChangeGS<GSMain>();
+		Engine.RunSeconds(3f);
+		Assert.True(settings == null);
+		GameState next = GameStateManager.Instance.pCurrentGS;
+		Assert.NotSame(gs, next);
+		Assert.Null(next.GetUIPage<RCSettingPanel>());
+		Assert.True(next.GetUIPage<RCMainPanel>().pIsShow);
+		Assert.Single(UIManager.Instance.pCanvase.GetComponentsInChildren<RCMainPanel>(true));
 	}
 
 	[Fact]
