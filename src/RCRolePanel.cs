@@ -181,6 +181,8 @@ public class RCRolePanel : UIBoxBase
             pd.Save();
             List<int> list = new List<int>();
             list.Add(id);
+            // A role paid with props has no shop bonus, like the sign-in role (shop 34).
+            SEHGameData.Instance.shopid = 34;
             RCGetRolePanel mPrevious = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGetRolePanel>(null, null);
             // mPrevious is used here before the null check that follows.
             mPrevious.setparam(0, list, null, delegate(bool flag)
