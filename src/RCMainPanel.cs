@@ -747,6 +747,8 @@ public class RCMainPanel : UIBoxBase {
                 RCToolPanel tool = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCToolPanel>();
                 if (tool != null)
                 {
+                    // The wardrobe needs its role (1..5) before Show, as the cloth button gives it.
+                    tool.Roleid = (int.Parse(SingletonNoMono<RCUILogic>.Instance.GetRoleManager().GetCurrentId()) - 101) / 1000;
                     tool.Show();
                 }
             }
