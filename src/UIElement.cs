@@ -91,10 +91,21 @@ public class UIElement : MonoBehaviour
     /// <summary>
     /// Clones origin beside it (same parent, same local placement) under the given name and returns
     /// the created element on the copy. The copy keeps the template's active state, so a copy of a
-    /// hidden template stays hidden until shown.
+    /// hidden template stays hidden until shown. An element that AddElement already made beside it
+    /// under that name (and not removed since) is returned again instead, so a screen that rebuilds
+    /// its items on every show or refresh keeps one item a name.
     /// </summary>
     public T AddElement<T>(GameObject origin, string name) where T : UIElement
     {
+        for (int i = 0; i < mDynamicElements.Count; i++)
+        {
+            UIElement made = mDynamicElements[i];
+            if (made != null && made is T && made.name == name && made.transform.parent == origin.transform.parent)
+            {
+                return (T)made;
+            }
+        }
+
         GameObject obj = Instantiate(origin, origin.transform.parent);
         obj.name = name;
 
