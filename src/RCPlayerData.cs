@@ -701,6 +701,8 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             CurPetid = PetNum.Count;
         }
+        //孵出后宠物界面显示这只新宠物
+        SEHGameData.Instance.pPetId = PetNum.Count;
         NewPet = true;
     }
 
