@@ -320,12 +320,22 @@ public class RCPetShowPanel : UIBoxBase
 			RCPetPanel rCPetPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCPetPanel>(null, null);
 			// The old pPetId may now be past the end of the shortened lists. Both ids are reset to
 			// the first pet so that later lookups at pPetId - 1 stay in range.
+			// The active pet moves down one place when a pet before it is released.
+			if (pd.CurPetid > SEHGameData.Instance.pPetId)
+			{
+				pd.CurPetid--;
+			}
 			SEHGameData.Instance.NextPetId = 1;
 			SEHGameData.Instance.pPetId = 1;
 			pd.PetidNum--;
 			// PetNum.Count has already dropped by one, so this index is the slot that the last pet
 			// occupied before removal. That now-empty slot is the one hidden.
-			rCPetPanel.pet[pd.PetNum.Count].Hide();
+			// The list holds the items of its last show only, which can be fewer (none before the
+			// first show, or a pet hatched since).
+			if (pd.PetNum.Count < rCPetPanel.pet.Count)
+			{
+				rCPetPanel.pet[pd.PetNum.Count].Hide();
+			}
 			RCPetPanel rCPetPanel2 = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCPetPanel>(null, null);
 			rCPetPanel2.Show();
 			// Both handles come from CreateAndGetUIPage, so the page is fetched again here before
