@@ -26,6 +26,10 @@ public class RunTests
 		Assert.True(hud.pScoreCount > 0);
 		Assert.Equal(2, pd.challengeNumList[0]);
 
+		// the results offer gift 212 over a stopped game; closing it lets the results count on
+		Engine.RunSeconds(1f);
+		Assert.True(RunSetup.Shown<RCGiftPanel>());
+		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
 		Engine.RunSeconds(5f);
 		RCVictoryPanel results = RunSetup.Page<RCVictoryPanel>();
 		Assert.Equal("27", results.transform.Find("Content/Board/Grid/Share/Coin/Text").GetComponent<UIText>().GetText());
