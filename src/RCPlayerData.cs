@@ -158,7 +158,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
 
     //签到, 成就, 升级, 场景
     public string pPreSignDate = string.Empty;
-    public int pSignCount = 0;
+    public int pSignCount = 1;
     public List<string> pAchieveList = new List<string>();
     public List<string> pListUpgradeProp = new List<string>() { "20012|0", "20016|0", "20001|0", "20017|0", "20002|0" };
     public List<int> pUnlockSceneList = new List<int>();
@@ -243,7 +243,12 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public override void Load()
     {
         base.Load();
-        DateTime exitTime = DateTime.ParseExact(pExitTime, EXIT_TIME_FORMAT, CultureInfo.InvariantCulture);
+        //空存档或没有退出时间的存档: 当作刚退出
+        DateTime exitTime;
+        if (!DateTime.TryParseExact(pExitTime, EXIT_TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out exitTime))
+        {
+            exitTime = DateTime.Now;
+        }
         ExitData = exitTime.Day + "|" + exitTime.Month + "|" + exitTime.Year;
         float quit = (float)(DateTime.Now - exitTime).TotalSeconds;
         if (quit < 0)
@@ -701,6 +706,8 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             CurPetid = PetNum.Count;
         }
+        //孵出后宠物界面显示这只新宠物
+        SEHGameData.Instance.pPetId = PetNum.Count;
         NewPet = true;
     }
 
