@@ -129,7 +129,7 @@ public class SpecialTests
 	// Level 14: the chase trigger stops the runner while the view turns round to the chaser, which
 	// appears 100 behind; it throws the attacks of a chaser row along their lanes: those in the
 	// runner's (middle) lane cost it a hit point, the others fly past; once all are thrown the chase is
-	// over, the chaser goes and the view turns back.
+	// over, the chaser goes, the view turns back and the level runs on to its finish.
 	[Fact]
 	public void Chase_TheChaserThrowsItsRowAtTheLanesUntilAllAreThrown()
 	{
@@ -169,6 +169,8 @@ public class SpecialTests
 		Assert.True(chaser == null);
 		Assert.True(RunSetup.RunUntil(() => SEHCameraManage.Instance.pCamera.enabled, 5f));
 		Assert.False(runner.IsPlayerDie());
+		// the chase over, the level's repeating roads give way to its finish
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 30f));
 		Assert.Empty(Engine.Exceptions);
 	}
 
