@@ -5,8 +5,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs of the special parts of the run, through the program as it joins the pieces: the plane-shooter
-// section, the boss fight, the chaser and the space section; then the rules that they rest on.
+// Jobs of the special parts of the run, through the program as it joins the pieces: the boss fight,
+// the chaser, the space and bonus sections (from the main screen's level button) and the plane-shooter
+// section (from its own entry points: no level or prop of the game leads to it); then the rules that
+// they rest on.
 public class SpecialTests
 {
 	// ---- the boss ----
@@ -47,7 +49,7 @@ public class SpecialTests
 		Assert.Equal(22f / 33f, BossBar()[2], 3);
 		Assert.True(runner.transform.position.z > z);
 
-		// at 28 hit points the guide stops the game for the big skill; fireballs do no more
+		// at 28 hit points the guide stops the game for the big skill
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGuidePanel>(), 30f));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(new float[] { 28f / 33f, -1, -1 }, BossBar());
