@@ -339,6 +339,10 @@ public class SpecialTests
 		Assert.False(enemy.gameObject.activeSelf);
 		Assert.NotEmpty(Bullets(true));
 		Assert.True(plane.gameObject.activeSelf);
+		// shots that fly 40 past the plane's camera go back to the pool
+		Engine.RunSeconds(5f);
+		float far = PlaneCamera.Instance.transform.position.z + 40;
+		Assert.All(Bullets(false), b => Assert.True(b.transform.position.z <= far + 0.5f));
 		Assert.Empty(Engine.Exceptions);
 	}
 
