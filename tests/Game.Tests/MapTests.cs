@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Reflection;
 using UGUI;
 using UnityEngine;
 using Xunit;
@@ -212,16 +210,17 @@ public class MapTests
 		Assert.Equal(0, pd.pLevelAward);
 		Assert.True(Item(level, 1).pIsSelect);
 
-		// a second visit plays nothing more
+		// both marks are cleared in the save, and a second visit plays nothing more
+		RCPlayerData saved = new RCPlayerData();
+		saved.Load();
+		Assert.Equal(0, saved.pLevelAward);
+		Assert.Equal(string.Empty, saved.pStrNewLevelStars);
 		Click(level, "CloseContent/BtnClose");
 		Assert.False(level.pIsShow);
-		Boot();
-		pd = RCPlayerData.Instance;
-		Assert.True(pd.newGetLevelUnLock(2));
-		Assert.Equal(0, pd.pLevelAward);
-		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
-		level = OpenLevelPanel();
+		level.Show();
+		Engine.RunFrames(2);
 		Assert.False(Active(level, "StarMove/2"));
+		Assert.True(pd.newGetLevelUnLock(2));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -344,12 +343,7 @@ public class MapTests
 	[Fact]
 	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		Boot();
+		BootFirstGame();
 		Click(Page<RCStartPanel>(), "BtnStart");
 		RCMainPanel main = Page<RCMainPanel>();
 		RCGuidePanel guide = Page<RCGuidePanel>();
@@ -397,35 +391,17 @@ public class MapTests
 	// A returning player whose first-game guide is done; setup changes the save before the start.
 	static void BootReturning(Action<RCPlayerData> setup)
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
+		RunSetup.Boot(setup);
+	}
+
+	// A new player: the save holds the first-game state.
+	static void BootFirstGame()
+	{
+		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		ResetPlayerData();
-		RCPlayerData pd = RCPlayerData.Instance;
-		pd.pIsFirstGame = false;
-		pd.pIsFinishGuide = true;
-		if (setup != null) setup(pd);
-		pd.Save();
-		Boot();
-	}
-
-	// A fresh process as far as the game can tell (as StartTests.Boot).
-	static void Boot()
-	{
-		Engine.Reset();
-		ResetPlayerData();
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		// the main state loads the level parts a frame each behind the screens; what that loading
-		// raises is the start's and the run's to catch, these tests look at what their clicks raise
-		Engine.RunSeconds(3f);
-		Engine.Exceptions.Clear();
-	}
-
-	static void ResetPlayerData()
-	{
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			p.pIsFirstGame = true;
+			p.pIsFinishGuide = false;
+		});
 	}
 
 	static T Page<T>() where T : UIBoxBase
