@@ -155,6 +155,31 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job "start a level": the start button passes the gift offer, then the chosen level is recorded,
+	// a stamina point is spent and its run starts.
+	[Fact]
+	public void StartButtonStartsTheChosenLevelsRun()
+	{
+		BootReturning(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
+		RCPlayerData pd = RCPlayerData.Instance;
+		int stamina = pd.pPhysical;
+		RCLevelPanel level = OpenLevelPanel();
+		Engine.Click(Item(level, 2).gameObject);
+		Engine.RunSeconds(3f);
+
+		Click(level, "Bottom/BtnStart");
+		RCGiftPanel gift = Page<RCGiftPanel>();
+		Assert.True(gift.pIsShow);
+		Assert.Equal(1, pd.pClickStartNum);
+		Click(gift, "Content/Gift/BtnClose");
+		Assert.False(level.pIsShow);
+		Assert.Equal(2, pd.pCurSelectLevel);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
+		Assert.Equal(stamina - 1, pd.pPhysical);
+		Assert.False(Page<RCMainPanel>().pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Without stamina the start button (after the gift offer) starts nothing and a tip says so.
 	[Fact]
 	public void StartWithoutStaminaShowsTipAndStartsNothing()
@@ -338,8 +363,8 @@ public class MapTests
 	}
 
 	// The first-game guide: on a first game the main screen hides its button groups and the guide
-	// shows its start step; a player past the result step who has picked an egg resumes at the egg
-	// step instead.
+	// shows its start step, whose button starts level 10; a player past the result step who has
+	// picked an egg resumes at the egg step instead.
 	[Fact]
 	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
 	{
@@ -355,6 +380,16 @@ public class MapTests
 		Assert.False(main.BottonCommon.activeSelf);
 		Assert.Equal(EGuideType.Main, SingletonNoMono<RCGuideManager>.Instance.pCurGuideType);
 		Assert.Equal(0, RCPlayerData.Instance.pFinishGuideStep);
+
+		// its start button sends the new player into level 10's run
+		int stamina = RCPlayerData.Instance.pPhysical;
+		Click(guide, "Section/Main/mBtnStar");
+		Assert.False(guide.pIsShow);
+		Assert.Equal(10, RCPlayerData.Instance.pCurSelectLevel);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
+		Assert.Equal(stamina - 1, RCPlayerData.Instance.pPhysical);
+		Assert.False(main.pIsShow);
+		Assert.Empty(Engine.Exceptions);
 
 		BootReturning(delegate (RCPlayerData p)
 		{
