@@ -296,7 +296,10 @@ public class RolesTests
 		Assert.Equal(1, pd.pEggList.Count);
 
 		// ready: opening is free, the egg hatches on a tap
+		// long waits in one-second frames, so that the test stays quick
+		Engine.FrameTime = 5f;
 		Engine.RunSeconds(901f);
+		Engine.FrameTime = 1f / 30f;
 		Click("RCEggPanel/Mask/EggBg/OpenBtn");
 		Assert.False(eggs.pIsShow);
 		Assert.True(Page<RCGetBoxPanel>().pIsShow);
@@ -335,7 +338,10 @@ public class RolesTests
 		Click("RCEggPanel/Mask/ChooseEgg/mBtnFreeEgg");
 		Assert.Equal(1, pd.FreeEggLq);
 		Assert.False(Visible("RCEggPanel/Mask/ChooseEgg/FreemBtnOpenBtn"));
+		// long waits in one-second frames, so that the test stays quick
+		Engine.FrameTime = 5f;
 		Engine.RunSeconds(1801f);
+		Engine.FrameTime = 1f / 30f;
 		Click("RCEggPanel/Mask/ChooseEgg/FreemBtnOpenBtn");
 		RCGetBoxPanel box = Page<RCGetBoxPanel>();
 		Assert.True(box.pIsShow);
