@@ -1,5 +1,4 @@
 using System;
-using UGUI;
 using UnityEngine;
 using Xunit;
 
