@@ -196,4 +196,22 @@ public class RunTests
 		Assert.NotEqual(2, pd2.challengeNumList[1]);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// Level 12: a barrier in the middle lane takes one hit point and leaves the runner 3 s of grace, so
+	// the next barrier, 12 on, costs nothing.
+	[Fact]
+	public void ABarrierTakesAHitPointAndGivesAMomentsGrace()
+	{
+		RunSetup.StartLevel(2);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(160f);
+		Assert.Equal(4, SEHGameData.Instance.RoleHp);
+		Assert.True(player.pSEHSki.pIsInvincible);
+		RunSetup.RunTo(173f);
+		Engine.RunFrames(1);
+		Assert.Equal(4, SEHGameData.Instance.RoleHp);
+		Assert.False(player.IsPlayerDie());
+		Assert.True(RunSetup.RunUntil(() => !player.pSEHSki.pIsInvincible, 3f));
+		Assert.Empty(Engine.Exceptions);
+	}
 }
