@@ -483,6 +483,32 @@ public class RulesTests
 	}
 
 	[Fact]
+	public void Tip_OneTipPage_TheLatestCallHasItsTextButtonsAndHandlers()
+	{
+		Boot();
+		List<string> calls = new List<string>();
+		UIManager.Instance.ShowTip(delegate { calls.Add("ok1"); }, delegate { calls.Add("cancel1"); }, EnumDataDef.TipType.ConfirmCancle, "first");
+		Engine.RunSeconds(0.5f);
+		RCTipPanel tip = GameStateManager.Instance.pCurrentGS.GetUIPage<RCTipPanel>();
+		Assert.True(tip.pIsShow);
+		Assert.Equal("first", Text("RCTipPanel/Content/BG/Text"));
+		Click("RCTipPanel/Content/Btns/BtnCancel");
+		Assert.Equal(new List<string>() { "cancel1" }, calls);
+		Assert.False(tip.pIsShow);
+
+		// the next tip is the same page with the new text, layout and handlers only
+		UIManager.Instance.ShowTip(delegate { calls.Add("ok2"); }, null, EnumDataDef.TipType.Confirm, "second");
+		Engine.RunSeconds(0.5f);
+		Assert.Same(tip, GameStateManager.Instance.pCurrentGS.GetUIPage<RCTipPanel>());
+		Assert.Equal("second", Text("RCTipPanel/Content/BG/Text"));
+		Assert.False(Node("RCTipPanel/Content/Btns/BtnCancel").gameObject.activeSelf);
+		Click("RCTipPanel/Content/Btns/BtnConfirm");
+		Assert.Equal(new List<string>() { "cancel1", "ok2" }, calls);
+		Assert.False(tip.pIsShow);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Clock_PauseStopsGameTime_ResumeAndSlowStartBringItBack_DialogResumeOnlyUndoesAPause()
 	{
 		Boot();
