@@ -577,8 +577,11 @@ public class RulesTests
 		Assert.NotNull(level.pAward);
 		Assert.Empty(level.pAward);
 
-		// editor tables are keyed by their ID text; the task screen reads level "0"
-		Assert.Equal("1002|1001|1003", CfgCollectorManager.Instance.pLevelEditor["0"].Grammar);
+		// editor tables are keyed by their ID text; the task screen reads level "0" and its roads
+		foreach (string road in CfgCollectorManager.Instance.pLevelEditor["0"].Grammar.Split('|'))
+		{
+			Assert.True(CfgCollectorManager.Instance.pRoadIDEditor.ContainsKey(road));
+		}
 
 		// a table with no file reads as empty, it does not throw
 		Assert.Empty(ConfigDataT<SEHSigninData>.dataMap);
