@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Reflection;
-using UGUI;
 using UnityEngine;
 using Xunit;
 
@@ -157,6 +154,31 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job "start a level": the start button passes the gift offer, then the chosen level is recorded,
+	// a stamina point is spent and its run starts.
+	[Fact]
+	public void StartButtonStartsTheChosenLevelsRun()
+	{
+		BootReturning(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
+		RCPlayerData pd = RCPlayerData.Instance;
+		int stamina = pd.pPhysical;
+		RCLevelPanel level = OpenLevelPanel();
+		Engine.Click(Item(level, 2).gameObject);
+		Engine.RunSeconds(3f);
+
+		Click(level, "Bottom/BtnStart");
+		RCGiftPanel gift = Page<RCGiftPanel>();
+		Assert.True(gift.pIsShow);
+		Assert.Equal(1, pd.pClickStartNum);
+		Click(gift, "Content/Gift/BtnClose");
+		Assert.False(level.pIsShow);
+		Assert.Equal(2, pd.pCurSelectLevel);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
+		Assert.Equal(stamina - 1, pd.pPhysical);
+		Assert.False(Page<RCMainPanel>().pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Without stamina the start button (after the gift offer) starts nothing and a tip says so.
 	[Fact]
 	public void StartWithoutStaminaShowsTipAndStartsNothing()
@@ -212,16 +234,17 @@ public class MapTests
 		Assert.Equal(0, pd.pLevelAward);
 		Assert.True(Item(level, 1).pIsSelect);
 
-		// a second visit plays nothing more
+		// both marks are cleared in the save, and a second visit plays nothing more
+		RCPlayerData saved = new RCPlayerData();
+		saved.Load();
+		Assert.Equal(0, saved.pLevelAward);
+		Assert.Equal(string.Empty, saved.pStrNewLevelStars);
 		Click(level, "CloseContent/BtnClose");
 		Assert.False(level.pIsShow);
-		Boot();
-		pd = RCPlayerData.Instance;
-		Assert.True(pd.newGetLevelUnLock(2));
-		Assert.Equal(0, pd.pLevelAward);
-		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
-		level = OpenLevelPanel();
+		level.Show();
+		Engine.RunFrames(2);
 		Assert.False(Active(level, "StarMove/2"));
+		Assert.True(pd.newGetLevelUnLock(2));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -339,17 +362,12 @@ public class MapTests
 	}
 
 	// The first-game guide: on a first game the main screen hides its button groups and the guide
-	// shows its start step; a player past the result step who has picked an egg resumes at the egg
-	// step instead.
+	// shows its start step, whose button starts level 10; a player past the result step who has
+	// picked an egg resumes at the egg step instead.
 	[Fact]
 	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		Boot();
+		BootFirstGame();
 		Click(Page<RCStartPanel>(), "BtnStart");
 		RCMainPanel main = Page<RCMainPanel>();
 		RCGuidePanel guide = Page<RCGuidePanel>();
@@ -361,6 +379,16 @@ public class MapTests
 		Assert.False(main.BottonCommon.activeSelf);
 		Assert.Equal(EGuideType.Main, SingletonNoMono<RCGuideManager>.Instance.pCurGuideType);
 		Assert.Equal(0, RCPlayerData.Instance.pFinishGuideStep);
+
+		// its start button sends the new player into level 10's run
+		int stamina = RCPlayerData.Instance.pPhysical;
+		Click(guide, "Section/Main/mBtnStar");
+		Assert.False(guide.pIsShow);
+		Assert.Equal(10, RCPlayerData.Instance.pCurSelectLevel);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
+		Assert.Equal(stamina - 1, RCPlayerData.Instance.pPhysical);
+		Assert.False(main.pIsShow);
+		Assert.Empty(Engine.Exceptions);
 
 		BootReturning(delegate (RCPlayerData p)
 		{
@@ -397,35 +425,17 @@ public class MapTests
 	// A returning player whose first-game guide is done; setup changes the save before the start.
 	static void BootReturning(Action<RCPlayerData> setup)
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
+		RunSetup.Boot(setup);
+	}
+
+	// A new player: the save holds the first-game state.
+	static void BootFirstGame()
+	{
+		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		ResetPlayerData();
-		RCPlayerData pd = RCPlayerData.Instance;
-		pd.pIsFirstGame = false;
-		pd.pIsFinishGuide = true;
-		if (setup != null) setup(pd);
-		pd.Save();
-		Boot();
-	}
-
-	// A fresh process as far as the game can tell (as StartTests.Boot).
-	static void Boot()
-	{
-		Engine.Reset();
-		ResetPlayerData();
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		// the main state loads the level parts a frame each behind the screens; what that loading
-		// raises is the start's and the run's to catch, these tests look at what their clicks raise
-		Engine.RunSeconds(3f);
-		Engine.Exceptions.Clear();
-	}
-
-	static void ResetPlayerData()
-	{
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			p.pIsFirstGame = true;
+			p.pIsFinishGuide = false;
+		});
 	}
 
 	static T Page<T>() where T : UIBoxBase
