@@ -214,4 +214,26 @@ public class RunTests
 		Assert.True(RunSetup.RunUntil(() => !player.pSEHSki.pIsInvincible, 3f));
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// The results' restart credits the run's coins and runs the same level again from the start area
+	// on the roads and props the first run gave back to the pools.
+	[Fact]
+	public void TheResultsRestartCreditsTheCoinsAndRunsTheLevelAgain()
+	{
+		RunSetup.StartLevel(1);
+		RCPlayerData pd = RCPlayerData.Instance;
+		int bank = pd.GetPropNum(20004);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Engine.RunSeconds(1f);
+		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
+		Engine.RunSeconds(5f);
+		RunSetup.Click<RCVictoryPanel>("BtnRestart/BtnRestart");
+		Assert.Equal(bank + 27, pd.GetPropNum(20004));
+		Assert.False(RunSetup.Shown<RCVictoryPanel>());
+
+		// the count starts over: the same 27 coins, not 54
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Assert.Equal(27, RunSetup.Page<RCGamePanel>().pCoinCount);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
