@@ -28,7 +28,8 @@ namespace Host
 
 			GameObject start = new GameObject("GameInterface");
 			start.AddComponent<GameInterface>();
-			Engine.RunSeconds(1f);
+			// the main state loads the scene one step a frame behind the start screen (about two seconds)
+			Engine.RunSeconds(3f);
 			Console.Out.WriteLine("> ready (commands: click <path>, key <KeyCode>, swipe left|right|up|down, wait <s>, ui, quit)");
 
 			string line;
