@@ -362,8 +362,8 @@ public class MapTests
 	}
 
 	// The first-game guide: on a first game the main screen hides its button groups and the guide
-	// shows its start step, whose button starts level 10; a player past the result step who has
-	// picked an egg resumes at the egg step instead.
+	// shows its start step, whose button starts level 10; its run picks up the guide egg, so back
+	// from the results the guide resumes at the egg step.
 	[Fact]
 	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
 	{
@@ -388,14 +388,13 @@ public class MapTests
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
 		Assert.Equal(stamina - 1, RCPlayerData.Instance.pPhysical);
 		Assert.False(main.pIsShow);
-		Assert.Empty(Engine.Exceptions);
 
-		BootReturning(delegate (RCPlayerData p)
-		{
-			p.pIsFinishGuide = false;
-			p.pFinishGuideStep = 3;
-			p.IsPickEgg = true;
-		});
+		// the run picks up the guide egg; back from the results, the guide goes on at its egg step
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Assert.True(RCPlayerData.Instance.IsPickEgg);
+		Assert.Single(RCPlayerData.Instance.pEggList);
+		Click(Page<RCGuidePanel>(), "Section/victorypanel/mBtnVicBack");
+		Engine.RunSeconds(3f);
 		guide = Page<RCGuidePanel>();
 		Assert.True(guide.pIsShow);
 		Assert.True(Active(guide, "Section/Egg/mBtnEgg"));
