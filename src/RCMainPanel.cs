@@ -679,6 +679,8 @@ public class RCMainPanel : UIBoxBase {
             else if (mBtnRight.gameObject == go)
             {
                 MoveLeftRight();
+                // the arrows open no panel that would clear the click lock
+                SEHGameData.Instance.IsClickMainPanelBtn = false;
             }
             else if (go == mBtnUpgrade.gameObject || go == ButtonBuffe.gameObject)//升级
             {
@@ -777,6 +779,8 @@ public class RCMainPanel : UIBoxBase {
             else if (go == mBtnLeft.gameObject)
             {
                 MoveLeftRight(false);
+                // the arrows open no panel that would clear the click lock
+                SEHGameData.Instance.IsClickMainPanelBtn = false;
             }
             else if (go == mBtnLevel.gameObject)//无限
             {

@@ -342,7 +342,7 @@ public class MapTests
 	}
 
 	// Transition "cut": the main screen's role arrow plays the cut screen over the role change; it
-	// closes itself after its second.
+	// closes itself after its second, and the main screen's buttons still answer.
 	[Fact]
 	public void RoleArrowPlaysCutTransition_ThatClosesItself()
 	{
@@ -358,6 +358,10 @@ public class MapTests
 		Engine.RunSeconds(1f);
 		Assert.False(cut.pIsShow);
 		Assert.True(main.pIsShow);
+		// the arrow leaves the main screen's buttons working: settings opens
+		Engine.Click(main.transform.Find("Common/FunBtns/LeftTopBtns/Common/BtnSetting").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.True(Page<RCSettingPanel>().pIsShow);
 		Assert.Empty(Engine.Exceptions);
 	}
 
