@@ -20,6 +20,9 @@ public class GameInterface : MonoBehaviour
         RCPlayerData pd = RCPlayerData.Instance;
         CfgCollectorManager cfg = CfgCollectorManager.Instance;
 
+        //倒计时 (体力, 箱子, 挑战) 在开始界面显示前先从存档接上
+        ActivityOnlineCtl activity = MonoSingleton<ActivityOnlineCtl>.Instance;
+
         UIManager.Instance.Init();
         GameStateManager.Instance.ChangeGS<GSMain>();
     }

@@ -98,10 +98,20 @@ public class SystemCaller : SingletonNoMono<SystemCaller>
     }
 
     /// <summary>
-    /// 每帧调用: 交给 SDK 处理退出 (返回键时发行方的退出框)
+    /// 每帧调用 (ActivityOnlineCtl.Update 的最后): 把正在走的倒计时记进存档的记录字段, 下次启动
+    /// ActivityOnlineCtl 从这里接着走; 再交给 SDK 处理退出 (返回键时发行方的退出框)
     /// </summary>
     public void exitData()
     {
+        ActivityOnlineCtl ctl = MonoSingleton<ActivityOnlineCtl>.Instance;
+        RCPlayerData pd = RCPlayerData.Instance;
+        pd.pEggRecordTimer = ctl.pEggTime;
+        pd.pFreeEggRecordTimer = ctl.pFreeEggTime;
+        pd.pChallengeRecordTimer = ctl.pChallengeTime;
+        pd.pChallengeRecordTimer1 = ctl.pChallengeTime1;
+        pd.pChallengeRecordTimer2 = ctl.pChallengeTime2;
+        pd.pChallengeRecordTimer3 = ctl.pChallengeTime3;
+        pd.pChallengeRecordTimer4 = ctl.pChallengeTime4;
         Sdk.ExitData();
     }
     #endregion

@@ -587,6 +587,26 @@ public class RulesTests
 		Assert.Empty(ConfigDataT<SEHSigninData>.dataMap);
 	}
 
+	// A running egg countdown goes on after a restart: the live timers are recorded in the save every
+	// frame, and the next start takes them up before the start screen shows.
+	[Fact]
+	public void Timers_ARunningEggCountdownGoesOnAfterARestart()
+	{
+		Boot();
+		Pd.isClickEgg = true;
+		Engine.FrameTime = 5f;
+		Engine.RunSeconds(100f);
+		Engine.FrameTime = 1f / 30f;
+		float left = MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime;
+		Assert.InRange(left, 790f, 805f);
+		Pd.Save();
+
+		StartFromSave();
+		Assert.True(Pd.isClickEgg);
+		Assert.InRange(MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime, left - 5f, left);
+		NoExceptions();
+	}
+
 	[Fact]
 	public void Save_AnEmptySaveOrOneWithoutExitTimeStartsWithTheDefaults()
 	{
@@ -635,6 +655,12 @@ public class RulesTests
 		Pd.pIsFirstGame = false;
 		Pd.pIsFinishGuide = true;
 		Pd.Save();
+		StartFromSave();
+	}
+
+	// The program started again from the save.
+	static void StartFromSave()
+	{
 		Engine.Reset();
 		Restart();
 		// a new process also starts with new game data (the main screen's click lock)
