@@ -1,4 +1,3 @@
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -14,9 +13,8 @@ public class RolesTests
 	[Fact]
 	public void Wardrobe_BuyOutfitWearsIt_NotEnoughCoinsOrLockedRoleBuysNothing()
 	{
-		RCPlayerData pd = NewPlayer();
-		pd.AddAll(20004, 5000);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p) { p.AddAll(20004, 5000); });
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		// the tool button opens the wardrobe on the hero's role
 		Click(RightTop + "Tool");
@@ -69,9 +67,8 @@ public class RolesTests
 	[Fact]
 	public void RoleChoice_OwnedRoleBecomesCurrent_LockedRoleOnlyByPayment()
 	{
-		RCPlayerData pd = NewPlayer();
-		pd.SetRoleUnLock(3101);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p) { p.SetRoleUnLock(3101); });
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		Click("RCMainPanel/Common/mBtnRole");
 		RCRoleChangePanel panel = Page<RCRoleChangePanel>();
@@ -121,9 +118,8 @@ public class RolesTests
 	[Fact]
 	public void LockedRole_BoughtWithCoins_IsWonAndBecomesTheHero()
 	{
-		RCPlayerData pd = NewPlayer();
-		pd.AddAll(20004, 5000);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p) { p.AddAll(20004, 5000); });
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		// the next hero, 2101, is locked: its screen opens (8000 coins)
 		Click("RCMainPanel/Common/CommonBtn/BtnRight");
@@ -155,9 +151,8 @@ public class RolesTests
 	[Fact]
 	public void RoleUpgrade_PaysEachLevel_NotEnoughLeavesTheLevel()
 	{
-		RCPlayerData pd = NewPlayer();
-		pd.AddAll(20004, 1200);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p) { p.AddAll(20004, 1200); });
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		// nothing in the game opens it yet: opened the way its members say
 		RCUpRolePanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCUpRolePanel>();
@@ -188,12 +183,14 @@ public class RolesTests
 	[Fact]
 	public void PetScreen_ChooseThePet_UpgradeHpToItsMax_NotEnoughDiamondsUpgradesNothing()
 	{
-		RCPlayerData pd = NewPlayer();
-		AddPet(pd, 1, "1|2");
-		AddPet(pd, 2, "3|4");
-		pd.CurPetid = 1;
-		pd.AddAll(20005, 30);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p)
+		{
+			AddPet(p, 1, "1|2");
+			AddPet(p, 2, "3|4");
+			p.CurPetid = 1;
+			p.AddAll(20005, 30);
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		Click(RightTop + "BtnPet");
 		Assert.True(Page<RCPetPanel>().pIsShow);
@@ -235,12 +232,14 @@ public class RolesTests
 	[Fact]
 	public void ReleasePet_GivesFragmentsAndKeepsTheActivePet_TheActivePetCannotGo()
 	{
-		RCPlayerData pd = NewPlayer();
-		AddPet(pd, 1, "1|2");
-		AddPet(pd, 2, "3|4");
-		AddPet(pd, 3, "5|1");
-		pd.CurPetid = 3;
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p)
+		{
+			AddPet(p, 1, "1|2");
+			AddPet(p, 2, "3|4");
+			AddPet(p, 3, "5|1");
+			p.CurPetid = 3;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		// the active pet: releasing asks nothing and keeps it
 		Click("RCMainPanel/Common/mBtnPet");
@@ -273,11 +272,13 @@ public class RolesTests
 	[Fact]
 	public void Egg_BoughtIncubatedAndOpenedWhenReady_HatchesANewPetShownAtOnce()
 	{
-		RCPlayerData pd = NewPlayer();
-		AddPet(pd, 1, "1|2");
-		pd.CurPetid = 1;
-		pd.AddAll(20004, 3000);
-		Start();
+		RunSetup.Boot(delegate (RCPlayerData p)
+		{
+			AddPet(p, 1, "1|2");
+			p.CurPetid = 1;
+			p.AddAll(20004, 3000);
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		Click(RightTop + "BtnEgg");
 		RCEggPanel eggs = Page<RCEggPanel>();
@@ -331,8 +332,8 @@ public class RolesTests
 	[Fact]
 	public void FreeEgg_AfterItsCountdown_OpensAPropBoxThatGivesItsRewardsTapByTap()
 	{
-		RCPlayerData pd = NewPlayer();
-		Start();
+		RunSetup.Boot(null);
+		RCPlayerData pd = RCPlayerData.Instance;
 
 		Click(RightTop + "BtnEgg");
 		Click("RCEggPanel/Mask/ChooseEgg/mBtnFreeEgg");
@@ -368,29 +369,6 @@ public class RolesTests
 		Assert.True(Page<RCEggPanel>().pIsShow);
 		Assert.Empty(pd.pEggList);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	// A new player past the guide, before the game starts.
-	static RCPlayerData NewPlayer()
-	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		Engine.Reset();
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		SEHGameData.Instance.Release();
-		RCPlayerData pd = RCPlayerData.Instance;
-		pd.pIsFirstGame = false;
-		pd.pIsFinishGuide = true;
-		return pd;
-	}
-
-	static void Start()
-	{
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(1f);
 	}
 
 	// The player data as the next start reads it from the save.

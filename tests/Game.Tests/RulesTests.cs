@@ -651,24 +651,15 @@ public class RulesTests
 	// A returning player past the guide at a fresh start of the game: the main screen.
 	static void Boot()
 	{
-		NewPlayer();
-		Pd.pIsFirstGame = false;
-		Pd.pIsFinishGuide = true;
-		Pd.Save();
-		StartFromSave();
+		RunSetup.Boot(null);
+		Engine.Exceptions.Clear();
 	}
 
-	// The program started again from the save.
+	// The program started again from the save; what the loading of the run's track throws is the
+	// run's business, not these rules'.
 	static void StartFromSave()
 	{
-		Engine.Reset();
-		Restart();
-		// a new process also starts with new game data (the main screen's click lock)
-		typeof(SEHGameData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		// the main state loads the run's track a step a frame behind the main screen; what
-		// that loading throws is the run's business, not these rules'
-		Engine.RunSeconds(3f);
+		RunSetup.StartFromSave();
 		Engine.Exceptions.Clear();
 	}
 
@@ -685,11 +676,7 @@ public class RulesTests
 	// A new player: no save, the player data made as the game makes it at start.
 	static RCPlayerData NewPlayer()
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
+		RunSetup.DeleteSaves();
 		return Restart();
 	}
 

@@ -13,19 +13,35 @@ static class RunSetup
 	{
 		Engine.Reset();
 		ClearSingletons();
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
+		DeleteSaves();
 		RCPlayerData pd = RCPlayerData.Instance;
 		pd.pIsFirstGame = false;
 		pd.pIsFinishGuide = true;
 		if (save != null) save(pd);
 		pd.Save();
+		StartFromSave();
+	}
+
+	/// <summary>
+	/// The program started again from the save: no objects, no singletons, then the bootstrap
+	/// object and the frames that load the main screen and the track.
+	/// </summary>
+	public static void StartFromSave()
+	{
+		Engine.Reset();
 		ClearSingletons();
 		new GameObject("GameInterface").AddComponent<GameInterface>();
 		Engine.RunSeconds(3f);
+	}
+
+	/// <summary>A new player: no save.</summary>
+	public static void DeleteSaves()
+	{
+		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
+		if (Directory.Exists(saves))
+		{
+			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
+		}
 	}
 
 	/// <summary>

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -308,35 +306,16 @@ public class ShopTests
 	// A new player who has played the guide through, at a fresh start of the game: the main screen.
 	static void Boot()
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		Reset();
-		Pd.pIsFirstGame = false;
-		Pd.pIsFinishGuide = true;
-		Pd.Save();
-		Start();
-	}
-
-	// The game started again from the save (StartTests' pattern); a new process also has a new
-	// game state (the main screen's click lock) and no pages waiting for a purchase. Faults of the
-	// start itself are the start's tests' business.
-	static void Start()
-	{
-		Reset();
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(3f);
+		RunSetup.Boot(null);
 		Engine.Exceptions.Clear();
 	}
 
-	static void Reset()
+	// The game started again from the save; a new process also has a new game state (the main
+	// screen's click lock) and no pages waiting for a purchase. Faults of the start itself are the
+	// start's tests' business.
+	static void Start()
 	{
-		Engine.Reset();
-		foreach (Type t in new Type[] { typeof(RCPlayerData), typeof(SEHGameData), typeof(SingletonNoMono<PurchaseManager>) })
-		{
-			t.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		}
+		RunSetup.StartFromSave();
+		Engine.Exceptions.Clear();
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -406,29 +404,16 @@ public class SocialTests
 	// A returning player who has finished the guide, with the given changes saved, starts the game.
 	static void Boot(Action<RCPlayerData> setup)
 	{
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
-		RCPlayerData pd = new RCPlayerData();
-		pd.pIsFirstGame = false;
-		pd.pIsFinishGuide = true;
-		if (setup != null) setup(pd);
-		pd.Save();
-		Start();
+		RunSetup.Boot(setup);
+		// what the start itself throws (the scene set-up behind the screens) is the start's tests'
+		// concern; these tests watch what the social screens throw
+		Engine.Exceptions.Clear();
 	}
 
 	// A fresh process as far as the game can tell: no objects, player data read again from the save.
 	static void Start()
 	{
-		Engine.Reset();
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		SEHGameData.Instance.IsClickMainPanelBtn = false;
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(3f);
-		// what the start itself throws (the scene set-up behind the screens) is the start's tests'
-		// concern; these tests watch what the social screens throw
+		RunSetup.StartFromSave();
 		Engine.Exceptions.Clear();
 	}
 

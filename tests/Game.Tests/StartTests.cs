@@ -1,5 +1,3 @@
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,14 +10,10 @@ public class StartTests
 	public void FirstStartShowsStartScreenThenMainScreen_ReturningPlayerGoesStraightToMain()
 	{
 		// a new player: no save yet
-		string saves = Path.Combine(TestSetup.pDataFolder, "SaveRes");
-		if (Directory.Exists(saves))
-		{
-			foreach (string file in Directory.GetFiles(saves)) File.Delete(file);
-		}
+		RunSetup.DeleteSaves();
 
 		// first start
-		Boot();
+		RunSetup.StartFromSave();
 		GameState gs = GameStateManager.Instance.pCurrentGS;
 		RCStartPanel startPanel = gs.GetUIPage<RCStartPanel>();
 		RCMainPanel mainPanel = gs.GetUIPage<RCMainPanel>();
@@ -34,19 +28,10 @@ public class StartTests
 		Assert.True(mainPanel.pIsShow);
 
 		// the start screen has cleared the first-game flag in the save; start again from it
-		Boot();
+		RunSetup.StartFromSave();
 		Assert.False(RCPlayerData.Instance.pIsFirstGame);
 		gs = GameStateManager.Instance.pCurrentGS;
 		Assert.False(gs.GetUIPage<RCStartPanel>().pIsShow);
 		Assert.True(gs.GetUIPage<RCMainPanel>().pIsShow);
-	}
-
-	// A fresh process as far as the game can tell: no objects, player data read again from the save.
-	static void Boot()
-	{
-		Engine.Reset();
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		new GameObject("GameInterface").AddComponent<GameInterface>();
-		Engine.RunSeconds(3f);
 	}
 }
