@@ -261,12 +261,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     }
 
     #region 道具
-    private int FindProp(int id)
+    //list 里以 "id|" 开头的一项的位置, 没有是 -1
+    private int FindProp(List<string> list, int id)
     {
         string key = id + "|";
-        for (int i = 0; i < pPropList.Count; i++)
+        for (int i = 0; i < list.Count; i++)
         {
-            if (pPropList[i].StartsWith(key))
+            if (list[i].StartsWith(key))
             {
                 return i;
             }
@@ -285,7 +286,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             return pPhysical;
         }
-        int index = FindProp(id);
+        int index = FindProp(pPropList, id);
         if (index < 0)
         {
             return 0;
@@ -308,7 +309,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             pPhysical += num;
             return;
         }
-        int index = FindProp(id);
+        int index = FindProp(pPropList, id);
         if (index < 0)
         {
             pPropList.Add(id + "|" + num);
@@ -359,16 +360,15 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     /// </summary>
     public void addGameProp(int id)
     {
-        string key = id + "|";
-        for (int i = 0; i < GamePropList.Count; i++)
+        int index = FindProp(GamePropList, id);
+        if (index < 0)
         {
-            if (GamePropList[i].StartsWith(key))
-            {
-                GamePropList[i] = id + "|" + (int.Parse(GamePropList[i].Split('|')[1]) + 1);
-                return;
-            }
+            GamePropList.Add(id + "|1");
         }
-        GamePropList.Add(id + "|1");
+        else
+        {
+            GamePropList[index] = id + "|" + (int.Parse(GamePropList[index].Split('|')[1]) + 1);
+        }
     }
 
     public int GetShopLimit(int id)
@@ -752,16 +752,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
 
     public AchieveBase GetAchieveBase(int achieveType)
     {
-        string key = achieveType + "|";
-        for (int i = 0; i < pAchieveList.Count; i++)
+        int index = FindProp(pAchieveList, achieveType);
+        if (index < 0)
         {
-            if (pAchieveList[i].StartsWith(key))
-            {
-                string[] parts = pAchieveList[i].Split('|');
-                return new AchieveBase(achieveType, int.Parse(parts[1]), parts[2]);
-            }
+            return new AchieveBase(achieveType, 0, string.Empty);
         }
-        return new AchieveBase(achieveType, 0, string.Empty);
+        string[] parts = pAchieveList[index].Split('|');
+        return new AchieveBase(achieveType, int.Parse(parts[1]), parts[2]);
     }
 
     //不在成就列表里的特殊成就
@@ -773,29 +770,25 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public void SetAchieveBase(AchieveBase achieve)
     {
         string info = achieve.pAchieveType + "|" + achieve.pAchieveProcess + "|" + achieve.pStatue;
-        string key = achieve.pAchieveType + "|";
-        for (int i = 0; i < pAchieveList.Count; i++)
+        int index = FindProp(pAchieveList, achieve.pAchieveType);
+        if (index < 0)
         {
-            if (pAchieveList[i].StartsWith(key))
-            {
-                pAchieveList[i] = info;
-                return;
-            }
+            pAchieveList.Add(info);
         }
-        pAchieveList.Add(info);
+        else
+        {
+            pAchieveList[index] = info;
+        }
     }
 
     public UpgradeBase GetUpgradeBase(int id)
     {
-        string key = id + "|";
-        for (int i = 0; i < pListUpgradeProp.Count; i++)
+        int index = FindProp(pListUpgradeProp, id);
+        if (index < 0)
         {
-            if (pListUpgradeProp[i].StartsWith(key))
-            {
-                return new UpgradeBase(id, int.Parse(pListUpgradeProp[i].Split('|')[1]));
-            }
+            return new UpgradeBase(id, 0);
         }
-        return new UpgradeBase(id, 0);
+        return new UpgradeBase(id, int.Parse(pListUpgradeProp[index].Split('|')[1]));
     }
 
     public bool GetUnlockScene(int sceneId)
