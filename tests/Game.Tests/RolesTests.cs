@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -58,7 +57,7 @@ public class RolesTests
 		Assert.Equal("0|0|0|0|0|0|0|0|0", pd.ClothUnLockList[1]);
 
 		// the purchase was saved
-		Reload();
+		RunSetup.ReadSave();
 		Assert.Equal(1000, RCPlayerData.Instance.GetPropNum(20004));
 		Assert.Equal("0|0|1|0|0|0|0|0|0", RCPlayerData.Instance.ClothUnLockList[0]);
 		Assert.Empty(Engine.Exceptions);
@@ -143,7 +142,7 @@ public class RolesTests
 		Assert.False(Page<RCGetRolePanel>().pIsShow);
 		Assert.False(panel.pIsShow);
 		Assert.Equal(2101, pd.pInGameModelName);
-		Reload();
+		RunSetup.ReadSave();
 		Assert.True(RCPlayerData.Instance.GetRoleUnlock(2101));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -369,12 +368,6 @@ public class RolesTests
 		Assert.True(Page<RCEggPanel>().pIsShow);
 		Assert.Empty(pd.pEggList);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	// The player data as the next start reads it from the save.
-	static void Reload()
-	{
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 	}
 
 	// A pet of type petId with the two skills, every level 0 and every max level 2.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UGUI;
 using UnityEngine;
 using Xunit;
@@ -57,7 +56,7 @@ public class RulesTests
 
 		// what was given survives the next start
 		pd.Save();
-		RCPlayerData next = Restart();
+		RCPlayerData next = RunSetup.ReadSave();
 		Assert.Equal(2, next.GetPropNum(20027));
 		Assert.True(next.GetRoleUnlock(4101));
 		Assert.Equal(stamina + 3, next.pPhysical);
@@ -116,7 +115,7 @@ public class RulesTests
 		Assert.Equal(20, index);
 
 		pd.Save();
-		pd = Restart();
+		pd = RunSetup.ReadSave();
 		pd.GetLevelUnLock(1, out stars, out trial);
 		Assert.Equal(3, stars);
 		Assert.Equal(1, trial);
@@ -133,7 +132,7 @@ public class RulesTests
 		pd.pPreSignDate = DateTime.Now.ToString();
 		Assert.False(pd.CheckSignDate());
 		pd.Save();
-		Assert.False(Restart().CheckSignDate());
+		Assert.False(RunSetup.ReadSave().CheckSignDate());
 
 		pd = RCPlayerData.Instance;
 		pd.pPreSignDate = DateTime.Now.AddDays(-1).ToString();
@@ -178,7 +177,7 @@ public class RulesTests
 		Assert.Equal(4101, pd.GetRandomRoleUnLock());
 
 		pd.Save();
-		pd = Restart();
+		pd = RunSetup.ReadSave();
 		Assert.Equal(4, pd.GetRoleLevel(3101));
 		Assert.True(pd.GetAllRoleUnlock());
 	}
@@ -225,7 +224,7 @@ public class RulesTests
 		Assert.Equal(0, pd.BackClothid());
 
 		pd.Save();
-		pd = Restart();
+		pd = RunSetup.ReadSave();
 		Assert.True(pd.AllClothUnLock(5101));
 		Assert.Equal("zzxskin_3hand_Captain2101", pd.ClothInfomation(2101, 3));
 	}
@@ -285,7 +284,7 @@ public class RulesTests
 		Assert.Equal(0, pd.GetPropNum(DIAMOND));
 
 		// the upgrade saves itself
-		pd = Restart();
+		pd = RunSetup.ReadSave();
 		Assert.Equal("1", pd.PetSkill[1].Split('|')[6]);
 		Assert.Equal(2, pd.PetidNum);
 	}
@@ -332,7 +331,7 @@ public class RulesTests
 		Assert.False(run.GetStatue(1));
 
 		pd.Save();
-		pd = Restart();
+		pd = RunSetup.ReadSave();
 		Assert.Equal(21200, pd.GetAchieveBase(5).pAchieveProcess);
 		Assert.True(pd.GetAchieveBase(5).GetStatue(0));
 		Assert.Equal(1, pd.GetAchieveBase(0).pAchieveProcess);
@@ -615,7 +614,7 @@ public class RulesTests
 		foreach (string json in new string[] { " ", "{\"pIsFirstGame\":false,\"pSignCount\":3}" })
 		{
 			WriteSave(json);
-			RCPlayerData pd = Restart();
+			RCPlayerData pd = RunSetup.ReadSave();
 			Assert.Equal(json.Trim().Length == 0, pd.pIsFirstGame);
 			Assert.Equal(1, pd.pRoleUnLockList.Count);
 			Assert.True(pd.GetLevelUnLock(1, out int stars, out int trial));
@@ -677,13 +676,6 @@ public class RulesTests
 	static RCPlayerData NewPlayer()
 	{
 		RunSetup.DeleteSaves();
-		return Restart();
-	}
-
-	// The player data read again from the save, as at the next start.
-	static RCPlayerData Restart()
-	{
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		return RCPlayerData.Instance;
+		return RunSetup.ReadSave();
 	}
 }

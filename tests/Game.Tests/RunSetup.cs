@@ -34,6 +34,13 @@ static class RunSetup
 		Engine.RunSeconds(3f);
 	}
 
+	/// <summary>The player data read again from the save, as at the next start.</summary>
+	public static RCPlayerData ReadSave()
+	{
+		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		return RCPlayerData.Instance;
+	}
+
 	/// <summary>A new player: no save.</summary>
 	public static void DeleteSaves()
 	{

@@ -68,7 +68,7 @@ public class SpecialTests
 		Engine.RunSeconds(1f);
 		Assert.True(runner.transform.position.z > z + 10);
 		Assert.True(runner.pSEHAtk.pIsFireModel);
-		Assert.True(ReadSave().pIsFirstEndless);
+		Assert.True(RunSetup.ReadSave().pIsFirstEndless);
 
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 30f));
 		Assert.Empty(Engine.Exceptions);
@@ -208,7 +208,7 @@ public class SpecialTests
 		Assert.InRange(runner.transform.position.z, -1f, 2f);
 		Assert.Contains(h, RoadHeights());
 		Assert.True(SEHCameraManage.Instance.transform.position.y > h);
-		Assert.Equal(1, ReadSave().pSpaceSection);
+		Assert.Equal(1, RunSetup.ReadSave().pSpaceSection);
 
 		// on through the space road to its exit, and back down
 		Assert.True(RunSetup.RunUntil(() => ssm.pSectionState == SectionState.Common, 5f));
@@ -264,12 +264,6 @@ public class SpecialTests
 		Assert.Null(SkyBoxSubLogic.Instance);
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 20f));
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	static RCPlayerData ReadSave()
-	{
-		typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		return RCPlayerData.Instance;
 	}
 
 	// ---- the plane-shooter section ----
