@@ -142,6 +142,21 @@ public class RCMiniShopPanel : UIBoxBase,IPurchase
     }
     public void onPurchaseSuccessed(int type)
     {
+        if (mIsPay && type == mShopId)
+        {
+            Dictionary<int, int> dic = ConfigDataT<RCShopData>.dataMap[mShopId].getItem;
+            foreach (var item in dic)
+            {
+                pd.AddAll(item.Key, item.Value);
+            }
+            ShowRCGetPanel _dl = new ShowRCGetPanel();
+            _dl.Init(dic, string.Empty, "Title", null, null);
+            SingletonNoMono<RCUILogic>.Instance.SetPlayerData(pd);
+            if (mAction != null)
+            {
+                mAction(true);
+            }
+        }
         mIsPay = false;
     }
     public void onPurchaseFailed()
@@ -203,7 +218,7 @@ public class RCMiniShopPanel : UIBoxBase,IPurchase
         Debug.Log("ShopID=" + shopId);
         mShopId = shopId;
         // For goods 13 to 15, mIsPay blocks repeat taps until a purchase callback or hide resets
-        // it. Nothing else starts here.
+        // it.
         if (shopId == 13 || shopId == 14 || shopId == 15)
         {
             if (mIsPay)
@@ -211,6 +226,7 @@ public class RCMiniShopPanel : UIBoxBase,IPurchase
                 return;
             }
             mIsPay = true;
+            PurchaseManager.Instance.OrderItem(shopId);
         }
         else
         {

@@ -733,6 +733,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             SPetSkillBuf[petId - 1] = SetPart(SPetSkillBuf[petId - 1], item - 1, (level + 1).ToString());
             Save();
         }
+        else
+        {
+            // 付不起: 金币钻石去商城 (1), 其他 (果实) 去孵蛋 (2)
+            RCCostTipPanel tip = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCCostTipPanel>();
+            tip.setTip(costType == 20004 || costType == 20005 ? 1 : 2, costType, ConfigDataT<PetUpGrandData>.dataMap[item].UpGrandCost[level]);
+            tip.Show();
+        }
     }
     #endregion
 
