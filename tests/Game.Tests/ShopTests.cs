@@ -5,7 +5,7 @@ using Xunit;
 
 // Jobs of the shop and economy screens, from the main screen of a player past the guide: the
 // shop's packs (ordered through billing), gift packs (sold and free), the mini shop (coins for
-// diamonds), prop upgrades, and the tip box. Billing answers unpaid unless a test pays itself.
+// diamonds, diamonds through billing), prop upgrades, the tip box and the pet upgrade's cost tip. Billing answers unpaid unless a test pays itself.
 public class ShopTests
 {
 	const int COIN = 20004, DIAMOND = 20005;
@@ -160,6 +160,59 @@ public class ShopTests
 		Start();
 		Assert.Equal(coins + 2000, Pd.GetPropNum(COIN));
 		Assert.Equal(10, Pd.GetPropNum(DIAMOND));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void MiniShop_MoneyGoodsAreOrderedFromBilling_UnpaidGivesNothing_PaidGivesTheGoodsOnce()
+	{
+		Boot();
+		// role 3101 costs 300 diamonds: with none, its price opens the mini shop's money goods
+		Click("RCMainPanel/Common/CommonBtn/BtnRight");
+		Click("RCRolePanel/CommonBtn/BtnRight");
+		Click("RCRolePanel/UIRoleInfo/CostContent/Cost");
+		Assert.True(Shown<RCMiniShopPanel>());
+		foreach (int id in new int[] { 13, 14, 15 }) Assert.True(Visible(MINI + "Item" + id));
+
+		Click(MINI + "Item13/BtnBuy");
+		Assert.Equal(0, Pd.GetPropNum(DIAMOND));
+		Assert.False(Shown<RCGetPanel>());
+
+		Paid(delegate { Click(MINI + "Item13/BtnBuy"); });
+		Assert.Equal(60, Pd.GetPropNum(DIAMOND));
+		Assert.True(Shown<RCGetPanel>());
+		Start();
+		Assert.Equal(60, Pd.GetPropNum(DIAMOND));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void PetUpgrade_NotEnoughCoinsShowsTheCostTip_ItsButtonOpensTheShop()
+	{
+		RunSetup.Boot(delegate (RCPlayerData p)
+		{
+			// a pet with skills 1 and 2 (300 coins a level)
+			p.PetidNum++;
+			p.PetNum.Add(p.PetidNum + "|1");
+			p.PetSkillId.Add("1|2");
+			p.PetSkill.Add("0|0|0|0|0|0|0");
+			p.PetMaxSkillBuf.Add("2|2|2|2|2|2|2");
+			p.SPetSkillBuf.Add("0|0|0|0|0|0|0");
+			p.CurPetid = p.PetidNum;
+		});
+		Engine.Exceptions.Clear();
+		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnPet");
+		Click("RCPetPanel/Mask/PetBg/pet/Viewport/Content/Item" + (Pd.PetNum.Count - 1) + "/Common/Btn");
+		Assert.Equal(0, Pd.GetPropNum(COIN));
+		Click("RCPetShowPanel/Information/InformationBg/PetSkill/Skill1/Skill1Button/Skill1Button");
+		Assert.True(Shown<RCCostTipPanel>());
+		Assert.Equal("300", Text("RCCostTipPanel/Commont/Bg/Text"));
+		Assert.StartsWith("0|", Pd.PetSkill[Pd.PetNum.Count - 1]);
+
+		Click("RCCostTipPanel/Commont/mBtnCost");
+		Assert.False(Shown<RCCostTipPanel>());
+		Assert.False(Shown<RCPetShowPanel>());
+		Assert.True(Shown<RCShopPanel>());
 		Assert.Empty(Engine.Exceptions);
 	}
 
