@@ -45,6 +45,11 @@ public class HomeManager : MonoBehaviour
 
     void CommonCreate(string item)
     {
+        Transform trans = GameSpawnManager.Instance.SpawnUI(COMMONNAME, string.Format(COMMONPATH, COMMONNAME));
+        trans.SetParent(transform, false);
+        UIHomeModel model = trans.gameObject.AddComponent<UIHomeModel>();
+        model.Create(item);
+        mDicHome.Add(item, model);
     }
 
     /// <summary>
@@ -60,7 +65,7 @@ public class HomeManager : MonoBehaviour
         int indexId = -1;
         for (int i = 0, max = keys.Count; i < max; i++)
         {
-            bool isGot = false;
+            bool isGot = playerData.pBufferScore >= ConfigDataT<RCHomeData>.dataMap[keys[i]].pScore;
             if (isGot)
             {
                 indexId = keys[i];

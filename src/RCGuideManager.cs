@@ -359,6 +359,17 @@ public class RCGuideManager : SingletonNoMono<RCGuideManager>
 
     public void DisplayHomeGuide()
     {
+        if (IsFinishHomeGuide())
+        {
+            return;
+        }
+
+        RCGuidePanel panel = GetGuidePanel();
+        if (panel != null)
+        {
+            panel.Home();
+            panel.Show();
+        }
     }
 
     public void BossFinalKill()

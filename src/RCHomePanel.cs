@@ -81,6 +81,10 @@ public class RCHomePanel : UIBoxBase
 		mTransEffect = this.transform.FindChild("Effect");
         //财富
         mUICoinDiamond = GetElement<UICoinDiamond>("UICoinDiamond");         
+        //场景物件
+        mHomeManager = gameObject.AddComponent<HomeManager>();
+        mHomeManager.Create();
+        mHomeManager.ShowPurchasedModel();
 	}
 
 	/// <summary>
@@ -253,6 +257,7 @@ public class RCHomePanel : UIBoxBase
 			pd.pBufferScore = ConfigDataT<RCHomeData>.dataMap[id].pScore;
 
 			pd.Save ();
+			mUICoinDiamond.UpdatePlayerInfo(pd);
 
             mHomeManager.HideAllModel();
             mHomeManager.ShowPurchasedModel(true);

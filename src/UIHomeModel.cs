@@ -29,6 +29,16 @@ public class UIHomeModel : UIHomeModelBase
 
     protected override void OnCreate()
     {
+        mTransModelParent = mTransObj.FindChild("Model");
+        mTransEffect = mTransObj.FindChild("Effect");
+        mTransModel = GameSpawnManager.Instance.SpawnUI(mModelName, string.Format(PATH, mModelName));
+        mTransModel.SetParent(mTransModelParent, false);
+        mTransSelfEft = mTransModel.FindChild("SelfEft");
+        mAnimation = mTransModel.GetComponent<Animation>();
+        foreach (Renderer render in mTransModel.GetComponentsInChildren<Renderer>(true))
+        {
+            mMaterials.AddRange(render.materials);
+        }
     }
 
     protected override void OnShow()
