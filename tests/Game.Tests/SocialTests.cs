@@ -315,21 +315,39 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job "visit the home": one item a home row; closing it gives the main screen its buttons back.
+	// Job "home": upgrade 1 bought with coins shows its model and stays bought after a restart;
+	// upgrade 2 without enough coins opens the mini shop; closing gives back the main buttons.
 	[Fact]
-	public void HomeListsItsItems_ClosingGivesBackTheMainButtons()
+	public void HomeUpgradeBoughtWithCoinsShowsItsModel_NotEnoughCoinsOpensTheMiniShop()
 	{
-		Boot(null);
+		const string ITEMS = "RCHomePanel/ScrollView/Viewport/Content/";
+		Boot(pd => pd.AddAll(COIN, 1500));
 		Tap(MAIN + "BottomBtns/Common/BtnHome");
 		Assert.True(Visible("RCHomePanel"));
 		Assert.False(Visible(MAIN));
 		foreach (int id in ConfigDataT<RCHomeData>.dataMap.Keys)
 		{
-			Assert.True(Visible("RCHomePanel/ScrollView/Viewport/Content/item" + id + "/BtnBuy"));
+			Assert.True(Visible(ITEMS + "item" + id + "/BtnBuy"));
 		}
+		Assert.False(HomeModelShown("Home1"));
+
+		Tap(ITEMS + "item1/BtnBuy");
+		Assert.Equal(500, RCPlayerData.Instance.GetPropNum(COIN));
+		Assert.Equal("500", Text("RCHomePanel/UICoinDiamond/Coin/Text"));
+		Assert.True(HomeModelShown("Home1"));
+		Engine.RunSeconds(5f);
+		Tap(ITEMS + "item2/BtnBuy");
+		Assert.True(Visible("RCMiniShopPanel"));
+		Assert.Equal(500, RCPlayerData.Instance.GetPropNum(COIN));
+		Tap("RCMiniShopPanel/CloseBtn");
 		Tap("RCHomePanel/BtnClose");
 		Assert.False(Visible("RCHomePanel"));
 		Assert.True(Visible(MAIN));
+
+		Start();
+		Tap(MAIN + "BottomBtns/Common/BtnHome");
+		Assert.True(HomeModelShown("Home1"));
+		Assert.False(HomeModelShown("Home2"));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -456,6 +474,16 @@ public class SocialTests
 		Assert.True(Visible(path), "not visible: " + path);
 		Engine.Click(Node(path).gameObject);
 		Engine.RunSeconds(0.5f);
+	}
+
+	// A home model (a pooled copy of its view) is shown on the home panel.
+	static bool HomeModelShown(string model)
+	{
+		foreach (UIHomeModel m in Node("RCHomePanel").GetComponentsInChildren<UIHomeModel>(true))
+		{
+			if (m.pTransModel.name.StartsWith(model)) return m.pTransModel.gameObject.activeInHierarchy;
+		}
+		return false;
 	}
 
 	static Dictionary<int, int> Props(RCPlayerData pd)
