@@ -24,21 +24,12 @@ public class ItemBase : BaseBase
 	[HideInInspector]
 	public bool BeginMoveFlag;
 
-	//SetGroundFlag 记录的地面信息
-	protected bool mIsGroundSet;
-	protected float mGroundHeight;
-
-	private const int GroundLayer = 13;
-	private const float GroundRayHeight = 5f;
-	private const float GroundRayLength = 50f;
-
 	/// <summary>
 	/// 初始化：动画组件和 ColliderNode 下的碰撞体
 	/// </summary>
 	public virtual void Init()
 	{
 		BeginMoveFlag = false;
-		mIsGroundSet = false;
 		aniBase = GetComponent<AniBase>();
 		if (aniBase != null)
 		{
@@ -93,16 +84,10 @@ public class ItemBase : BaseBase
 	}
 
 	/// <summary>
-	/// 路面生成后调用：记录道具下方的地面高度
+	/// 路面生成后调用：道具不读地面信息，无需记录
 	/// </summary>
 	public void SetGroundFlag()
 	{
-		RaycastHit hit;
-		if (Physics.Raycast(transform.position + Vector3.up * GroundRayHeight, Vector3.down, out hit, GroundRayLength, 1 << GroundLayer))
-		{
-			mIsGroundSet = true;
-			mGroundHeight = hit.point.y;
-		}
 	}
 
 	/// <summary>

@@ -262,7 +262,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
 
     #region 道具
     //list 里以 "id|" 开头的一项的位置, 没有是 -1
-    private int FindProp(List<string> list, int id)
+    public int FindProp(List<string> list, int id)
     {
         string key = id + "|";
         for (int i = 0; i < list.Count; i++)

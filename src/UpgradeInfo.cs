@@ -68,13 +68,7 @@ public class UpgradeInfo : UIElement
             RCPlayerData pd = RCPlayerData.Instance;
             if (mUpBase.pCurLevel < mUpBase.GetMaxLevel() && pd.IsPropEnough(mUpBase.GetCostType(), mUpBase.GetUpCost()))
             {
-                for (int i = 0; i < pd.pListUpgradeProp.Count; i++)
-                {
-                    if (pd.pListUpgradeProp[i].Split('|')[0] == mId.ToString())
-                    {
-                        pd.pListUpgradeProp[i] = mId + "|" + (mUpBase.pCurLevel + 1);
-                    }
-                }
+                pd.pListUpgradeProp[pd.FindProp(pd.pListUpgradeProp, mId)] = mId + "|" + (mUpBase.pCurLevel + 1);
                 pd.Save();
                 RefreshUI();
                 if (mAction != null)

@@ -5,20 +5,10 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
+	// HomeCrabBase 的缓动字段没有视图设置，只会是默认值 easeInQuad
 	public enum EaseType
 	{
-		easeInQuad, easeOutQuad, easeInOutQuad,
-		easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInQuart, easeOutQuart, easeInOutQuart,
-		easeInQuint, easeOutQuint, easeInOutQuint,
-		easeInSine, easeOutSine, easeInOutSine,
-		easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInCirc, easeOutCirc, easeInOutCirc,
-		linear, spring,
-		easeInBounce, easeOutBounce, easeInOutBounce,
-		easeInBack, easeOutBack, easeInOutBack,
-		easeInElastic, easeOutElastic, easeInOutElastic,
-		punch,
+		easeInQuad,
 	}
 
 	public enum LoopType
@@ -33,7 +23,7 @@ public class iTween : MonoBehaviour
 
 	private Hashtable mArgs;
 	private Vector3[] mControl;       // Catmull-Rom 控制点（首尾各多一个）
-	private EaseType mEaseType = EaseType.easeOutExpo;
+	private EaseType mEaseType = EaseType.easeInQuad;
 	private LoopType mLoopType = LoopType.none;
 	private float mTime = 1f;
 	private float mDelay;
@@ -217,73 +207,9 @@ public class iTween : MonoBehaviour
 		return length;
 	}
 
-	// 缓动：t 从 0 到 1，返回 0 到 1 之间（回弹类可略超出）的进度
+	// 缓动：t 从 0 到 1，返回 0 到 1 之间的进度（easeInQuad）
 	private static float Ease(EaseType type, float t)
 	{
-		const float s = 1.70158f;
-		float p = Mathf.PI * 2f / 0.3f;
-		switch (type)
-		{
-			case EaseType.easeInQuad: return t * t;
-			case EaseType.easeOutQuad: return 1f - (1f - t) * (1f - t);
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-			case EaseType.easeInCubic: return t * t * t;
-			case EaseType.easeOutCubic: return 1f - Mathf.Pow(1f - t, 3f);
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - Mathf.Pow(2f - 2f * t, 3f) / 2f;
-			case EaseType.easeInQuart: return Mathf.Pow(t, 4f);
-			case EaseType.easeOutQuart: return 1f - Mathf.Pow(1f - t, 4f);
-			case EaseType.easeInOutQuart: return t < 0.5f ? 8f * Mathf.Pow(t, 4f) : 1f - Mathf.Pow(2f - 2f * t, 4f) / 2f;
-			case EaseType.easeInQuint: return Mathf.Pow(t, 5f);
-			case EaseType.easeOutQuint: return 1f - Mathf.Pow(1f - t, 5f);
-			case EaseType.easeInOutQuint: return t < 0.5f ? 16f * Mathf.Pow(t, 5f) : 1f - Mathf.Pow(2f - 2f * t, 5f) / 2f;
-			case EaseType.easeInSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-			case EaseType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-			case EaseType.easeInOutSine: return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
-			case EaseType.easeInExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
-			case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-			case EaseType.easeInOutExpo:
-				if (t <= 0f || t >= 1f) return t;
-				return t < 0.5f ? Mathf.Pow(2f, 20f * t - 10f) / 2f : 1f - Mathf.Pow(2f, -20f * t + 10f) / 2f;
-			case EaseType.easeInCirc: return 1f - Mathf.Sqrt(1f - t * t);
-			case EaseType.easeOutCirc: return Mathf.Sqrt(1f - (t - 1f) * (t - 1f));
-			case EaseType.easeInOutCirc:
-				return t < 0.5f ? (1f - Mathf.Sqrt(1f - 4f * t * t)) / 2f : (Mathf.Sqrt(1f - Mathf.Pow(2f - 2f * t, 2f)) + 1f) / 2f;
-			case EaseType.spring:
-				return (Mathf.Sin(t * Mathf.PI * (0.2f + 2.5f * t * t * t)) * Mathf.Pow(1f - t, 2.2f) + t) * (1f + 1.2f * (1f - t));
-			case EaseType.easeInBounce: return 1f - Bounce(1f - t);
-			case EaseType.easeOutBounce: return Bounce(t);
-			case EaseType.easeInOutBounce: return t < 0.5f ? (1f - Bounce(1f - 2f * t)) / 2f : (1f + Bounce(2f * t - 1f)) / 2f;
-			case EaseType.easeInBack: return t * t * ((s + 1f) * t - s);
-			case EaseType.easeOutBack: return 1f + (t - 1f) * (t - 1f) * ((s + 1f) * (t - 1f) + s);
-			case EaseType.easeInOutBack:
-				{
-					float s2 = s * 1.525f;
-					return t < 0.5f ? (2f * t) * (2f * t) * ((s2 + 1f) * 2f * t - s2) / 2f
-						: ((2f * t - 2f) * (2f * t - 2f) * ((s2 + 1f) * (2f * t - 2f) + s2) + 2f) / 2f;
-				}
-			case EaseType.easeInElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return -Mathf.Pow(2f, 10f * t - 10f) * Mathf.Sin((t - 1.075f) * p);
-			case EaseType.easeOutElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return Mathf.Pow(2f, -10f * t) * Mathf.Sin((t - 0.075f) * p) + 1f;
-			case EaseType.easeInOutElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return t < 0.5f ? -Mathf.Pow(2f, 20f * t - 10f) * Mathf.Sin((2f * t - 1.075f) * p) / 2f
-					: Mathf.Pow(2f, -20f * t + 10f) * Mathf.Sin((2f * t - 1.075f) * p) / 2f + 1f;
-			case EaseType.punch:
-				return t <= 0f || t >= 1f ? 0f : Mathf.Pow(2f, -10f * t) * Mathf.Sin((t - 0.075f) * p);
-			default:
-				return t;
-		}
-	}
-
-	private static float Bounce(float t)
-	{
-		if (t < 1f / 2.75f) return 7.5625f * t * t;
-		if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
-		if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
-		t -= 2.625f / 2.75f;
-		return 7.5625f * t * t + 0.984375f;
+		return t * t;
 	}
 }

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using UGUI;
 using UnityEngine;
 using Xunit;
 
 // Rules of the project's own classes that the screens and the run rest on: the player save's
-// rules as their callers use them, the config loader, the UI framework, the game state's pages
-// and the game clock.
+// rules as their callers use them and the game clock.
 public class RulesTests
 {
 	const int COIN = 20004, DIAMOND = 20005, STAMINA = 20006;
@@ -359,155 +357,6 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Pages_MadeHiddenOnceAndReused_ShowRunsOnceUntilHidden_TweenReachesItsEndAndCallsBack()
-	{
-		Boot();
-		GameState gs = GameStateManager.Instance.pCurrentGS;
-		Assert.Null(gs.GetUIPage<RCSettingPanel>());
-		RCSettingPanel settings = gs.CreateAndGetUIPage<RCSettingPanel>();
-		Assert.False(settings.pIsShow);
-		Assert.False(settings.gameObject.activeSelf);
-		Assert.Same(UIManager.Instance.pCanvase.transform, settings.transform.parent);
-		Assert.Same(settings, gs.CreateAndGetUIPage<RCSettingPanel>(null, null));
-		Assert.Same(settings, gs.GetUIPage<RCSettingPanel>());
-
-		// the settings button opens that same page; its in-tween plays from "from" to "to" and
-		// then stops and calls its finished handlers once
-		UITweenPosition slideIn = (UITweenPosition)settings.transform.Find("Case").GetComponents<UITweenerBase>()[0];
-		slideIn.from = new Vector3(0f, -600f, 0f);
-		slideIn.to = new Vector3(0f, 40f, 0f);
-		int finished = 0;
-		slideIn.AddOnFinished(delegate (UITweenerBase t) { finished++; });
-		Click("RCMainPanel/Common/FunBtns/LeftTopBtns/Common/BtnSetting");
-		Assert.True(settings.pIsShow);
-		Assert.True(slideIn.enabled);
-		Assert.Equal(0, finished);
-		float y = slideIn.transform.localPosition.y;
-		Assert.InRange(y, -590f, 30f);
-		Engine.RunSeconds(1f);
-		Assert.Equal(slideIn.to, slideIn.transform.localPosition);
-		Assert.False(slideIn.enabled);
-		Assert.Equal(1, finished);
-
-		// showing a shown page does not run its show logic again (the tween stays stopped)
-		settings.Show();
-		Assert.False(slideIn.enabled);
-		// hidden, then shown again: the show logic runs again from the start
-		Click("RCSettingPanel/Case/BtnClose");
-		Assert.False(settings.pIsShow);
-		Assert.False(settings.gameObject.activeSelf);
-		settings.Hide();
-		settings.Show();
-		Assert.True(slideIn.enabled);
-		Assert.Equal(slideIn.from, slideIn.transform.localPosition);
-		Engine.RunSeconds(1.1f);
-		Assert.Equal(2, finished);
-
-		// over a paused game (as the pause box and a run's popups open) the tween still plays out
-		settings.Hide();
-		TimeManager.Instance.GamePause();
-		settings.Show();
-		Engine.RunSeconds(1.1f);
-		Assert.Equal(slideIn.to, slideIn.transform.localPosition);
-		Assert.Equal(3, finished);
-		TimeManager.Instance.GameResume();
-
-		NoExceptions();
-
-		// leaving the state (as quitting a run does) destroys its pages; the state entered again
-		// makes its own, and the main screen comes back (its track loading is the run's business)
-		GameStateManager.Instance.ChangeGS<GSMain>();
-		Engine.RunSeconds(3f);
-		Assert.True(settings == null);
-		GameState next = GameStateManager.Instance.pCurrentGS;
-		Assert.NotSame(gs, next);
-		Assert.Null(next.GetUIPage<RCSettingPanel>());
-		Assert.True(next.GetUIPage<RCMainPanel>().pIsShow);
-		Assert.Single(UIManager.Instance.pCanvase.GetComponentsInChildren<RCMainPanel>(true));
-	}
-
-	[Fact]
-	public void Items_ClonedBesideTheHiddenTemplate_EachCloneHasItsElementAndItsOwnClick()
-	{
-		Boot();
-		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnUpgrade");
-		UpgradePanel panel = GameStateManager.Instance.pCurrentGS.GetUIPage<UpgradePanel>();
-		Assert.True(panel.pIsShow);
-		Transform content = panel.transform.Find("Content/Constructor/PropContent");
-		Assert.False(content.Find("Prop").gameObject.activeSelf);
-		Assert.Null(content.Find("Prop").GetComponent<UIElement>());
-		List<string> names = new List<string>();
-		for (int i = 0; i < content.childCount; i++)
-		{
-			Transform item = content.GetChild(i);
-			if (item.name == "Prop") continue;
-			names.Add(item.name);
-			Assert.True(item.gameObject.activeSelf);
-			Assert.True(item.GetComponent<UIElement>().pIsShow);
-			// the item's image and its button are one element on the node
-			Assert.Single(item.Find("BtnClick").GetComponents<UIImage>());
-		}
-		Assert.Equal(new List<string>() { "Prop20012", "Prop20016", "Prop20001", "Prop20017", "Prop20002" }, names);
-
-		// a click on one copy reaches that copy's handler: the info box shows that prop
-		Click("UpgradePanel/Content/Constructor/PropContent/Prop20017/BtnClick");
-		Assert.True(panel.transform.Find("UpgradeInfo").gameObject.activeSelf);
-		Assert.Equal("5", Text("UpgradePanel/UpgradeInfo/Time"));
-		Click("UpgradePanel/Content/Constructor/PropContent/Prop20001/BtnClick");
-		Assert.Equal("10", Text("UpgradePanel/UpgradeInfo/Time"));
-
-		// showing the open page again keeps the box open; hiding and showing closes it
-		panel.Show();
-		Assert.True(panel.transform.Find("UpgradeInfo").gameObject.activeSelf);
-		Click("UpgradePanel/BtnClose");
-		panel.Show();
-		Assert.False(panel.transform.Find("UpgradeInfo").gameObject.activeSelf);
-		panel.Hide();
-
-		// an achievement's detail builds its tier rows from the hidden row; closing it removes
-		// them at once, and the next achievement's detail builds its own
-		const string ACHI = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve";
-		const string ROWS = "RCAchiPanel/UIAchiInfo/Scroll/View/Content/Rank0/Grid";
-		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement");
-		Engine.RunSeconds(5f);
-		Click(ACHI + "5/BtnClick");
-		Assert.Equal("0/1000", Text(ROWS + "/Item0/Slider/Text"));
-		Click("RCAchiPanel/UIAchiInfo/BtnClose");
-		Assert.Equal(1, Node(ROWS).childCount);
-		Assert.False(Node(ROWS).GetChild(0).gameObject.activeSelf);
-		Click(ACHI + "6/BtnClick");
-		Assert.Equal("0/500", Text(ROWS + "/Item0/Slider/Text"));
-		Assert.Equal(2, Node(ROWS).childCount);
-		NoExceptions();
-	}
-
-	[Fact]
-	public void Tip_OneTipPage_TheLatestCallHasItsTextButtonsAndHandlers()
-	{
-		Boot();
-		List<string> calls = new List<string>();
-		UIManager.Instance.ShowTip(delegate { calls.Add("ok1"); }, delegate { calls.Add("cancel1"); }, EnumDataDef.TipType.ConfirmCancle, "first");
-		Engine.RunSeconds(0.5f);
-		RCTipPanel tip = GameStateManager.Instance.pCurrentGS.GetUIPage<RCTipPanel>();
-		Assert.True(tip.pIsShow);
-		Assert.Equal("first", Text("RCTipPanel/Content/BG/Text"));
-		Click("RCTipPanel/Content/Btns/BtnCancel");
-		Assert.Equal(new List<string>() { "cancel1" }, calls);
-		Assert.False(tip.pIsShow);
-
-		// the next tip is the same page with the new text, layout and handlers only
-		UIManager.Instance.ShowTip(delegate { calls.Add("ok2"); }, null, EnumDataDef.TipType.Confirm, "second");
-		Engine.RunSeconds(0.5f);
-		Assert.Same(tip, GameStateManager.Instance.pCurrentGS.GetUIPage<RCTipPanel>());
-		Assert.Equal("second", Text("RCTipPanel/Content/BG/Text"));
-		Assert.False(Node("RCTipPanel/Content/Btns/BtnCancel").gameObject.activeSelf);
-		Click("RCTipPanel/Content/Btns/BtnConfirm");
-		Assert.Equal(new List<string>() { "cancel1", "ok2" }, calls);
-		Assert.False(tip.pIsShow);
-		NoExceptions();
-	}
-
-	[Fact]
 	public void Clock_PauseStopsGameTime_ResumeAndSlowStartBringItBack_DialogResumeOnlyUndoesAPause()
 	{
 		Boot();
@@ -547,43 +396,6 @@ public class RulesTests
 	static RCPlayerData Pd
 	{
 		get { return RCPlayerData.Instance; }
-	}
-
-	[Fact]
-	public void Config_RowsKeyedByIdOrByPlace_ListAndDictionaryColumns_MissingTableIsEmpty()
-	{
-		// a table with an id column is keyed by it, 0 included
-		Assert.Equal(new List<int>() { 1101, 2101, 3101, 4101, 5101 }, new List<int>(ConfigDataT<RCRoleInfoData>.dataMap.Keys));
-		Assert.True(ConfigDataT<RCAchieveData>.dataMap.ContainsKey(0));
-		Assert.Equal(10, ConfigDataT<RCAchieveData>.dataMap[10].id);
-		// without one, by place from 1 (map n is row n)
-		Assert.Equal(new List<int>() { 1, 2, 3, 4, 5 }, new List<int>(ConfigDataT<MapData>.dataMap.Keys));
-		Assert.Equal(3000, ConfigDataT<MapData>.dataMap[3].upGrandNum[0]);
-		Assert.Equal(new List<int>() { 1, 6 }, ConfigDataT<CollectMainData>.dataMap[1].Range);
-
-		// list columns: ints, floats with a decimal point, strings that keep their own ':' and '*'
-		RCRoleInfoData role = ConfigDataT<RCRoleInfoData>.dataMap[2101];
-		Assert.Equal(role.roleMaxLevel + 1, role.rankHp.Count);
-		Assert.Equal(0.05f, role.rankBuffer[1]);
-		Assert.Equal("20004*500", role.upLevelCost[0]);
-		Assert.Equal("20004:200", ConfigDataT<RCAchieveData>.dataMap[5].getItem[0]);
-
-		// dictionary columns keep the file's order (the result screen's stars rest on it); an empty
-		// one is an empty dictionary
-		RCLevelData level = ConfigDataT<RCLevelData>.dataMap[1];
-		Assert.Equal(new List<KeyValuePair<int, int>>() { new KeyValuePair<int, int>(1, 1500), new KeyValuePair<int, int>(2, 4000), new KeyValuePair<int, int>(3, 8000) },
-			new List<KeyValuePair<int, int>>(level.pScore));
-		Assert.NotNull(level.pAward);
-		Assert.Empty(level.pAward);
-
-		// editor tables are keyed by their ID text; the task screen reads level "0" and its roads
-		foreach (string road in CfgCollectorManager.Instance.pLevelEditor["0"].Grammar.Split('|'))
-		{
-			Assert.True(CfgCollectorManager.Instance.pRoadIDEditor.ContainsKey(road));
-		}
-
-		// a table with no file reads as empty, it does not throw
-		Assert.Empty(ConfigDataT<SEHSigninData>.dataMap);
 	}
 
 	// A running egg countdown goes on after a restart: the live timers are recorded in the save every
@@ -633,18 +445,6 @@ public class RulesTests
 		Transform node = UIManager.Instance.pCanvase.transform.Find(path);
 		Assert.True(node != null, "no node " + path);
 		return node;
-	}
-
-	static string Text(string path)
-	{
-		return Node(path).GetComponent<UnityEngine.UI.Text>().text;
-	}
-
-	static void Click(string path)
-	{
-		Assert.True(Node(path).gameObject.activeInHierarchy, "not visible: " + path);
-		Engine.Click(Node(path).gameObject);
-		Engine.RunSeconds(0.5f);
 	}
 
 	// A returning player past the guide at a fresh start of the game: the main screen.

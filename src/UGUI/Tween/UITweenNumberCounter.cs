@@ -32,9 +32,8 @@ namespace UGUI
             counter.from = current;
             counter.to = value;
             counter.duration = duration;
-            counter.style = Style.Once;
             counter.mIntervalActions.Clear();
-            counter.PlayForward();
+            counter.enabled = true;
             counter.ResetToBeginning();
             return counter;
         }
