@@ -353,7 +353,6 @@ public class SectionLogic
 		RoleState = state;
 
 		PropAnimation();
-		BulletLogic();
 
 		// In mode 1 roads and props are laid only by RoadLogic_NextRoad, so per-frame streaming is
 		// skipped.
