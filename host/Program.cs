@@ -2,6 +2,7 @@
 // the game's start object (GameInterface), runs frames and plays typed commands from standard
 // input, one a line:
 //   click <path>            a UI node by its path from the canvas, e.g. RCStartPanel/BtnStart
+//   type <path> <text>      sets the text of the InputField at that node
 //   key <KeyCode>           a key press
 //   swipe left|right|up|down
 //   wait <seconds>          let the game run
@@ -30,7 +31,7 @@ namespace Host
 			start.AddComponent<GameInterface>();
 			// the main state loads the scene one step a frame behind the start screen (about two seconds)
 			Engine.RunSeconds(3f);
-			Console.Out.WriteLine("> ready (commands: click <path>, key <KeyCode>, swipe left|right|up|down, wait <s>, ui, quit)");
+			Console.Out.WriteLine("> ready (commands: click <path>, type <path> <text>, key <KeyCode>, swipe left|right|up|down, wait <s>, ui, quit)");
 
 			string line;
 			while ((line = Console.In.ReadLine()) != null)
@@ -61,6 +62,18 @@ namespace Host
 							break;
 						}
 						Engine.Click(node.gameObject);
+						Engine.RunSeconds(CommandSeconds);
+						break;
+					case "type":
+						string[] field = arg.Split(new char[] { ' ' }, 2);
+						Transform input = UIManager.Instance.pCanvase.transform.Find(field[0]);
+						UnityEngine.UI.InputField text = input == null ? null : input.GetComponent<UnityEngine.UI.InputField>();
+						if (text == null || !input.gameObject.activeInHierarchy)
+						{
+							Console.Out.WriteLine("> no visible text field " + field[0]);
+							break;
+						}
+						text.text = field.Length > 1 ? field[1] : string.Empty;
 						Engine.RunSeconds(CommandSeconds);
 						break;
 					case "key":

@@ -471,7 +471,7 @@ public class RCMainPanel : UIBoxBase {
         }
         else
         {
-            mBtnComplaint.Hide();
+            mBtnComplaint.Show();
         }
 
         //其它游戏

@@ -1,6 +1,7 @@
 // Stand-in for the activity server that ActivityOnlineCtl posts to (app.activity.example:9448):
-// it takes the complaint form (POST /complain/index.php), keeps each posted body and answers with
-// an empty JSON object. A test starts it on a free port; a person runs it with
+// it takes the complaint form (POST /complain/index.php), keeps a complete one and answers
+// {"SaveSuccessful":true}, or false when a field is missing. A test starts it on a free port; a
+// person runs it with
 //   dotnet run --project stubs/ActivityServer [port]        (9448 when no port is given)
 // The game reaches it once Engine.HostMap maps "app.activity.example" to "127.0.0.1:<port>".
 using System;
@@ -9,12 +10,15 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 
 public class ActivityServer
 {
 	public const string HOST = "app.activity.example";
 	private const string COMPLAINT_PATH = "/complain/index.php";
+	// what ActivityOnlineCtl.TouShuActionStart sends; the last three are the player's own
+	private static readonly string[] FIELDS = { "imei", "channelId", "phone", "name", "content" };
 
 	private HttpListener mListener;
 	private Thread mThread;
@@ -26,7 +30,7 @@ public class ActivityServer
 		get { return mPort; }
 	}
 
-	// The bodies of the complaints received so far, oldest first.
+	// The bodies of the complaints kept so far, oldest first.
 	public List<string> pComplaints
 	{
 		get
@@ -84,12 +88,16 @@ public class ActivityServer
 				{
 					body = reader.ReadToEnd();
 				}
-				lock (mComplaints)
+				bool kept = Complete(body);
+				if (kept)
 				{
-					mComplaints.Add(body);
+					lock (mComplaints)
+					{
+						mComplaints.Add(body);
+					}
 				}
-				Console.WriteLine("complaint: " + body);
-				byte[] answer = Encoding.UTF8.GetBytes("{}");
+				Console.WriteLine((kept ? "complaint kept: " : "complaint refused: ") + body);
+				byte[] answer = Encoding.UTF8.GetBytes("{\"SaveSuccessful\":" + (kept ? "true" : "false") + "}");
 				response.ContentType = "application/json";
 				response.OutputStream.Write(answer, 0, answer.Length);
 			}
@@ -99,6 +107,18 @@ public class ActivityServer
 			}
 			response.Close();
 		}
+	}
+
+	// Every field is there, and the player's own are filled in.
+	private static bool Complete(string body)
+	{
+		JsonElement form = JsonDocument.Parse(body).RootElement;
+		for (int i = 0; i < FIELDS.Length; i++)
+		{
+			JsonElement value;
+			if (!form.TryGetProperty(FIELDS[i], out value) || (i >= 2 && value.GetString() == string.Empty)) return false;
+		}
+		return true;
 	}
 
 	public static void Main(string[] args)

@@ -30,7 +30,8 @@ namespace PhoneSdk
 				case "GameAct_Function": return 0;
 				case "MoreGame_Function": return 0;
 				case "OfficialAccount_Control": return 0;
-				case "TouShu_Ctl": return 0;
+				// 1: the main screen shows the complaint button
+				case "TouShu_Ctl": return 1;
 				// 0: a buy tap orders at once; closing a gift orders nothing
 				case "PackageType": return 0;
 				case "PaymentForCancel": return 0;
@@ -54,8 +55,9 @@ namespace PhoneSdk
 
 		public static string GetString(string name)
 		{
-			// AboutInfo, TouShuPhoneNumber, TouShuQQNumber: the publisher gives none
-			return string.Empty;
+			// AboutInfo: the settings show the about button; TouShuPhoneNumber, TouShuQQNumber: the
+			// publisher gives none
+			return name == "AboutInfo" ? "Runner game 1.0" : string.Empty;
 		}
 
 		/// <summary>

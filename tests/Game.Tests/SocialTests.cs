@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // The social screens, each opened from the main screen's button as a player would: sign-in,
-// achievements, challenges, album, leaderboard with its name editor, settings and home; then the
-// task page and the complaint form, which the game builds but whose buttons it never shows.
+// achievements, challenges, album, leaderboard with its name editor, settings, about, home and the
+// complaint form; then the task page, which the game builds but whose button it never shows.
 public class SocialTests
 {
 	const string MAIN = "RCMainPanel/Common/FunBtns/";
@@ -236,7 +236,8 @@ public class SocialTests
 	}
 
 	// Job "see my place": the best score picks the tier and places the player's row among its
-	// runners; the editor refuses an empty or too long name and keeps a good one with the avatar.
+	// runners; the editor refuses an empty or too long name and keeps a typed good one with the
+	// avatar, which the player's row shows.
 	// Below 1000 points the player is unranked.
 	[Fact]
 	public void LeaderboardPlacesThePlayer_EditorChecksTheName()
@@ -293,7 +294,6 @@ public class SocialTests
 		Tap(setting);
 		Assert.True(Visible("RCSettingPanel/Case/MusicImage/Open"));
 		Assert.False(Visible("RCSettingPanel/Case/MusicImage/Close"));
-		Assert.False(Visible("RCSettingPanel/Case/BtnAbout"));
 
 		Tap("RCSettingPanel/Case/MusicImage/Btn");
 		Tap("RCSettingPanel/Case/SoundImage/Btn");
@@ -312,6 +312,19 @@ public class SocialTests
 		Tap("RCSettingPanel/Case/MusicImage/Btn");
 		Assert.True(Saved().pIsMusic);
 		Assert.False(Saved().pIsSound);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Job "read about the game": the settings' about button opens the SDK's about text.
+	[Fact]
+	public void AboutPageShowsTheAboutText()
+	{
+		Boot(null);
+		Tap(MAIN + "LeftTopBtns/Common/BtnSetting");
+		Tap("RCSettingPanel/Case/BtnAbout");
+		Assert.Equal(SingletonNoMono<SystemCaller>.Instance.AboutInfo(), Text("RCAboutPanel/Content/Text"));
+		Tap("RCAboutPanel/BtnClose");
+		Assert.False(Visible("RCAboutPanel"));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -357,8 +370,9 @@ public class SocialTests
 		}
 	}
 
-	// The complaint form (its main-screen button is hidden in both branches): every field is
-	// needed; a full form is posted to the activity server and the page closes with thanks.
+	// Job "complain": the main screen's button opens the form; with a field empty the tip asks for it
+	// and nothing is posted; a full form reaches the activity server, which keeps it, and the page
+	// closes with thanks.
 	[Fact]
 	public void ComplaintNeedsEveryField_ThenPostsToTheServer()
 	{
@@ -368,12 +382,17 @@ public class SocialTests
 		try
 		{
 			Boot(null);
-			RCComplaintPanel page = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCComplaintPanel>();
-			page.Show();
+			Tap(MAIN + "LeftTopBtns/Common/BtnComplaint");
 			Node("RCComplaintPanel/Content/InputMsg").GetComponent<InputField>().text = "the coins are gone";
 			Node("RCComplaintPanel/Content/InputName").GetComponent<InputField>().text = "Bob";
 			Tap("RCComplaintPanel/Content/BtnSend");
 			Assert.Equal("请将内容填写完整", TipText());
+			// a post's answer would come over a real socket and close the page
+			for (int i = 0; i < 25; i++)
+			{
+				System.Threading.Thread.Sleep(20);
+				Engine.RunFrames(1);
+			}
 			Assert.True(Visible("RCComplaintPanel"));
 
 			Node("RCComplaintPanel/Content/InputPhone").GetComponent<InputField>().text = "12345";
