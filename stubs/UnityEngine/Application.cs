@@ -42,27 +42,12 @@ namespace UnityEngine
 			set { sPersistentDataPath = value; }
 		}
 
-		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
-
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
 		/// <summary>Network state the game sees (a setting; online by default).</summary>
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 
-		public static bool isQuitting { get; private set; }
-
-		public static void Quit()
-		{
-			isQuitting = true;
-			Debug.Log("Application.Quit");
-		}
-
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 	}
 }

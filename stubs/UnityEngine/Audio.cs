@@ -20,17 +20,13 @@ namespace UnityEngine
 	{
 		private AudioClip m_Clip;
 		private bool m_Loop;
-		private float m_Volume = 1f;
 		private float m_Pitch = 1f;
-		private bool m_Mute;
 		private bool m_Playing;
 		private bool m_Paused;
 		private float m_StartTime;
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-		public bool mute { get { return m_Mute; } set { m_Mute = value; } }
 		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
 
 		public bool isPlaying
@@ -66,13 +62,5 @@ namespace UnityEngine
 			m_Paused = false;
 		}
 
-		public void Pause()
-		{
-			if (m_Playing) m_Paused = true;
-		}
-
-		// A one-shot plays over the source's clip and leaves its state alone.
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

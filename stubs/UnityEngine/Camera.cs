@@ -21,12 +21,10 @@ namespace UnityEngine
 
 		private float m_FieldOfView = 60f;
 		private float m_NearClipPlane = 0.3f;
-		private float m_FarClipPlane = 1000f;
 		private bool m_Orthographic;
 		private float m_OrthographicSize = 5f;
 		private float m_Aspect = -1f;
 		private float m_Depth;
-		private int m_CullingMask = -1;
 		private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
 		private Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		private RenderTexture m_TargetTexture;
@@ -38,16 +36,12 @@ namespace UnityEngine
 		}
 
 		public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-		public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-		public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
 		public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
 		public float depth { get { return m_Depth; } set { m_Depth = value; } }
-		public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
 		public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
 		public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 		public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
-		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
 		public float aspect
 		{
@@ -175,15 +169,6 @@ namespace UnityEngine
 
 		public static int width { get { return s_Width; } }
 		public static int height { get { return s_Height; } }
-		public static bool fullScreen { get; set; }
-		public static int sleepTimeout { get; set; }
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			s_Width = width;
-			s_Height = height;
-			fullScreen = fullscreen;
-		}
 	}
 
 	public static class RectTransformUtility

@@ -517,15 +517,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			foreach (InvokeEntry e in sInvokes)
-			{
-				if (!e.cancelled && (object)e.mb == (object)mb && (name == null || e.name == name)) return true;
-			}
-			return false;
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in sInvokes.ToArray())
@@ -664,10 +655,6 @@ namespace UnityEngine
 		/// unit vector), release. With a node, it also gets pointer down and up.</summary>
 		public static void Swipe(Vector2 direction) { Input.QueueSwipe(direction, null); }
 		public static void Swipe(Vector2 direction, GameObject node) { Input.QueueSwipe(direction, node); }
-
-		public static void MouseDown(Vector2 position) { Input.QueueMouse(position, 1); }
-		public static void MouseMove(Vector2 position) { Input.QueueMouse(position, 0); }
-		public static void MouseUp(Vector2 position) { Input.QueueMouse(position, -1); }
 
 		// kind 0 down, 1 up, 2 click: to every enabled component of the node that handles it
 		internal static void SendPointerEvent(GameObject node, int kind)

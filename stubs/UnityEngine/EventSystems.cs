@@ -82,10 +82,6 @@ namespace UnityEngine.EventSystems
 
 	public abstract class AbstractEventData
 	{
-		protected bool m_Used;
-
-		public virtual void Use() { m_Used = true; }
-		public virtual bool used { get { return m_Used; } }
 	}
 
 	public class BaseEventData : AbstractEventData
@@ -103,7 +99,6 @@ namespace UnityEngine.EventSystems
 
 		public GameObject pointerPress { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
 	}
 

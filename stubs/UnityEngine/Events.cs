@@ -43,9 +43,6 @@ namespace UnityEngine.Events
 
 	public class UnityEvent : UnityEventBase
 	{
-		public void AddListener(UnityAction call) { AddCall(call); }
-		public void RemoveListener(UnityAction call) { RemoveCall(call); }
-
 		public void Invoke()
 		{
 			Delegate[] calls = Calls();

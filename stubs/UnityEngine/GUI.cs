@@ -30,11 +30,6 @@ namespace UnityEngine
 		public Font()
 		{
 		}
-
-		public Font(string name)
-		{
-			this.name = name;
-		}
 	}
 
 	public class RectOffset
@@ -42,24 +37,14 @@ namespace UnityEngine
 		private int m_Left;
 		private int m_Right;
 		private int m_Top;
-		private int m_Bottom;
 
 		public RectOffset()
 		{
 		}
 
-		public RectOffset(int left, int right, int top, int bottom)
-		{
-			m_Left = left;
-			m_Right = right;
-			m_Top = top;
-			m_Bottom = bottom;
-		}
-
 		public int left { get { return m_Left; } set { m_Left = value; } }
 		public int right { get { return m_Right; } set { m_Right = value; } }
 		public int top { get { return m_Top; } set { m_Top = value; } }
-		public int bottom { get { return m_Bottom; } set { m_Bottom = value; } }
 	}
 
 	public class GUIStyleState
@@ -75,7 +60,6 @@ namespace UnityEngine
 	{
 		private GUIStyleState m_Normal = new GUIStyleState();
 		private int m_FontSize;
-		private TextAnchor m_Alignment;
 
 		public GUIStyle()
 		{
@@ -83,16 +67,13 @@ namespace UnityEngine
 
 		public GUIStyleState normal { get { return m_Normal; } set { m_Normal = value; } }
 		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-		public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
 	}
 
 	public sealed class GUISkin : Object
 	{
-		private GUIStyle m_Label = new GUIStyle();
 		private GUIStyle m_Button = new GUIStyle();
 		private GUIStyle m_Box = new GUIStyle();
 
-		public GUIStyle label { get { return m_Label; } set { m_Label = value; } }
 		public GUIStyle button { get { return m_Button; } set { m_Button = value; } }
 		public GUIStyle box { get { return m_Box; } set { m_Box = value; } }
 	}
@@ -101,20 +82,13 @@ namespace UnityEngine
 	{
 		private static GUISkin s_Skin;
 
-		public static Color color = new Color(1f, 1f, 1f, 1f);
-
 		public static GUISkin skin
 		{
 			get { if (s_Skin == null) s_Skin = new GUISkin(); return s_Skin; }
 			set { s_Skin = value; }
 		}
 
-		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Box(Rect position, string text) { }
-		public static void Box(Rect position, string text, GUIStyle style) { }
-		public static void DrawTexture(Rect position, Texture image) { }
 		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 	}
 }

@@ -20,25 +20,17 @@ namespace UnityEngine
 		static List<InputFrame> sQueue = new List<InputFrame>();
 		static InputFrame sCurrent = new InputFrame();
 		static HashSet<KeyCode> sKeysDown = new HashSet<KeyCode>();
-		static HashSet<KeyCode> sKeysHeld = new HashSet<KeyCode>();
-		static HashSet<KeyCode> sKeysUp = new HashSet<KeyCode>();
 		static Vector3 sMousePosition;
 		static bool sMouseHeld, sMouseDown, sMouseUp;
 
 		public static Vector3 mousePosition { get { return sMousePosition; } }
 
-		public static bool GetKey(KeyCode key) { return sKeysHeld.Contains(key) || MouseKey(key, sMouseHeld); }
 		public static bool GetKeyDown(KeyCode key) { return sKeysDown.Contains(key) || MouseKey(key, sMouseDown); }
-		public static bool GetKeyUp(KeyCode key) { return sKeysUp.Contains(key) || MouseKey(key, sMouseUp); }
 
 		static bool MouseKey(KeyCode key, bool state) { return key == KeyCode.Mouse0 && state; }
 
-		public static bool GetMouseButton(int button) { return button == 0 && sMouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && sMouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && sMouseUp; }
-
-		public static bool anyKey { get { return sKeysHeld.Count > 0 || sMouseHeld; } }
-		public static bool anyKeyDown { get { return sKeysDown.Count > 0 || sMouseDown; } }
 
 		// ---- queue (filled through Engine) ----
 
@@ -56,16 +48,6 @@ namespace UnityEngine
 			f.pointerDown.Add(node);
 			f.pointerUp.Add(node);
 			f.clicks.Add(node);
-		}
-
-		internal static void QueueMouse(Vector2 position, int button)
-		{
-			int i = 0;
-			while (i < sQueue.Count && sQueue[i].hasMouse) i++;
-			InputFrame f = FrameAt(i);
-			f.hasMouse = true;
-			f.mousePosition = position;
-			f.mouseButton = button;
 		}
 
 		internal static void QueueSwipe(Vector2 direction, GameObject node)
@@ -90,10 +72,6 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			sKeysDown.Clear();
-			sKeysUp.Clear();
-			// a queued key is held for one frame
-			foreach (KeyCode k in sKeysHeld) sKeysUp.Add(k);
-			sKeysHeld.Clear();
 			sMouseDown = false;
 			sMouseUp = false;
 			if (sQueue.Count > 0)
@@ -102,12 +80,7 @@ namespace UnityEngine
 				sQueue.RemoveAt(0);
 			}
 			else sCurrent = new InputFrame();
-			foreach (KeyCode k in sCurrent.keys)
-			{
-				sKeysDown.Add(k);
-				sKeysHeld.Add(k);
-				sKeysUp.Remove(k);
-			}
+			foreach (KeyCode k in sCurrent.keys) sKeysDown.Add(k);
 			if (sCurrent.hasMouse)
 			{
 				sMousePosition = new Vector3(sCurrent.mousePosition.x, sCurrent.mousePosition.y, 0f);
@@ -128,7 +101,7 @@ namespace UnityEngine
 		{
 			sQueue.Clear();
 			sCurrent = new InputFrame();
-			sKeysDown.Clear(); sKeysHeld.Clear(); sKeysUp.Clear();
+			sKeysDown.Clear();
 			sMousePosition = Vector3.zero;
 			sMouseHeld = sMouseDown = sMouseUp = false;
 		}

@@ -35,14 +35,6 @@ namespace UnityEngine
 			return Fill(target, node);
 		}
 
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json)) return;
-			Dictionary<string, object> node = new Parser(json).ParseRoot() as Dictionary<string, object>;
-			if (node == null) throw new ArgumentException("JSON parse error: the root is not an object.");
-			Fill(objectToOverwrite, node);
-		}
-
 		static IEnumerable<FieldInfo> Fields(Type type)
 		{
 			List<Type> chain = new List<Type>();

@@ -10,8 +10,6 @@ namespace UnityEngine
 		internal bool m_Started;
 		internal bool m_EnableCalled;	// OnEnable called and OnDisable not yet: the behaviour runs
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Engine.StartCoroutine(this, routine, null);
@@ -30,7 +28,6 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine, null, null); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, null, routine, null); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, null, null, methodName); }
 		public void StopAllCoroutines() { Engine.StopAllCoroutines(this); }
 
@@ -38,9 +35,5 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -19,22 +19,9 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 a = min, b = max;
-			return point.x >= a.x && point.x <= b.x && point.y >= a.y && point.y <= b.y && point.z >= a.z && point.z <= b.z;
-		}
-
-		public bool Intersects(Bounds bounds)
-		{
-			Vector3 a = min, b = max, c = bounds.min, d = bounds.max;
-			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-		}
 
 		public Vector3 ClosestPoint(Vector3 point)
 		{
@@ -168,13 +155,11 @@ namespace UnityEngine
 	{
 		private bool m_IsKinematic;
 		private bool m_UseGravity = true;
-		private Vector3 m_Velocity;
 		internal bool m_HasMove;
 		internal Vector3 m_MoveTarget;
 
 		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
 		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
-		public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 
 		public void MovePosition(Vector3 position)
 		{
@@ -200,7 +185,6 @@ namespace UnityEngine
 		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
-		public bool isGrounded { get { return m_IsGrounded; } }
 
 		internal override void GetLocalBox(out Vector3 center, out Vector3 size)
 		{
@@ -225,7 +209,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 
 		// As in Unity's default settings, queries hit triggers too.
 		public static bool queriesHitTriggers = true;
@@ -269,12 +252,6 @@ namespace UnityEngine
 
 		// ---- queries ----
 
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
 		{
 			RaycastHit hit;
@@ -285,16 +262,6 @@ namespace UnityEngine
 		{
 			RaycastHit hit;
 			return Raycast(origin, direction, out hit, maxDistance, layerMask);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		}
 
 		// The nearest hit on the enabled colliders of active objects in the mask.

@@ -7,12 +7,6 @@ namespace UnityEngine
 		static int sSeed = DefaultSeed;
 		static System.Random sRandom = new System.Random(DefaultSeed);
 
-		public static int seed
-		{
-			get { return sSeed; }
-			set { InitState(value); }
-		}
-
 		public static void InitState(int newSeed)
 		{
 			sSeed = newSeed;
@@ -31,16 +25,5 @@ namespace UnityEngine
 			return sRandom.Next(min, max);
 		}
 
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float a = Range(0f, Mathf.PI * 2f);
-				float r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-			}
-		}
-
-		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 	}
 }

@@ -24,27 +24,11 @@ namespace UnityEngine
 		private int m_SortingOrder;
 		private string m_SortingLayerName = "Default";
 		private Rendering.ShadowCastingMode m_ShadowCastingMode = Rendering.ShadowCastingMode.On;
-		private bool m_ReceiveShadows = true;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 		public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
 		public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
 		public Rendering.ShadowCastingMode shadowCastingMode { get { return m_ShadowCastingMode; } set { m_ShadowCastingMode = value; } }
-		public bool receiveShadows { get { return m_ReceiveShadows; } set { m_ReceiveShadows = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
-		public Material sharedMaterial
-		{
-			get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }
-			set { SetFirst(value); m_InstancedBy = 0; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])m_SharedMaterials.Clone(); }
-			set { m_SharedMaterials = value != null ? (Material[])value.Clone() : new Material[0]; m_InstancedBy = 0; }
-		}
 
 		// Like Unity, reading material gives the renderer its own copies of the shared materials;
 		// a renderer without any gets a blank one.
@@ -204,9 +188,6 @@ namespace UnityEngine
 			name = source.name;
 		}
 
-		public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
-		public int renderQueue { get { return m_RenderQueue < 0 ? 2000 : m_RenderQueue; } set { m_RenderQueue = value; } }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		// The placeholder shader has the usual colour and texture; anything set on the material is there too.
@@ -231,13 +212,6 @@ namespace UnityEngine
 		}
 
 		public void SetVector(string propertyName, Vector4 value) { m_Vectors[propertyName] = value; }
-		public Vector4 GetVector(string propertyName)
-		{
-			Vector4 v;
-			if (m_Vectors.TryGetValue(propertyName, out v)) return v;
-			Color c = GetColor(propertyName);
-			return new Vector4(c.r, c.g, c.b, c.a);
-		}
 
 		public void SetTexture(string propertyName, Texture value) { m_Textures[propertyName] = value; }
 		public Texture GetTexture(string propertyName) { Texture t; return m_Textures.TryGetValue(propertyName, out t) ? t : null; }
@@ -349,7 +323,6 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		private Texture2D m_Texture;
 		private Rect m_Rect;
 
 		// Placeholder art: Resources makes sprites with this constructor.
@@ -357,7 +330,6 @@ namespace UnityEngine
 		{
 		}
 
-		public Texture2D texture { get { return m_Texture; } }
 		public Rect rect { get { return m_Rect; } }
 	}
 

@@ -88,14 +88,6 @@ namespace UnityEngine
 
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			Object[] all = LoadAll(path, typeof(T));
-			T[] result = new T[all.Length];
-			for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-			return result;
-		}
-
 		// the views and text files of a folder, in name order
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
@@ -116,8 +108,6 @@ namespace UnityEngine
 			}
 			return result.ToArray();
 		}
-
-		public static void UnloadAsset(Object assetToUnload) { }
 
 		internal static void ClearCache() { sCache.Clear(); }
 	}

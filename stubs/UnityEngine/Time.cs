@@ -15,14 +15,9 @@ namespace UnityEngine
 
 		public static float time { get { return (float)(sInFixedStep ? sFixedTime : sTime); } }
 		public static float deltaTime { get { return sInFixedStep ? fixedDeltaTime : sDeltaTime; } }
-		public static float unscaledTime { get { return (float)sUnscaledTime; } }
 		public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
-		public static float fixedTime { get { return (float)sFixedTime; } }
 		public static float fixedDeltaTime { get { return sFixedDeltaTime; } set { sFixedDeltaTime = value; } }
-		public static float timeSinceLevelLoad { get { return (float)(sTime - Engine.sLevelLoadTime); } }
 		public static float realtimeSinceStartup { get { return (float)sUnscaledTime; } }
-		public static int frameCount { get { return sFrameCount; } }
-		public static float smoothDeltaTime { get { return sDeltaTime; } }
 
 		public static float timeScale
 		{

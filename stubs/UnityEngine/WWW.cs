@@ -23,10 +23,6 @@ namespace UnityEngine
 		private byte[] m_Bytes = new byte[0];
 		private string m_Error;
 
-		public WWW(string url) : this(url, null, null)
-		{
-		}
-
 		// With postData the request is a POST, else a GET; headers go with it.
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
@@ -110,9 +106,7 @@ namespace UnityEngine
 
 		public override bool keepWaiting { get { return !m_Done; } }
 
-		public bool isDone { get { return m_Done; } }
 		public string error { get { return m_Done ? m_Error : null; } }
-		public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
 
 		public string text
 		{

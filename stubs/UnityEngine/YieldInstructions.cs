@@ -52,8 +52,6 @@ namespace UnityEngine
 	{
 		float m_WaitUntil;
 
-		public WaitForSecondsRealtime(float time) { m_WaitUntil = Time.realtimeSinceStartup + time; }
-
 		public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_WaitUntil; } }
 	}
 }
