@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Application: paths are settings (dataPath defaults to
-// <current dir>/Assets), the platform is a desktop player, Quit and OpenURL only log.
+// <current dir>/Assets), the platform is a desktop player.
 using System.IO;
 
 namespace UnityEngine

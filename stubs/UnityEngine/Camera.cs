@@ -161,7 +161,7 @@ namespace UnityEngine
 		}
 	}
 
-	// A fixed screen; the host sets its size with SetResolution.
+	// A fixed screen of 720×1280.
 	public static class Screen
 	{
 		private static int s_Width = 720;

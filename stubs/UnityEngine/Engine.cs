@@ -29,7 +29,6 @@ namespace UnityEngine
 		internal const int WaitNone = 0, WaitFrame = 1, WaitSeconds = 2, WaitFixed = 3, WaitEndOfFrame = 4, WaitChild = 5;
 
 		internal static bool sBuildingTemplate;
-		internal static double sLevelLoadTime;
 		internal static int sSuspend;
 
 		static List<GameObject> sObjects = new List<GameObject>();
@@ -83,7 +82,6 @@ namespace UnityEngine
 			sDestroyQueue.Clear();
 			sSuspend = 0;
 			sBuildingTemplate = false;
-			sLevelLoadTime = 0;
 			Time.Reset();
 			Random.InitState(Random.DefaultSeed);
 			Input.Reset();
@@ -641,7 +639,6 @@ namespace UnityEngine
 			{
 				if ((object)go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad) ScheduleDestroy(go, 0f);
 			}
-			sLevelLoadTime = Time.sTime;
 		}
 
 		// ---- input ----

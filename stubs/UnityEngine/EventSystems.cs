@@ -114,11 +114,6 @@ namespace UnityEngine.EventSystems
 		protected virtual void Start() { }
 		protected virtual void OnDisable() { }
 		protected virtual void OnDestroy() { }
-
-		public virtual bool IsActive()
-		{
-			return isActiveAndEnabled;
-		}
 	}
 
 	// No scene holds one: current is null, as the clicks come from the host.

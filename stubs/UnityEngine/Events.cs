@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract class UnityEventBase
@@ -38,15 +37,6 @@ namespace UnityEngine.Events
 		protected Delegate[] Calls()
 		{
 			return m_Calls.ToArray();
-		}
-	}
-
-	public class UnityEvent : UnityEventBase
-	{
-		public void Invoke()
-		{
-			Delegate[] calls = Calls();
-			for (int i = 0; i < calls.Length; i++) ((UnityAction)calls[i])();
 		}
 	}
 

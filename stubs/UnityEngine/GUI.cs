@@ -1,37 +1,9 @@
 // Stands in for Unity's immediate-mode GUI (OnGUI): nothing is drawn and no button is ever
-// pressed. Styles, fonts and offsets keep the values set on them.
+// pressed. Styles and offsets keep the values set on them.
 using System;
 
 namespace UnityEngine
 {
-	public enum TextAnchor
-	{
-		UpperLeft = 0,
-		UpperCenter = 1,
-		UpperRight = 2,
-		MiddleLeft = 3,
-		MiddleCenter = 4,
-		MiddleRight = 5,
-		LowerLeft = 6,
-		LowerCenter = 7,
-		LowerRight = 8
-	}
-
-	public enum FontStyle
-	{
-		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldAndItalic = 3
-	}
-
-	public sealed class Font : Object
-	{
-		public Font()
-		{
-		}
-	}
-
 	public class RectOffset
 	{
 		private int m_Left;

@@ -85,10 +85,7 @@ namespace UnityEngine
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
 				RequireComponent r = (RequireComponent)a;
-				foreach (Type t in new Type[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-				{
-					if (t != null && GetComponent(t) == null) AddComponent(t);
-				}
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			AttachComponent(c);

@@ -177,7 +177,6 @@ namespace UnityEngine
 		private float m_SkinWidth = 0.08f;
 		private float m_StepOffset = 0.3f;
 		private float m_SlopeLimit = 45f;
-		private bool m_IsGrounded;
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
@@ -201,7 +200,6 @@ namespace UnityEngine
 			if (!enabled || !gameObject.activeInHierarchy) return CollisionFlags.None;
 			CollisionFlags flags;
 			transform.position = Physics.MoveController(this, transform.position, motion, out flags);
-			m_IsGrounded = (flags & CollisionFlags.Below) != 0;
 			return flags;
 		}
 	}

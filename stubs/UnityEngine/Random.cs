@@ -4,12 +4,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		public const int DefaultSeed = 12345;
-		static int sSeed = DefaultSeed;
 		static System.Random sRandom = new System.Random(DefaultSeed);
 
 		public static void InitState(int newSeed)
 		{
-			sSeed = newSeed;
 			sRandom = new System.Random(newSeed);
 		}
 

@@ -45,11 +45,5 @@ namespace UnityEngine
 			GetLocalCorners(fourCornersArray);
 			for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
 		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
-		}
 	}
 }

@@ -1,19 +1,12 @@
 // Stands in for Unity's UI (UnityEngine.UI and the Canvas): the components keep their state
-// plainly and draw nothing. A Button invokes onClick when Engine.Click reaches it; Slider,
-// InputField and ScrollRect raise their value events when their value is set.
+// plainly and draw nothing. A click that reaches a Button stops there; ScrollRect raises its value
+// event when its position is set.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public enum RenderMode
-	{
-		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
-	}
-
 	public sealed class Canvas : Behaviour
 	{
 		private Camera m_WorldCamera;
@@ -74,15 +67,6 @@ namespace UnityEngine.UI
 			Filled = 3
 		}
 
-		public enum FillMethod
-		{
-			Horizontal = 0,
-			Vertical = 1,
-			Radial90 = 2,
-			Radial180 = 3,
-			Radial360 = 4
-		}
-
 		private Sprite m_Sprite;
 		private Sprite m_OverrideSprite;
 		private Type m_Type;
@@ -128,71 +112,41 @@ namespace UnityEngine.UI
 
 	public class Selectable : UIBehaviour
 	{
-		private bool m_Interactable = true;
-
-		public virtual bool IsInteractable()
-		{
-			return m_Interactable;
-		}
 	}
 
 	public class Button : Selectable, IPointerClickHandler
 	{
-		public class ButtonClickedEvent : UnityEvent
-		{
-		}
-
-		private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-		// A click on an active, interactable button runs its listeners.
+		// A click stops at the button (nothing here adds listeners to it).
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (!IsActive() || !IsInteractable()) return;
-			m_OnClick.Invoke();
 		}
 	}
 
 	public class Slider : Selectable
 	{
-		public class SliderEvent : UnityEvent<float>
-		{
-		}
-
 		private float m_MinValue;
 		private float m_MaxValue = 1f;
 		private bool m_WholeNumbers;
 		private float m_Value;
-		private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public virtual float value { get { return m_Value; } set { Set(value, true); } }
 
-		// The value is kept in [minValue, maxValue] (whole if wholeNumbers); a change is reported.
+		// The value is kept in [m_MinValue, m_MaxValue] (whole if m_WholeNumbers).
 		protected virtual void Set(float input, bool sendCallback)
 		{
 			float v = Mathf.Clamp(input, Math.Min(m_MinValue, m_MaxValue), Math.Max(m_MinValue, m_MaxValue));
 			if (m_WholeNumbers) v = Mathf.Round(v);
-			if (m_Value == v) return;
 			m_Value = v;
-			if (sendCallback) m_OnValueChanged.Invoke(v);
 		}
 	}
 
 	public class InputField : Selectable
 	{
-		public class SubmitEvent : UnityEvent<string>
-		{
-		}
-
-		public class OnChangeEvent : UnityEvent<string>
-		{
-		}
-
 		private string m_Text = "";
 		private int m_CharacterLimit;
 		private Text m_TextComponent;
-		private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
-		// The text is cut to characterLimit, shown in textComponent, and a change is reported.
+		// The text is cut to m_CharacterLimit and shown in m_TextComponent.
 		public string text
 		{
 			get { return m_Text; }
@@ -203,7 +157,6 @@ namespace UnityEngine.UI
 				if (v == m_Text) return;
 				m_Text = v;
 				if (m_TextComponent != null) m_TextComponent.text = v;
-				m_OnValueChanged.Invoke(v);
 			}
 		}
 	}
@@ -255,19 +208,8 @@ namespace UnityEngine.UI
 	{
 	}
 
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
-	{
-	}
-
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint
-		{
-			Flexible = 0,
-			FixedColumnCount = 1,
-			FixedRowCount = 2
-		}
-
 		private Vector2 m_CellSize = new Vector2(100f, 100f);
 		private Vector2 m_Spacing = Vector2.zero;
 

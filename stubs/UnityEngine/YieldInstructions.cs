@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine types: Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, CustomYieldInstruction, WaitForSecondsRealtime. Engine runs them.
+// WaitForFixedUpdate, CustomYieldInstruction. Engine runs them.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -46,12 +46,5 @@ namespace UnityEngine
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float m_WaitUntil;
-
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_WaitUntil; } }
 	}
 }
