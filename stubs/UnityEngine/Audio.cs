@@ -22,7 +22,6 @@ namespace UnityEngine
 		private bool m_Loop;
 		private float m_Pitch = 1f;
 		private bool m_Playing;
-		private bool m_Paused;
 		private float m_StartTime;
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
@@ -33,7 +32,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Playing || m_Paused) return false;
+				if (!m_Playing) return false;
 				if (m_Loop || m_Clip == null) return m_Clip != null;
 				if (Elapsed() >= m_Clip.length)
 				{
@@ -52,15 +51,12 @@ namespace UnityEngine
 		public void Play()
 		{
 			m_Playing = m_Clip != null;
-			m_Paused = false;
 			m_StartTime = Time.time;
 		}
 
 		public void Stop()
 		{
 			m_Playing = false;
-			m_Paused = false;
 		}
-
 	}
 }
