@@ -60,6 +60,5 @@ namespace UnityEngine
 			float h11 = t3 - t2;
 			return h00 * k0.value + h10 * m0 + h01 * k1.value + h11 * m1;
 		}
-
 	}
 }

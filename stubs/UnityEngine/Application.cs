@@ -48,6 +48,5 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-
 	}
 }

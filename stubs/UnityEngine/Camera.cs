@@ -1,6 +1,6 @@
 // Stands in for Unity's Camera, Screen and RectTransformUtility. Nothing is rendered: a camera
 // keeps its settings and maps points with a plain perspective or orthographic projection onto a
-// screen whose fixed size the host sets.
+// fixed screen.
 using System;
 using System.Collections.Generic;
 

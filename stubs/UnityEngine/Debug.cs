@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Debug: log lines go to Console.Out; drawing does nothing.
+// Stand-in for Unity's UnityEngine.Debug: log lines go to Console.Out.
 using System;
 
 namespace UnityEngine

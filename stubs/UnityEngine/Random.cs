@@ -22,6 +22,5 @@ namespace UnityEngine
 			if (min >= max) return min;
 			return sRandom.Next(min, max);
 		}
-
 	}
 }

@@ -94,7 +94,7 @@ namespace UnityEngine.UI
 
 		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
 
-		// The rect takes the texture's pixel size scaled by uvRect.
+		// The rect takes the texture's pixel size scaled by m_UVRect.
 		public override void SetNativeSize()
 		{
 			RectTransform rt = rectTransform;
