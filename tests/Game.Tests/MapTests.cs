@@ -137,7 +137,7 @@ public class MapTests
 		Assert.True(Active(four, "Txtlock"));
 		Assert.False(Active(four, "Stars"));
 		Assert.Equal("4", four.transform.Find("Txtlock").GetComponent<UnityEngine.UI.Text>().text);
-		Assert.True(one.pIsSelect);
+		Assert.True(Item(level, 10).pIsSelect);
 
 		Engine.Click(three.gameObject);
 		Engine.RunSeconds(3f);
@@ -232,7 +232,7 @@ public class MapTests
 		Assert.True(pd.newGetLevelUnLock(2));
 		Assert.True(Active(Item(level, 2), "TxtUnlock"));
 		Assert.Equal(0, pd.pLevelAward);
-		Assert.True(Item(level, 1).pIsSelect);
+		Assert.True(Item(level, 10).pIsSelect);
 
 		// both marks are cleared in the save, and a second visit plays nothing more
 		RCPlayerData saved = new RCPlayerData();
@@ -278,7 +278,7 @@ public class MapTests
 		pd.StarNum = 8;
 		Engine.RunSeconds(0.5f);
 		Assert.True(pd.newGetLevelUnLock(5));
-		Assert.False(pd.newGetLevelUnLock(10));
+		Assert.False(pd.newGetLevelUnLock(15));
 		Assert.True(Active(five, "TxtUnlock"));
 		Engine.Click(five.gameObject);
 		Engine.RunSeconds(3f);
@@ -366,8 +366,8 @@ public class MapTests
 	}
 
 	// The first-game guide: on a first game the main screen hides its button groups and the guide
-	// shows its start step, whose button starts level 10; its run picks up the guide egg, so back
-	// from the results the guide resumes at the egg step.
+	// shows its start step, whose button starts level 10; its run brings the swipe steps and picks up
+	// the guide egg, so back from the results the guide resumes at the egg step.
 	[Fact]
 	public void FirstGameGuideShowsStartStep_ResumesAtEggStep()
 	{
@@ -392,6 +392,23 @@ public class MapTests
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
 		Assert.Equal(stamina - 1, RCPlayerData.Instance.pPhysical);
 		Assert.False(main.pIsShow);
+
+		// the guide's swipe props on its road pause the run at their step; only the guided swipe
+		// moves the runner, and the right step ends the swipe guide
+		Assert.True(RunSetup.RunUntil(() => Active(Page<RCGuidePanel>(), "Section/Left"), 20f));
+		guide = Page<RCGuidePanel>();
+		Assert.Equal(0f, Time.timeScale);
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Assert.True(Active(guide, "Section/Left"));
+		Engine.Swipe(Vector2.left);
+		Assert.True(RunSetup.RunUntil(() => Active(guide, "Section/Right"), 5f));
+		Assert.Equal(-4.4f, RunSetup.Player.transform.position.x, 2);
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Assert.False(Active(guide, "Section/Right"));
+		Assert.Equal(0f, RunSetup.Player.transform.position.x, 2);
+		Assert.False(SingletonNoMono<RCGuideManager>.Instance.pIsInSlideGuide);
 
 		// the run picks up the guide egg; back from the results, the guide goes on at its egg step
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
@@ -431,14 +448,11 @@ public class MapTests
 		RunSetup.Boot(setup);
 	}
 
-	// A new player: the save holds the first-game state.
+	// A new player: no save.
 	static void BootFirstGame()
 	{
-		RunSetup.Boot(delegate (RCPlayerData p)
-		{
-			p.pIsFirstGame = true;
-			p.pIsFinishGuide = false;
-		});
+		RunSetup.DeleteSaves();
+		RunSetup.StartFromSave();
 	}
 
 	static T Page<T>() where T : UIBoxBase

@@ -184,7 +184,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
 			AddPet(p, 2, "3|4");
 			p.CurPetid = 1;
 			p.AddAll(20005, 30);
@@ -233,7 +232,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
 			AddPet(p, 2, "3|4");
 			AddPet(p, 3, "5|1");
 			p.CurPetid = 3;
@@ -273,8 +271,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
-			p.CurPetid = 1;
 			p.AddAll(20004, 3000);
 		});
 		RCPlayerData pd = RCPlayerData.Instance;

@@ -292,9 +292,11 @@ public class RulesTests
 	[Fact]
 	public void Achievements_ProgressAndClaimedTiersAreKeptPerType_RankFollowsTheReachedTiers()
 	{
-		// the main screen counts a finished guide as the guide's achievement (targets of 1), reached
-		// at once and shown by the achievement button's red point; "play N games" is not touched
+		// the main screen of the next start counts a finished guide as the guide's achievement
+		// (targets of 1), reached at once and shown by the achievement button's red point; "play N
+		// games" is not touched
 		Boot();
+		StartFromSave();
 		RCPlayerData pd = Pd;
 		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
 		Assert.Equal(1, guide.pAchieveProcess);
@@ -302,8 +304,9 @@ public class RulesTests
 		Assert.True(Node("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement/RedPoint").gameObject.activeSelf);
 		Assert.Equal(0, pd.GetAchieveBase(2).pAchieveProcess);
 
+		// the guide's run: 364 metres and 27 coins
 		AchieveBase run = pd.GetAchieveBase(5);
-		Assert.Equal(0, run.pAchieveProcess);
+		Assert.Equal(364, run.pAchieveProcess);
 		Assert.False(run.GetStatue(0));
 		Assert.Equal(0, run.GetCurRank());
 
@@ -311,9 +314,9 @@ public class RulesTests
 		run.pAchieveProcess += 1200;
 		pd.SetAchieveBase(run);
 		run = pd.GetAchieveBase(5);
-		Assert.Equal(1200, run.pAchieveProcess);
+		Assert.Equal(1564, run.pAchieveProcess);
 		Assert.Equal(1, run.GetCurRank());
-		Assert.Equal(0, pd.GetAchieveBase(6).pAchieveProcess);
+		Assert.Equal(27, pd.GetAchieveBase(6).pAchieveProcess);
 
 		// claiming tier 0 marks only that tier, and writing back replaces the entry
 		run.SetStatue(0);
@@ -332,7 +335,7 @@ public class RulesTests
 
 		pd.Save();
 		pd = RunSetup.ReadSave();
-		Assert.Equal(21200, pd.GetAchieveBase(5).pAchieveProcess);
+		Assert.Equal(21564, pd.GetAchieveBase(5).pAchieveProcess);
 		Assert.True(pd.GetAchieveBase(5).GetStatue(0));
 		Assert.Equal(1, pd.GetAchieveBase(0).pAchieveProcess);
 	}
@@ -362,6 +365,7 @@ public class RulesTests
 	public void Pages_MadeHiddenOnceAndReused_ShowRunsOnceUntilHidden_TweenReachesItsEndAndCallsBack()
 	{
 		Boot();
+		StartFromSave();
 		GameState gs = GameStateManager.Instance.pCurrentGS;
 		Assert.Null(gs.GetUIPage<RCSettingPanel>());
 		RCSettingPanel settings = gs.CreateAndGetUIPage<RCSettingPanel>();
@@ -471,12 +475,12 @@ public class RulesTests
 		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement");
 		Engine.RunSeconds(5f);
 		Click(ACHI + "5/BtnClick");
-		Assert.Equal("0/1000", Text(ROWS + "/Item0/Slider/Text"));
+		Assert.Equal("364/1000", Text(ROWS + "/Item0/Slider/Text"));
 		Click("RCAchiPanel/UIAchiInfo/BtnClose");
 		Assert.Equal(1, Node(ROWS).childCount);
 		Assert.False(Node(ROWS).GetChild(0).gameObject.activeSelf);
 		Click(ACHI + "6/BtnClick");
-		Assert.Equal("0/500", Text(ROWS + "/Item0/Slider/Text"));
+		Assert.Equal("27/500", Text(ROWS + "/Item0/Slider/Text"));
 		Assert.Equal(2, Node(ROWS).childCount);
 		NoExceptions();
 	}

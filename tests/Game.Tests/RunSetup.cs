@@ -4,22 +4,59 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// A fresh start of the game for the run tests: no objects, no singletons, a save written for the
-/// case, then the bootstrap object and the frames that load the main screen and the track.
+/// A fresh start of the game for the run tests: no objects, no singletons, a new save, the
+/// first-game guide played through the game's own buttons (as the README's guide command), then,
+/// for a case, the save changed and the game started again from it.
 /// </summary>
 static class RunSetup
 {
 	public static void Boot(Action<RCPlayerData> save)
 	{
-		Engine.Reset();
-		ClearSingletons();
 		DeleteSaves();
+		StartFromSave();
+		PlayGuide();
+		if (save == null) return;
 		RCPlayerData pd = RCPlayerData.Instance;
-		pd.pIsFirstGame = false;
-		pd.pIsFinishGuide = true;
-		if (save != null) save(pd);
+		save(pd);
 		pd.Save();
 		StartFromSave();
+	}
+
+	/// <summary>
+	/// A new player's first-game guide, as the README's guide command plays it: level 10's run with
+	/// its swipe steps and the egg, the egg hatched; ends on the main screen with the pet.
+	/// </summary>
+	public static void PlayGuide()
+	{
+		Press("RCStartPanel/BtnStart");
+		Press("RCGuidePanel/Section/Main/mBtnStar");
+		RunUntil(() => Guide("Left"), 20f);
+		Engine.Swipe(Vector2.left);
+		RunUntil(() => Guide("Right"), 5f);
+		Engine.Swipe(Vector2.right);
+		RunUntil(() => Guide("victorypanel"), 60f);
+		Press("RCGuidePanel/Section/victorypanel/mBtnVicBack");
+		RunUntil(() => Guide("Egg"), 5f);
+		Press("RCGuidePanel/Section/Egg/mBtnEgg");
+		Press("RCGuidePanel/Section/EggIncubation/mBtnEggIncubation");
+		Press("RCGuidePanel/Section/EggIncubation/OpenBtn");
+		Press("RCGuidePanel/Section/GetBox/GetBoxBtn");
+		Press("RCPetShowPanel/Top/CloseBtn");
+		Press("RCPetPanel/Mask/Top/closeBtn");
+		Engine.RunSeconds(1f);
+	}
+
+	static bool Guide(string section)
+	{
+		Transform node = UIManager.Instance.pCanvase.transform.Find("RCGuidePanel/Section/" + section);
+		return node != null && node.gameObject.activeInHierarchy;
+	}
+
+	// A click on a UI node by its path from the canvas, as the host's click command.
+	static void Press(string path)
+	{
+		Engine.Click(UIManager.Instance.pCanvase.transform.Find(path).gameObject);
+		Engine.RunSeconds(0.5f);
 	}
 
 	/// <summary>
