@@ -42,6 +42,7 @@ namespace Host
 				switch (parts[0])
 				{
 					case "quit":
+						Engine.Quit();
 						return 0;
 					case "ui":
 						Console.Out.Write(DescribeUI());

@@ -1186,7 +1186,8 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			{
 				mIsEgg = true;
 				mEggTime = pd.pEggRecordTimer;
-				if (mEggTime <= 0)
+				//记录 <= 0 是新的倒计时; 孵化中 (EggLq 1) 的是退出前已走完的, 保持走完
+				if (mEggTime <= 0 && pd.EggLq == 0)
 				{
 					mEggTime = mEggTotalCount;
 				}
@@ -1212,7 +1213,8 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			{
 				mIsFreeEgg = true;
 				mFreeEggTime = pd.pFreeEggRecordTimer;
-				if (mFreeEggTime <= 0)
+				//同上: 领取中 (FreeEggLq 1) 的记录 <= 0 是退出前已走完的
+				if (mFreeEggTime <= 0 && pd.FreeEggLq == 0)
 				{
 					mFreeEggTime = mFreeEggTotalCount;
 				}

@@ -31,4 +31,10 @@ public class GameInterface : MonoBehaviour
     {
         TimeManager.Instance.Update();
     }
+
+    //退出时存档 (倒计时由 SystemCaller.exitData 每帧记进存档字段)
+    void OnApplicationQuit()
+    {
+        RCPlayerData.Instance.Save();
+    }
 }

@@ -359,8 +359,11 @@ public class RCGuidePanel : UIBoxBase
         }
         else if (go == mBtnOpen.gameObject)
         {
-            // Opens the first queued egg. It needs pEggList to have at least one entry.
+            // Opens the first queued egg. It needs pEggList to have at least one entry. The guide
+            // opens it without waiting, so the countdown its incubation started ends here.
             pd.eggTypeId = pd.pEggList[0];
+            pd.isClickEgg = false;
+            MonoSingleton<ActivityOnlineCtl>.Instance.mEggTime = MonoSingleton<ActivityOnlineCtl>.Instance.mEggTotalCount;
             RCGetBoxPanel mGetBoxPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGetBoxPanel>(null) as RCGetBoxPanel;
             if (mGetBoxPanel != null)
             {

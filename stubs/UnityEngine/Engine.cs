@@ -1,7 +1,7 @@
 // Stand-in for Unity's player loop: the host and the tests run frames of a fixed step through
 // Engine. Per frame: input, Start of new behaviours, fixed steps (FixedUpdate, PhysicsStep,
 // WaitForFixedUpdate), UI clicks, Update, coroutines, Invoke, LateUpdate, OnGUI, WaitForEndOfFrame,
-// then the objects given to Destroy are destroyed.
+// then the objects given to Destroy are destroyed. Quit sends OnApplicationQuit, as the player's quit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,6 +66,12 @@ namespace UnityEngine
 		{
 			int n = (int)Math.Ceiling(s / FrameTime - 1e-4);
 			RunFrames(n);
+		}
+
+		/// <summary>The player quits (the host's quit): OnApplicationQuit to every live behaviour, as Unity does.</summary>
+		public static void Quit()
+		{
+			CallAll("OnApplicationQuit");
 		}
 
 		/// <summary>Destroys every object, clears the queues, sets time to 0 and reseeds Random.</summary>

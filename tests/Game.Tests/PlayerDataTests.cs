@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class PlayerDataTests
@@ -28,5 +29,57 @@ public class PlayerDataTests
         Assert.True(next.GetRoleUnlock(2101));
         Assert.True(next.GetLevelUnLock(2, out stars, out trial));
         Assert.Equal(3, stars);
+    }
+
+    // A quit saves what the player did since the last save: the day-1 sign-in and its coins.
+    [Fact]
+    public void TheSignInAndItsCoinsAreKeptAfterAQuit()
+    {
+        RunSetup.Boot(null);
+        Click("RCMainPanel/Common/FunBtns/LeftTopBtns/Common/BtnSign");
+        Click("RCSignPanel/Content/PropList/prop/Viewport/Props/Item1/Prop1/liqu");
+        int coins = RCPlayerData.Instance.GetPropNum(20004);
+        Assert.True(coins >= 500);
+
+        Engine.Quit();
+        RunSetup.StartFromSave();
+        Assert.Equal(coins, RCPlayerData.Instance.GetPropNum(20004));
+        Click("RCMainPanel/Common/FunBtns/LeftTopBtns/Common/BtnSign");
+        Assert.False(Node("RCSignPanel/Content/PropList/prop/Viewport/Props/Item1/Prop1/liqu").gameObject.activeInHierarchy);
+    }
+
+    // An egg put to hatch goes on counting down across a quit; once its countdown has ended, it
+    // opens for free after the next start.
+    [Fact]
+    public void AnEggCountdownGoesOnAcrossAQuitAndAnEndedOneOpens()
+    {
+        RunSetup.Boot(pd => pd.SaveEgg(1));
+        Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
+        Click("RCEggPanel/Mask/EggBg/Incubation");
+        Engine.Quit();
+        RunSetup.StartFromSave();
+        Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
+        Assert.StartsWith("14:5", Node("RCEggPanel/Mask/EggBg/OpenTime/Text").GetComponent<UnityEngine.UI.Text>().text);
+
+        Engine.FrameTime = 5f;
+        Engine.RunSeconds(900f);
+        Engine.FrameTime = 1f / 30f;
+        Engine.Quit();
+        RunSetup.StartFromSave();
+        Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
+        Click("RCEggPanel/Mask/EggBg/OpenBtn");
+        Assert.True(RunSetup.Shown<RCGetBoxPanel>());
+    }
+
+    static Transform Node(string path)
+    {
+        return UIManager.Instance.pCanvase.transform.Find(path);
+    }
+
+    static void Click(string path)
+    {
+        Assert.True(Node(path).gameObject.activeInHierarchy, "not visible: " + path);
+        Engine.Click(Node(path).gameObject);
+        Engine.RunSeconds(0.5f);
     }
 }

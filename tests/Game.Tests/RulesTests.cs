@@ -586,26 +586,6 @@ public class RulesTests
 		Assert.Empty(ConfigDataT<SEHSigninData>.dataMap);
 	}
 
-	// A running egg countdown goes on after a restart: the live timers are recorded in the save every
-	// frame, and the next start takes them up before the start screen shows.
-	[Fact]
-	public void Timers_ARunningEggCountdownGoesOnAfterARestart()
-	{
-		Boot();
-		Pd.isClickEgg = true;
-		Engine.FrameTime = 5f;
-		Engine.RunSeconds(100f);
-		Engine.FrameTime = 1f / 30f;
-		float left = MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime;
-		Assert.InRange(left, 790f, 805f);
-		Pd.Save();
-
-		StartFromSave();
-		Assert.True(Pd.isClickEgg);
-		Assert.InRange(MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime, left - 5f, left);
-		NoExceptions();
-	}
-
 	[Fact]
 	public void Save_AnEmptySaveOrOneWithoutExitTimeStartsWithTheDefaults()
 	{
@@ -651,14 +631,6 @@ public class RulesTests
 	static void Boot()
 	{
 		RunSetup.Boot(null);
-		Engine.Exceptions.Clear();
-	}
-
-	// The program started again from the save; what the loading of the run's track throws is the
-	// run's business, not these rules'.
-	static void StartFromSave()
-	{
-		RunSetup.StartFromSave();
 		Engine.Exceptions.Clear();
 	}
 
