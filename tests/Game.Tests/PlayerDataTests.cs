@@ -55,11 +55,13 @@ public class PlayerDataTests
     {
         RunSetup.Boot(pd => pd.SaveEgg(1));
         Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
+        // no countdown runs before the egg is put to hatch (the guide's egg was opened at once)
+        Assert.Equal("15:00", Text("RCEggPanel/Mask/EggBg/OpenTime/Text"));
         Click("RCEggPanel/Mask/EggBg/Incubation");
         Engine.Quit();
         RunSetup.StartFromSave();
         Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
-        Assert.StartsWith("14:5", Node("RCEggPanel/Mask/EggBg/OpenTime/Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.StartsWith("14:5", Text("RCEggPanel/Mask/EggBg/OpenTime/Text"));
 
         Engine.FrameTime = 5f;
         Engine.RunSeconds(900f);
@@ -74,6 +76,11 @@ public class PlayerDataTests
     static Transform Node(string path)
     {
         return UIManager.Instance.pCanvase.transform.Find(path);
+    }
+
+    static string Text(string path)
+    {
+        return Node(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     static void Click(string path)
