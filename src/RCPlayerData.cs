@@ -262,7 +262,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
 
     #region 道具
     //list 里以 "id|" 开头的一项的位置, 没有是 -1
-    private int FindProp(List<string> list, int id)
+    public int FindProp(List<string> list, int id)
     {
         string key = id + "|";
         for (int i = 0; i < list.Count; i++)
@@ -732,6 +732,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             PetSkill[petId - 1] = SetPart(PetSkill[petId - 1], item - 1, (level + 1).ToString());
             SPetSkillBuf[petId - 1] = SetPart(SPetSkillBuf[petId - 1], item - 1, (level + 1).ToString());
             Save();
+        }
+        else
+        {
+            // 付不起: 金币钻石去商城 (1), 其他 (果实) 去孵蛋 (2)
+            RCCostTipPanel tip = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCCostTipPanel>();
+            tip.setTip(costType == 20004 || costType == 20005 ? 1 : 2, costType, ConfigDataT<PetUpGrandData>.dataMap[item].UpGrandCost[level]);
+            tip.Show();
         }
     }
     #endregion
