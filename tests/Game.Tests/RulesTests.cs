@@ -294,7 +294,7 @@ public class RulesTests
 		// (targets of 1), reached at once and shown by the achievement button's red point; "play N
 		// games" is not touched
 		Boot();
-		StartFromSave();
+		RunSetup.StartFromSave();
 		RCPlayerData pd = Pd;
 		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
 		Assert.Equal(1, guide.pAchieveProcess);
