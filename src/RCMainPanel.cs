@@ -649,9 +649,26 @@ public class RCMainPanel : UIBoxBase {
                     });
                 }
             }
-            else if (go == mBtnShop.gameObject)//商店
+            else if (go == mBtnShop.gameObject || go == mBtnSLG.gameObject || go == mBtnHouse.gameObject)//商店
             {
                 Debug.Log(pd.BackClothid());
+                // these open no page that would clear the click lock
+                SEHGameData.Instance.IsClickMainPanelBtn = false;
+            }
+            else if (go == mBtnMiddle.gameObject)//角色升级
+            {
+                RCUpRolePanel upRolePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCUpRolePanel>();
+                if (upRolePanel != null)
+                {
+                    upRolePanel.SetRoleManager(mRoleManager);
+                    upRolePanel.SetAction(delegate (bool flag)
+                    {
+                        SEHGameData.Instance.IsClickMainPanelBtn = false;
+                        UISceneCameraManager.Instance.StartMove(SingletonNoMono<MainSceneDef>.Instance.pCamOriginPos, true, SingletonNoMono<MainSceneDef>.Instance.pCamOriginRota, true, 5);
+                        ControlRoleAudio(true);
+                    });
+                    upRolePanel.Show();
+                }
             }
             else if (go == mBtnSign.gameObject)//签到
             {

@@ -153,11 +153,10 @@ public class RolesTests
 		RunSetup.Boot(delegate (RCPlayerData p) { p.AddAll(20004, 1200); });
 		RCPlayerData pd = RCPlayerData.Instance;
 
-		// nothing in the game opens it yet: opened the way its members say
-		RCUpRolePanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCUpRolePanel>();
-		panel.SetRoleManager(SingletonNoMono<RCUILogic>.Instance.GetRoleManager());
-		panel.Show();
-		Engine.RunSeconds(0.5f);
+		// the main screen's middle button opens it on the hero
+		Click("RCMainPanel/Common/FunBtns/MiddleBtns/BtnMiddle");
+		RCUpRolePanel panel = Page<RCUpRolePanel>();
+		Assert.True(panel.pIsShow);
 		Assert.Equal("0/10", Text("RCUpRolePanel/UpRoleInfo/Content/Level"));
 
 		Click("RCUpRolePanel/UpRoleInfo/Content/BtnUp");
@@ -176,6 +175,10 @@ public class RolesTests
 		Click("RCUpRolePanel/BtnClose");
 		Assert.False(panel.pIsShow);
 		Assert.Equal(1101, pd.pInGameModelName);
+		Assert.Equal(1, RunSetup.ReadSave().GetRoleLevel(1101));
+		// closed, it gives the main screen's buttons back
+		Click(RightTop + "BtnAchievement");
+		Assert.True(Page<RCAchiPanel>().pIsShow);
 		Assert.Empty(Engine.Exceptions);
 	}
 
