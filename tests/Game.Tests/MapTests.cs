@@ -365,6 +365,25 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The main screen's shop, tower and house buttons open nothing: after a tap on each, the other
+	// buttons still answer.
+	[Fact]
+	public void ButtonsThatOpenNothing_LeaveTheOtherButtonsWorking()
+	{
+		BootReturning(null);
+		RCMainPanel main = Page<RCMainPanel>();
+		foreach (string button in new string[] { "RightTopBtns/Common/BtnShop", "BottomBtns/Common/BtnSLG", "BottomBtns/Common/BtnHouse" })
+		{
+			Click(main, "Common/FunBtns/" + button);
+			Click(main, "Common/FunBtns/LeftTopBtns/Common/BtnSetting");
+			Assert.True(Page<RCSettingPanel>().pIsShow);
+			Click(Page<RCSettingPanel>(), "Case/BtnClose");
+			Engine.RunSeconds(0.5f);
+			Assert.False(Page<RCSettingPanel>().pIsShow);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// The first-game guide: on a first game the main screen hides its button groups and the guide
 	// shows its start step, whose button starts level 10; its run picks up the guide egg, so back
 	// from the results the guide resumes at the egg step.
