@@ -19,7 +19,7 @@ public class AchieveBase
     }
 
     /// <summary>
-    /// 已达成的档位落在第几段; 全部达成时为段数
+    /// 最后达成的档位落在第几段 (0起); 一档未达成时为 -1
     /// </summary>
     public int GetCurRank()
     {
@@ -32,13 +32,13 @@ public class AchieveBase
         int count = 0;
         for (int i = 0; i < data.subTaskCount.Count; i++)
         {
-            count += data.subTaskCount[i];
-            if (reached < count)
+            if (reached <= count)
             {
-                return i;
+                return i - 1;
             }
+            count += data.subTaskCount[i];
         }
-        return data.subTaskCount.Count;
+        return data.subTaskCount.Count - 1;
     }
 
     /// <summary>

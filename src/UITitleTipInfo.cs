@@ -90,6 +90,7 @@ public class UITitleTipInfo : UIElement
 	protected override void OnShow()
 	{
 		base.OnShow();
+		StartCoroutine(DisplayTips());
 	}
 
 	private IEnumerator DisplayTips()

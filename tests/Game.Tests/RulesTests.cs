@@ -305,14 +305,14 @@ public class RulesTests
 		AchieveBase run = pd.GetAchieveBase(5);
 		Assert.Equal(0, run.pAchieveProcess);
 		Assert.False(run.GetStatue(0));
-		Assert.Equal(0, run.GetCurRank());
+		Assert.Equal(-1, run.GetCurRank());
 
 		// the result screen adds the run's metres; 1000 reaches tier 0 of 1000/5000/20000
 		run.pAchieveProcess += 1200;
 		pd.SetAchieveBase(run);
 		run = pd.GetAchieveBase(5);
 		Assert.Equal(1200, run.pAchieveProcess);
-		Assert.Equal(1, run.GetCurRank());
+		Assert.Equal(0, run.GetCurRank());
 		Assert.Equal(0, pd.GetAchieveBase(6).pAchieveProcess);
 
 		// claiming tier 0 marks only that tier, and writing back replaces the entry
@@ -325,7 +325,7 @@ public class RulesTests
 		Assert.True(run.GetStatue(0));
 		Assert.False(run.GetStatue(1));
 		Assert.False(run.GetStatue(2));
-		Assert.Equal(3, run.GetCurRank());
+		Assert.Equal(2, run.GetCurRank());
 		run.SetStatue(2);
 		Assert.True(run.GetStatue(2));
 		Assert.False(run.GetStatue(1));

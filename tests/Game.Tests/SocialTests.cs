@@ -112,6 +112,26 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The finished guide's achievement (one target for its three tiers): the main screen shows its
+	// first tier's tip; the achievement list gives it the icon of its last tier, which pays once.
+	[Fact]
+	public void GuideAchievementShowsItsTip_ItsTierPaysOnce()
+	{
+		// the tip has shown and closed itself during the start
+		Boot(null);
+		Assert.Equal("成就初级Achievement 0达成", Text("RCMainPanel/Common/UITitleTipInfo/TitleTip0/Text"));
+		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
+		Engine.RunSeconds(5f);
+		string item = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve0/";
+		Assert.Equal("achi_0_C", Node(item + "BtnClick").GetComponent<Image>().sprite.name);
+		Tap(item + "BtnClick");
+		Tap(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
+		Assert.Equal(200, RCPlayerData.Instance.GetPropNum(COIN));
+		Tap("RCGetPanel/Content/BtnSure");
+		Assert.False(Visible(ACHI_INFO + "Rank0/Grid/Item0/BtnGet"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Job "collect a challenge reward": the card pays its own row (not the row of the map the
 	// player is on), once, then cools down; a card whose map is still locked only tips.
 	[Fact]
