@@ -447,7 +447,20 @@ public class RCMainPanel : UIBoxBase {
         {
             mBtnNoviceGift.Show();
         }
-        
+
+        // a scene whose task is done: the task page unlocks it and pays
+        if (pd.CanUnlockScene(1) || pd.CanUnlockScene(2))
+        {
+            RCTaskPanel taskPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTaskPanel>();
+            if (taskPanel != null)
+            {
+                taskPanel.SetAction(delegate (bool flag)
+                {
+                    ControlRoleAudio(true);
+                });
+                taskPanel.Show();
+            }
+        }
     }
 
     /// <summary>
@@ -803,6 +816,7 @@ public class RCMainPanel : UIBoxBase {
             {
                 if (pd.isUnlockMap(pd.MapId))
                 {
+                    pd.pClickStartNum += 1;
                     var mGameStart = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainScene>();
                     // The page created just above is not used. EndlessStart calls
                     // CreateAndGetUIPage again.

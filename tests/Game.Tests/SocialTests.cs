@@ -353,28 +353,30 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// The task page (the game only preloads it): after ten games it unlocks the first scene, pays
-	// 3 diamonds and moves on to the second scene's goal; with fewer games nothing unlocks.
+	// The task page: the tenth game started from the main screen's level button reaches the first
+	// scene's goal; back on the main screen the page shows, unlocks the scene, pays 3 diamonds once
+	// and moves on to the second scene's goal.
 	[Fact]
-	public void TaskPageUnlocksTheFirstSceneAfterTenGames()
+	public void TenthGameShowsTheTaskPage_ItUnlocksTheFirstSceneAndPaysOnce()
 	{
-		foreach (int games in new int[] { 9, 10 })
-		{
-			Boot(pd => pd.pClickStartNum = games);
-			RCTaskPanel task = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTaskPanel>();
-			bool closed = false;
-			task.SetAction(flag => closed = true);
-			task.Show();
-			Assert.Contains(games + "/10", Text("RCTaskPanel/Detail/Task"));
-			Engine.RunSeconds(5f);
-			RCPlayerData pd2 = RCPlayerData.Instance;
-			Assert.Equal(games == 10, pd2.GetUnlockScene(1));
-			Assert.Equal(games == 10 ? 3 : 0, pd2.GetPropNum(DIAMOND));
-			Assert.Contains(games == 10 ? "0/20" : "9/10", Text("RCTaskPanel/Detail/Task"));
-			Tap("RCTaskPanel/Content/BtnClose");
-			Assert.True(closed);
-			Assert.Empty(Engine.Exceptions);
-		}
+		RunSetup.StartLevel(1, pd => pd.pClickStartNum = 9);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnQuit");
+		Engine.RunSeconds(8f);
+		RCPlayerData pd2 = RCPlayerData.Instance;
+		Assert.True(Visible("RCTaskPanel"));
+		Assert.True(pd2.GetUnlockScene(1));
+		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
+		Assert.Contains("0/20", Text("RCTaskPanel/Detail/Task"));
+		Tap("RCTaskPanel/Content/BtnClose");
+
+		// the main screen shown again: no page, no second pay
+		Tap(MAIN + "UpBtns/Common/MapBtn");
+		Tap("RCMapPanel/Mask/Content/Top/CloseBtn");
+		Assert.True(Visible(MAIN));
+		Assert.False(Visible("RCTaskPanel"));
+		Assert.Equal(3, Saved().GetPropNum(DIAMOND));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	// The complaint form (its main-screen button is hidden in both branches): every field is
