@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// 主界面状态: 载入主界面场景 (Resources "Scene/MainScene": 场景相机, 章节管理器), 显示主场景和
-/// 开始界面, 然后在界面后面分帧跑完章节和角色的初始化 (同结算后回主界面时的做法). 关卡也在这个
-/// 状态里进行 (开始游戏不另外加载场景), 从关卡中退出时重新进入本状态
+/// 开始界面, 然后在载入界面 (CJLoadingPanel) 后面分帧跑完章节和角色的初始化 (同结算后回主界面时
+/// 的做法). 关卡也在这个状态里进行 (开始游戏不另外加载场景), 从关卡中退出时重新进入本状态
 /// </summary>
 public class GSMain : GameState
 {
@@ -68,12 +68,16 @@ public class GSMain : GameState
             ssm.InitStep4_31, ssm.InitStep5, ssm.InitStep6, ssm.InitStep7_0, ssm.InitStep7,
             SEHCharacterManager.Instance.AdvanceResLoad,
         };
-        // 每帧一步
+        // 每帧一步, 载入界面显示走完的比例
+        CJLoadingPanel loading = CreateAndGetUIPage<CJLoadingPanel>();
+        loading.Show();
         for (int i = 0; i < steps.Length; i++)
         {
             steps[i]();
+            loading.SetLoadingPercentage(100f * (i + 1) / steps.Length);
             yield return null;
         }
+        loading.Hide();
     }
 
     /// <summary>
