@@ -63,7 +63,7 @@ public class RCChallengeItem : UIElement
     }
     /// <summary>
     /// State 1 starts the level and resets that challenge's timer to its full count. State 2 pays
-    /// out the reward and moves to state 3. Any other state only shows a tip.
+    /// out the reward and moves to state 3. Any other state, or a card not open yet, only shows a tip.
     /// </summary>
     private void ButtonClick(GameObject go)
     {
@@ -92,7 +92,8 @@ public class RCChallengeItem : UIElement
                 MonoSingleton<ActivityOnlineCtl>.Instance.mChallengeTime4 = MonoSingleton<ActivityOnlineCtl>.Instance.mChallengeTotalCount4;
             }
         }
-        else if (pd.challengeNumList[ChallengeId - 1] == 2)
+        // only an open card (FinishBg shown) pays: a level pass marks its map's card before it opens
+        else if (pd.challengeNumList[ChallengeId - 1] == 2 && FinishBg.pIsShow)
         {
             Dictionary<int, int> tempDict = ConfigDataT<ChallengeData>.dataMap[ChallengeId].getItem;
             foreach (KeyValuePair<int, int> kv in tempDict)

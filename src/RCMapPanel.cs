@@ -169,6 +169,7 @@ public class RCMapPanel : UIBoxBase
                             UpGrandMap(pd.MapId + 1);
                         }
                         UpGrand.Hide();
+                        pd.pMapLevel[pd.MapId - 1]++;
                     }
                     // Plays the step animation on the child for the newly reached level, so the
                     // progress count plus one must be a valid child index.
@@ -188,8 +189,8 @@ public class RCMapPanel : UIBoxBase
                             UpGrandMap(pd.MapId + 1);
                         }
                         UpGrand.Hide();
-                        // The level index grows only here, so the upgradeNum lookup at that index
-                        // must have one more entry than the levels reached.
+                        // The last step's level is raised here (the player data raises the others),
+                        // so the upgradeNum lookup at that index needs mapMaxLevel + 1 entries.
                         pd.pMapLevel[pd.MapId - 1]++;
                     }
                     else

@@ -653,7 +653,9 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     }
 
     /// <summary>
-    /// 地图进度加一; 加完还没到 mapMaxLevel 返回 true, 到了 (地图完成) 返回 false
+    /// 地图进度 (pMapschedule) 加一; 加完还没到 mapMaxLevel 返回 true, 到了 (地图完成) 返回 false.
+    /// pMapLevel 是地图的等级 (下一步的消耗按它取), 随进度一起升: 没完成的一步在这里升, 完成的那一步
+    /// 由地图界面升, 地图完成时两者都是 mapMaxLevel (挑战按它开启)
     /// </summary>
     public bool UpGrandMap(int mapId)
     {
@@ -662,7 +664,12 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             pMapschedule[mapId - 1]++;
         }
-        return pMapschedule[mapId - 1] < max;
+        if (pMapschedule[mapId - 1] < max)
+        {
+            pMapLevel[mapId - 1]++;
+            return true;
+        }
+        return false;
     }
     #endregion
 

@@ -59,7 +59,8 @@ public class MapTests
 		BootReturning(delegate (RCPlayerData p)
 		{
 			p.pMapschedule[0] = 5;
-			p.AddAll(20004, 1000 - p.GetPropNum(20004));
+			p.pMapLevel[0] = 5;
+			p.AddAll(20004, 3500 - p.GetPropNum(20004));
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
 		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
@@ -362,6 +363,47 @@ public class MapTests
 		Engine.Click(main.transform.Find("Common/FunBtns/LeftTopBtns/Common/BtnSetting").gameObject);
 		Engine.RunSeconds(0.5f);
 		Assert.True(Page<RCSettingPanel>().pIsShow);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Challenge 1 opens when map 1 is done: before, its card only tips (though a level pass has
+	// marked it); the map's last upgrade opens it.
+	[Fact]
+	public void ChallengeOneOpensWhenMapOneIsDone_NotBefore()
+	{
+		BootReturning(delegate (RCPlayerData p)
+		{
+			p.pMapschedule[0] = 4;
+			p.pMapLevel[0] = 4;
+			p.challengeNumList[0] = 2;
+			p.AddAll(20004, 6500 - p.GetPropNum(20004));
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		RCMainPanel main = Page<RCMainPanel>();
+		const string card = "Mask/ChallengeList/Challenge/Viewport/Content/Item1/Common/";
+		Click(main, "Common/FunBtns/BottomBtns/Common/ChallengeBtn");
+		Engine.RunSeconds(1f);
+		Assert.False(Active(Page<RCChallengePanel>(), card + "FinishBG"));
+		Click(Page<RCChallengePanel>(), card + "mBtnChallenge");
+		Assert.Equal(6500, pd.GetPropNum(20004));
+		Assert.True(Page<RCTipPanel>().pIsShow);
+		Click(Page<RCTipPanel>(), "Content/Btns/BtnConfirm");
+		Click(Page<RCChallengePanel>(), "Mask/mBtnClose/mBtnClose");
+
+		// the last two upgrades (3000, 3500) finish map 1
+		Click(main, "Common/FunBtns/UpBtns/Common/MapBtn");
+		Click(Page<RCMapPanel>(), "Mask/Content/Map/UpGrand/UpGrandbg");
+		Click(Page<RCMapPanel>(), "Mask/Content/Map/UpGrand/UpGrandbg");
+		Assert.Equal(0, pd.GetPropNum(20004));
+		Assert.Equal("6/6", Text(Page<RCMapPanel>(), "Mask/Content/Collect/Text"));
+		Click(Page<RCMapPanel>(), "Mask/Content/Top/CloseBtn");
+
+		Click(main, "Common/FunBtns/BottomBtns/Common/ChallengeBtn");
+		Engine.RunSeconds(1f);
+		Assert.True(Active(Page<RCChallengePanel>(), card + "FinishBG"));
+		Click(Page<RCChallengePanel>(), card + "mBtnChallenge");
+		Assert.Equal(1000, pd.GetPropNum(20004));
+		Assert.Equal(3, pd.challengeNumList[0]);
 		Assert.Empty(Engine.Exceptions);
 	}
 
