@@ -34,4 +34,22 @@ public class StartTests
 		Assert.False(gs.GetUIPage<RCStartPanel>().pIsShow);
 		Assert.True(gs.GetUIPage<RCMainPanel>().pIsShow);
 	}
+
+	// Job "wait for the loading": back from a run (pause, quit) the main state loads again behind
+	// the loading screen, which shows the share of its steps done and closes when they are.
+	[Fact]
+	public void LoadingScreenShowsTheStepsDone_ThenCloses()
+	{
+		RunSetup.StartLevel(1);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnQuit");
+		Engine.RunFrames(30);
+		Assert.True(RunSetup.Shown<CJLoadingPanel>());
+		string done = RunSetup.Page<CJLoadingPanel>().transform.Find("BottomProgress/TextNum").GetComponent<UnityEngine.UI.Text>().text;
+		Assert.InRange(int.Parse(done.TrimEnd('%')), 1, 99);
+		Engine.RunSeconds(3f);
+		Assert.False(RunSetup.Shown<CJLoadingPanel>());
+		Assert.True(RunSetup.Shown<RCMainPanel>());
+		Assert.Empty(Engine.Exceptions);
+	}
 }
