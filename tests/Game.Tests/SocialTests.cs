@@ -5,8 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 // The social screens, each opened from the main screen's button as a player would: sign-in,
-// achievements, challenges, album, leaderboard with its name editor, settings and home; then the
-// task page and the complaint form, which the game builds but whose buttons it never shows.
+// achievements, challenges, album, leaderboard with its name editor, settings and home; the task
+// page, which the main screen shows when a scene can be unlocked; then the complaint form, which the
+// game builds but whose button it never shows.
 public class SocialTests
 {
 	const string MAIN = "RCMainPanel/Common/FunBtns/";
