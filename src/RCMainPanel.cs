@@ -484,7 +484,7 @@ public class RCMainPanel : UIBoxBase {
         }
         else
         {
-            mBtnComplaint.Hide();
+            mBtnComplaint.Show();
         }
 
         //其它游戏
