@@ -117,8 +117,9 @@ public class SocialTests
 	[Fact]
 	public void GuideAchievementShowsItsTip_ItsTierPaysOnce()
 	{
-		// the tip has shown and closed itself during the start
-		Boot(null);
+		// the guide done, its achievement not counted yet: the main screen counts it when it shows,
+		// and the tip has shown and closed itself during the start
+		Boot(pd => pd.SetAchieveBase(new AchieveBase(0, 0, string.Empty)));
 		Assert.Equal("成就初级Achievement 0达成", Text("RCMainPanel/Common/UITitleTipInfo/TitleTip0/Text"));
 		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
 		Engine.RunSeconds(5f);
