@@ -6,7 +6,7 @@ using Xunit;
 
 // The social screens, each opened from the main screen's button as a player would: sign-in,
 // achievements, challenges, album, leaderboard with its name editor, settings, about, home and the
-// complaint form; then the task page, which the game builds but whose button it never shows.
+// complaint form; then the task page, which the main screen shows when a scene can be unlocked.
 public class SocialTests
 {
 	const string MAIN = "RCMainPanel/Common/FunBtns/";
@@ -109,6 +109,27 @@ public class SocialTests
 		Assert.False(Visible(item + "Tag"));
 		Tap("RCAchiPanel/BtnClose");
 		Assert.False(Visible(MAIN + "RightTopBtns/Common/BtnAchievement/RedPoint"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The finished guide's achievement (one target for its three tiers): the main screen shows its
+	// first tier's tip; the achievement list gives it the icon of its last tier, which pays once.
+	[Fact]
+	public void GuideAchievementShowsItsTip_ItsTierPaysOnce()
+	{
+		// the guide done, its achievement not counted yet: the main screen counts it when it shows,
+		// and the tip has shown and closed itself during the start
+		Boot(pd => pd.SetAchieveBase(new AchieveBase(0, 0, string.Empty)));
+		Assert.Equal("成就初级Achievement 0达成", Text("RCMainPanel/Common/UITitleTipInfo/TitleTip0/Text"));
+		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
+		Engine.RunSeconds(5f);
+		string item = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve0/";
+		Assert.Equal("achi_0_C", Node(item + "BtnClick").GetComponent<Image>().sprite.name);
+		Tap(item + "BtnClick");
+		Tap(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
+		Assert.Equal(200, RCPlayerData.Instance.GetPropNum(COIN));
+		Tap("RCGetPanel/Content/BtnSure");
+		Assert.False(Visible(ACHI_INFO + "Rank0/Grid/Item0/BtnGet"));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -364,28 +385,30 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// The task page (the game only preloads it): after ten games it unlocks the first scene, pays
-	// 3 diamonds and moves on to the second scene's goal; with fewer games nothing unlocks.
+	// The task page: the tenth game started from the main screen's level button reaches the first
+	// scene's goal; back on the main screen the page shows, unlocks the scene, pays 3 diamonds once
+	// and moves on to the second scene's goal.
 	[Fact]
-	public void TaskPageUnlocksTheFirstSceneAfterTenGames()
+	public void TenthGameShowsTheTaskPage_ItUnlocksTheFirstSceneAndPaysOnce()
 	{
-		foreach (int games in new int[] { 9, 10 })
-		{
-			Boot(pd => pd.pClickStartNum = games);
-			RCTaskPanel task = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTaskPanel>();
-			bool closed = false;
-			task.SetAction(flag => closed = true);
-			task.Show();
-			Assert.Contains(games + "/10", Text("RCTaskPanel/Detail/Task"));
-			Engine.RunSeconds(5f);
-			RCPlayerData pd2 = RCPlayerData.Instance;
-			Assert.Equal(games == 10, pd2.GetUnlockScene(1));
-			Assert.Equal(games == 10 ? 3 : 0, pd2.GetPropNum(DIAMOND));
-			Assert.Contains(games == 10 ? "0/20" : "9/10", Text("RCTaskPanel/Detail/Task"));
-			Tap("RCTaskPanel/Content/BtnClose");
-			Assert.True(closed);
-			Assert.Empty(Engine.Exceptions);
-		}
+		RunSetup.StartLevel(1, pd => pd.pClickStartNum = 9);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnQuit");
+		Engine.RunSeconds(8f);
+		RCPlayerData pd2 = RCPlayerData.Instance;
+		Assert.True(Visible("RCTaskPanel"));
+		Assert.True(pd2.GetUnlockScene(1));
+		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
+		Assert.Contains("0/20", Text("RCTaskPanel/Detail/Task"));
+		Tap("RCTaskPanel/Content/BtnClose");
+
+		// the main screen shown again: no page, no second pay
+		Tap(MAIN + "UpBtns/Common/MapBtn");
+		Tap("RCMapPanel/Mask/Content/Top/CloseBtn");
+		Assert.True(Visible(MAIN));
+		Assert.False(Visible("RCTaskPanel"));
+		Assert.Equal(3, Saved().GetPropNum(DIAMOND));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	// Job "complain": the main screen's button opens the form; with a field empty the tip asks for it
