@@ -447,7 +447,20 @@ public class RCMainPanel : UIBoxBase {
         {
             mBtnNoviceGift.Show();
         }
-        
+
+        // a scene whose task is done: the task page unlocks it and pays
+        if (pd.CanUnlockScene(1) || pd.CanUnlockScene(2))
+        {
+            RCTaskPanel taskPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTaskPanel>();
+            if (taskPanel != null)
+            {
+                taskPanel.SetAction(delegate (bool flag)
+                {
+                    ControlRoleAudio(true);
+                });
+                taskPanel.Show();
+            }
+        }
     }
 
     /// <summary>
@@ -649,9 +662,26 @@ public class RCMainPanel : UIBoxBase {
                     });
                 }
             }
-            else if (go == mBtnShop.gameObject)//商店
+            else if (go == mBtnShop.gameObject || go == mBtnSLG.gameObject || go == mBtnHouse.gameObject)//商店
             {
                 Debug.Log(pd.BackClothid());
+                // these open no page that would clear the click lock
+                SEHGameData.Instance.IsClickMainPanelBtn = false;
+            }
+            else if (go == mBtnMiddle.gameObject)//角色升级
+            {
+                RCUpRolePanel upRolePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCUpRolePanel>();
+                if (upRolePanel != null)
+                {
+                    upRolePanel.SetRoleManager(mRoleManager);
+                    upRolePanel.SetAction(delegate (bool flag)
+                    {
+                        SEHGameData.Instance.IsClickMainPanelBtn = false;
+                        UISceneCameraManager.Instance.StartMove(SingletonNoMono<MainSceneDef>.Instance.pCamOriginPos, true, SingletonNoMono<MainSceneDef>.Instance.pCamOriginRota, true, 5);
+                        ControlRoleAudio(true);
+                    });
+                    upRolePanel.Show();
+                }
             }
             else if (go == mBtnSign.gameObject)//签到
             {
@@ -786,6 +816,7 @@ public class RCMainPanel : UIBoxBase {
             {
                 if (pd.isUnlockMap(pd.MapId))
                 {
+                    pd.pClickStartNum += 1;
                     var mGameStart = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainScene>();
                     // The page created just above is not used. EndlessStart calls
                     // CreateAndGetUIPage again.

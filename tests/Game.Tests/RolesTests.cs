@@ -153,11 +153,10 @@ public class RolesTests
 		RunSetup.Boot(delegate (RCPlayerData p) { p.AddAll(20004, 1200); });
 		RCPlayerData pd = RCPlayerData.Instance;
 
-		// nothing in the game opens it yet: opened the way its members say
-		RCUpRolePanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCUpRolePanel>();
-		panel.SetRoleManager(SingletonNoMono<RCUILogic>.Instance.GetRoleManager());
-		panel.Show();
-		Engine.RunSeconds(0.5f);
+		// the main screen's middle button opens it on the hero
+		Click("RCMainPanel/Common/FunBtns/MiddleBtns/BtnMiddle");
+		RCUpRolePanel panel = Page<RCUpRolePanel>();
+		Assert.True(panel.pIsShow);
 		Assert.Equal("0/10", Text("RCUpRolePanel/UpRoleInfo/Content/Level"));
 
 		Click("RCUpRolePanel/UpRoleInfo/Content/BtnUp");
@@ -176,6 +175,10 @@ public class RolesTests
 		Click("RCUpRolePanel/BtnClose");
 		Assert.False(panel.pIsShow);
 		Assert.Equal(1101, pd.pInGameModelName);
+		Assert.Equal(1, RunSetup.ReadSave().GetRoleLevel(1101));
+		// closed, it gives the main screen's buttons back
+		Click(RightTop + "BtnAchievement");
+		Assert.True(Page<RCAchiPanel>().pIsShow);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -184,7 +187,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
 			AddPet(p, 2, "3|4");
 			p.CurPetid = 1;
 			p.AddAll(20005, 30);
@@ -233,7 +235,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
 			AddPet(p, 2, "3|4");
 			AddPet(p, 3, "5|1");
 			p.CurPetid = 3;
@@ -273,8 +274,6 @@ public class RolesTests
 	{
 		RunSetup.Boot(delegate (RCPlayerData p)
 		{
-			AddPet(p, 1, "1|2");
-			p.CurPetid = 1;
 			p.AddAll(20004, 3000);
 		});
 		RCPlayerData pd = RCPlayerData.Instance;

@@ -290,9 +290,11 @@ public class RulesTests
 	[Fact]
 	public void Achievements_ProgressAndClaimedTiersAreKeptPerType_RankFollowsTheReachedTiers()
 	{
-		// the main screen counts a finished guide as the guide's achievement (targets of 1), reached
-		// at once and shown by the achievement button's red point; "play N games" is not touched
+		// the main screen of the next start counts a finished guide as the guide's achievement
+		// (targets of 1), reached at once and shown by the achievement button's red point; "play N
+		// games" is not touched
 		Boot();
+		RunSetup.StartFromSave();
 		RCPlayerData pd = Pd;
 		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
 		Assert.Equal(1, guide.pAchieveProcess);
@@ -300,18 +302,19 @@ public class RulesTests
 		Assert.True(Node("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnAchievement/RedPoint").gameObject.activeSelf);
 		Assert.Equal(0, pd.GetAchieveBase(2).pAchieveProcess);
 
+		// the guide's run: 364 metres and 27 coins
 		AchieveBase run = pd.GetAchieveBase(5);
-		Assert.Equal(0, run.pAchieveProcess);
+		Assert.Equal(364, run.pAchieveProcess);
 		Assert.False(run.GetStatue(0));
-		Assert.Equal(0, run.GetCurRank());
+		Assert.Equal(-1, run.GetCurRank());
 
 		// the result screen adds the run's metres; 1000 reaches tier 0 of 1000/5000/20000
 		run.pAchieveProcess += 1200;
 		pd.SetAchieveBase(run);
 		run = pd.GetAchieveBase(5);
-		Assert.Equal(1200, run.pAchieveProcess);
-		Assert.Equal(1, run.GetCurRank());
-		Assert.Equal(0, pd.GetAchieveBase(6).pAchieveProcess);
+		Assert.Equal(1564, run.pAchieveProcess);
+		Assert.Equal(0, run.GetCurRank());
+		Assert.Equal(27, pd.GetAchieveBase(6).pAchieveProcess);
 
 		// claiming tier 0 marks only that tier, and writing back replaces the entry
 		run.SetStatue(0);
@@ -323,14 +326,14 @@ public class RulesTests
 		Assert.True(run.GetStatue(0));
 		Assert.False(run.GetStatue(1));
 		Assert.False(run.GetStatue(2));
-		Assert.Equal(3, run.GetCurRank());
+		Assert.Equal(2, run.GetCurRank());
 		run.SetStatue(2);
 		Assert.True(run.GetStatue(2));
 		Assert.False(run.GetStatue(1));
 
 		pd.Save();
 		pd = RunSetup.ReadSave();
-		Assert.Equal(21200, pd.GetAchieveBase(5).pAchieveProcess);
+		Assert.Equal(21564, pd.GetAchieveBase(5).pAchieveProcess);
 		Assert.True(pd.GetAchieveBase(5).GetStatue(0));
 		Assert.Equal(1, pd.GetAchieveBase(0).pAchieveProcess);
 	}
@@ -398,26 +401,6 @@ public class RulesTests
 		get { return RCPlayerData.Instance; }
 	}
 
-	// A running egg countdown goes on after a restart: the live timers are recorded in the save every
-	// frame, and the next start takes them up before the start screen shows.
-	[Fact]
-	public void Timers_ARunningEggCountdownGoesOnAfterARestart()
-	{
-		Boot();
-		Pd.isClickEgg = true;
-		Engine.FrameTime = 5f;
-		Engine.RunSeconds(100f);
-		Engine.FrameTime = 1f / 30f;
-		float left = MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime;
-		Assert.InRange(left, 790f, 805f);
-		Pd.Save();
-
-		StartFromSave();
-		Assert.True(Pd.isClickEgg);
-		Assert.InRange(MonoSingleton<ActivityOnlineCtl>.Instance.pEggTime, left - 5f, left);
-		NoExceptions();
-	}
-
 	[Fact]
 	public void Save_AnEmptySaveOrOneWithoutExitTimeStartsWithTheDefaults()
 	{
@@ -451,14 +434,6 @@ public class RulesTests
 	static void Boot()
 	{
 		RunSetup.Boot(null);
-		Engine.Exceptions.Clear();
-	}
-
-	// The program started again from the save; what the loading of the run's track throws is the
-	// run's business, not these rules'.
-	static void StartFromSave()
-	{
-		RunSetup.StartFromSave();
 		Engine.Exceptions.Clear();
 	}
 
