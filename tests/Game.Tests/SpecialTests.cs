@@ -161,10 +161,10 @@ public class SpecialTests
 		}, 10f));
 		Assert.Contains(ConfigDataT<SEHChaserData>.dataMap.Values, row => string.Join(",", Throws(row)) == string.Join(",", thrown));
 		Assert.Contains("@0", string.Join(",", thrown));
-		Assert.Equal("x4", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/Pause/Hp/HpNum").GetComponent<UIText>().GetText());
 
-		// two seconds on, the chaser goes and the view turns back to the runner
+		// two seconds on, the last throw has landed, the chaser goes and the view turns back to the runner
 		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.None, 5f));
+		Assert.Equal("x4", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/Pause/Hp/HpNum").GetComponent<UIText>().GetText());
 		Engine.RunFrames(1);
 		Assert.True(chaser == null);
 		Assert.True(RunSetup.RunUntil(() => SEHCameraManage.Instance.pCamera.enabled, 5f));
