@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static RunSetup;
 
 // Group "Map": the map screen (RCMapPanel), the level screen (RCLevelPanel with its items and the
 // star box UIBoxInfo), the unlock prompt, the first-game guide and the main-scene hand-off, each
@@ -13,7 +14,7 @@ public class MapTests
 	[Fact]
 	public void MapButtonOpensMap_UpgradeSpendsCoinsAndAdvances_CloseReturnsToMain()
 	{
-		BootReturning(delegate (RCPlayerData p) { p.AddAll(20004, 5000 - p.GetPropNum(20004)); });
+		Boot(delegate (RCPlayerData p) { p.AddAll(20004, 5000 - p.GetPropNum(20004)); });
 		RCPlayerData pd = RCPlayerData.Instance;
 		RCMainPanel main = Page<RCMainPanel>();
 		Assert.True(main.pIsShow);
@@ -56,7 +57,7 @@ public class MapTests
 	[Fact]
 	public void LastUpgradeFinishesMap_UnlocksNextMapAndRole()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.pMapschedule[0] = 5;
 			p.pMapLevel[0] = 5;
@@ -92,7 +93,7 @@ public class MapTests
 	[Fact]
 	public void UpgradeSpendsMapItemFirst_ShortOfCoinsDoesNothing()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.AddAll(20038, 1);
 			p.AddAll(20004, 999 - p.GetPropNum(20004));
@@ -121,7 +122,7 @@ public class MapTests
 	[Fact]
 	public void LevelScreenShowsOpenLevels_ClickSelectsLevel()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.SetLevelUnLock(2, 0, 0);
 			p.SetLevelUnLock(3, 0, 0);
@@ -160,7 +161,7 @@ public class MapTests
 	[Fact]
 	public void StartButtonStartsTheChosenLevelsRun()
 	{
-		BootReturning(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
+		Boot(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
 		RCPlayerData pd = RCPlayerData.Instance;
 		int stamina = pd.pPhysical;
 		RCLevelPanel level = OpenLevelPanel();
@@ -176,7 +177,7 @@ public class MapTests
 		Assert.Equal(2, pd.pCurSelectLevel);
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCGamePanel>() && RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
 		Assert.Equal(stamina - 1, pd.pPhysical);
-		Assert.False(Page<RCMainPanel>().pIsShow);
+		Assert.False(Shown<RCMainPanel>());
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -184,7 +185,7 @@ public class MapTests
 	[Fact]
 	public void StartWithoutStaminaShowsTipAndStartsNothing()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.SetLevelUnLock(2, 0, 0);
 			p.pPhysical = 0;
@@ -212,7 +213,7 @@ public class MapTests
 	[Fact]
 	public void AfterAWinStarsFlyToBoxAndNextLevelOpens_Once()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.LevelStar[1] = 2;
 			p.pLevelStars = 2;
@@ -220,7 +221,7 @@ public class MapTests
 			p.pLevelAward = 2;
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
-		RCLevelPanel level = Page<RCLevelPanel>();
+		RCLevelPanel level = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCLevelPanel>();
 		level.Show();
 		Engine.RunFrames(2);
 		Assert.True(Active(level, "StarMove/2"));
@@ -254,7 +255,7 @@ public class MapTests
 	[Fact]
 	public void GateLevelOpensByStars_ShortOfStarsShowsUnlockPrompt()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			for (int i = 2; i <= 4; i++) p.SetLevelUnLock(i, 0, 0);
 			p.StarNum = 7;
@@ -293,7 +294,7 @@ public class MapTests
 	[Fact]
 	public void StarBoxOpensWithEnoughStars_ShortGivesNothing()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.pLevelStars = 12;
 			p.AddAll(20004, -p.GetPropNum(20004));
@@ -324,7 +325,7 @@ public class MapTests
 		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
 
 		// short of the box's stars: no tip, and the box gives nothing
-		BootReturning(delegate (RCPlayerData p) { p.pLevelStars = 9; });
+		Boot(delegate (RCPlayerData p) { p.pLevelStars = 9; });
 		pd = RCPlayerData.Instance;
 		int coins = pd.GetPropNum(20004);
 		level = OpenLevelPanel();
@@ -347,7 +348,7 @@ public class MapTests
 	[Fact]
 	public void RoleArrowPlaysCutTransition_ThatClosesItself()
 	{
-		BootReturning(delegate (RCPlayerData p) { p.SetRoleUnLock(2101); });
+		Boot(delegate (RCPlayerData p) { p.SetRoleUnLock(2101); });
 		RCMainPanel main = Page<RCMainPanel>();
 		Assert.Equal("1101", main.pRoleManager.GetCurModelName());
 
@@ -371,7 +372,7 @@ public class MapTests
 	[Fact]
 	public void ChallengeOneOpensWhenMapOneIsDone_NotBefore()
 	{
-		BootReturning(delegate (RCPlayerData p)
+		Boot(delegate (RCPlayerData p)
 		{
 			p.pMapschedule[0] = 4;
 			p.pMapLevel[0] = 4;
@@ -412,7 +413,7 @@ public class MapTests
 	[Fact]
 	public void ButtonsThatOpenNothing_LeaveTheOtherButtonsWorking()
 	{
-		BootReturning(null);
+		Boot(null);
 		RCMainPanel main = Page<RCMainPanel>();
 		foreach (string button in new string[] { "RightTopBtns/Common/BtnShop", "BottomBtns/Common/BtnSLG", "BottomBtns/Common/BtnHouse" })
 		{
@@ -491,7 +492,7 @@ public class MapTests
 	// As the results screen's level button does.
 	static RCLevelPanel OpenLevelPanel()
 	{
-		RCLevelPanel level = Page<RCLevelPanel>();
+		RCLevelPanel level = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCLevelPanel>();
 		level.Show();
 		Engine.RunSeconds(3f);
 		Assert.True(level.pIsShow);
@@ -503,22 +504,11 @@ public class MapTests
 		return level.transform.Find("Scroll/Content/" + id).GetComponentInChildren<RCLevelItem>();
 	}
 
-	// A returning player whose first-game guide is done; setup changes the save before the start.
-	static void BootReturning(Action<RCPlayerData> setup)
-	{
-		RunSetup.Boot(setup);
-	}
-
 	// A new player: no save.
 	static void BootFirstGame()
 	{
 		RunSetup.DeleteSaves();
 		RunSetup.StartFromSave();
-	}
-
-	static T Page<T>() where T : UIBoxBase
-	{
-		return GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>();
 	}
 
 	static void Click(Component page, string path)

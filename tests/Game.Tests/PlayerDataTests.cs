@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static RunSetup;
 
 public class PlayerDataTests
 {
@@ -71,22 +72,5 @@ public class PlayerDataTests
         Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnEgg");
         Click("RCEggPanel/Mask/EggBg/OpenBtn");
         Assert.True(RunSetup.Shown<RCGetBoxPanel>());
-    }
-
-    static Transform Node(string path)
-    {
-        return UIManager.Instance.pCanvase.transform.Find(path);
-    }
-
-    static string Text(string path)
-    {
-        return Node(path).GetComponent<UnityEngine.UI.Text>().text;
-    }
-
-    static void Click(string path)
-    {
-        Assert.True(Node(path).gameObject.activeInHierarchy, "not visible: " + path);
-        Engine.Click(Node(path).gameObject);
-        Engine.RunSeconds(0.5f);
     }
 }

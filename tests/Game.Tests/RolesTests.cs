@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static RunSetup;
 
 // Roles, outfits, pets and eggs, played from the main screen: the wardrobe (RCToolPanel), the role
 // choice (RCRoleChangePanel), a locked role bought with coins (RCRolePanel, RCGetRolePanel), the
@@ -93,15 +94,7 @@ public class RolesTests
 
 		// paid: 2101 and its map are unlocked and 2101 is chosen
 		Click("RCRoleChangePanel/Mask/mBtnLeftRight/left/Left");
-		PhoneSdk.Billing.AnswerPaid = true;
-		try
-		{
-			Click("RCRoleChangePanel/Mask/mBtnBuy");
-		}
-		finally
-		{
-			PhoneSdk.Billing.AnswerPaid = false;
-		}
+		Paid(delegate { Click("RCRoleChangePanel/Mask/mBtnBuy"); });
 		Assert.True(pd.GetRoleUnlock(2101));
 		Assert.True(pd.isUnlockMap(2));
 		Assert.Equal(2101, pd.pInGameModelName);
@@ -380,30 +373,6 @@ public class RolesTests
 		pd.SPetSkillBuf.Add("0|0|0|0|0|0|0");
 	}
 
-	static T Page<T>() where T : UIBoxBase
-	{
-		return GameStateManager.Instance.pCurrentGS.GetUIPage<T>();
-	}
-
-	static Transform Node(string path)
-	{
-		return UIManager.Instance.pCanvase.transform.Find(path);
-	}
-
-	static bool Visible(string path)
-	{
-		Transform node = Node(path);
-		return node != null && node.gameObject.activeInHierarchy;
-	}
-
-	// A click on a visible node, then half a second of the game.
-	static void Click(string path)
-	{
-		Assert.True(Visible(path), "not visible: " + path);
-		Engine.Click(Node(path).gameObject);
-		Engine.RunSeconds(0.5f);
-	}
-
 	// The items shown under a list (its hidden template left out).
 	static int ShownItems(string path)
 	{
@@ -413,15 +382,5 @@ public class RolesTests
 			if (item.gameObject.activeSelf) n++;
 		}
 		return n;
-	}
-
-	static string Text(string path)
-	{
-		return Node(path).GetComponent<UnityEngine.UI.Text>().text;
-	}
-
-	static string Sprite(string path)
-	{
-		return Node(path).GetComponent<UnityEngine.UI.Image>().sprite.name;
 	}
 }

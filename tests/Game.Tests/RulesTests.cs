@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static RunSetup;
 
 // Rules of the project's own classes that the screens and the run rest on: the player save's
 // rules as their callers use them and the game clock.
@@ -293,7 +294,7 @@ public class RulesTests
 		// the main screen of the next start counts a finished guide as the guide's achievement
 		// (targets of 1), reached at once and shown by the achievement button's red point; "play N
 		// games" is not touched
-		Boot();
+		Boot(null);
 		RunSetup.StartFromSave();
 		RCPlayerData pd = Pd;
 		AchieveBase guide = pd.GetAchieveBase(EnumDataDef.DifferenceData.DayFinishGuide);
@@ -362,7 +363,7 @@ public class RulesTests
 	[Fact]
 	public void Clock_PauseStopsGameTime_ResumeAndSlowStartBringItBack_DialogResumeOnlyUndoesAPause()
 	{
-		Boot();
+		Boot(null);
 		TimeManager tm = TimeManager.Instance;
 		tm.GamePause();
 		float t = Time.time;
@@ -421,20 +422,6 @@ public class RulesTests
 	static void NoExceptions()
 	{
 		Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions.ConvertAll(delegate (Exception e) { return e.ToString(); })));
-	}
-
-	static Transform Node(string path)
-	{
-		Transform node = UIManager.Instance.pCanvase.transform.Find(path);
-		Assert.True(node != null, "no node " + path);
-		return node;
-	}
-
-	// A returning player past the guide at a fresh start of the game: the main screen.
-	static void Boot()
-	{
-		RunSetup.Boot(null);
-		Engine.Exceptions.Clear();
 	}
 
 	// A save file as LocalDataBase writes it, holding the given text.

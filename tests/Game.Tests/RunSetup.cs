@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// A fresh start of the game for the run tests: no objects, no singletons, a new save, the
@@ -28,35 +29,27 @@ static class RunSetup
 	/// </summary>
 	public static void PlayGuide()
 	{
-		Press("RCStartPanel/BtnStart");
-		Press("RCGuidePanel/Section/Main/mBtnStar");
+		Click("RCStartPanel/BtnStart");
+		Click("RCGuidePanel/Section/Main/mBtnStar");
 		RunUntil(() => Guide("Left"), 20f);
 		Engine.Swipe(Vector2.left);
 		RunUntil(() => Guide("Right"), 5f);
 		Engine.Swipe(Vector2.right);
 		RunUntil(() => Guide("victorypanel"), 60f);
-		Press("RCGuidePanel/Section/victorypanel/mBtnVicBack");
+		Click("RCGuidePanel/Section/victorypanel/mBtnVicBack");
 		RunUntil(() => Guide("Egg"), 5f);
-		Press("RCGuidePanel/Section/Egg/mBtnEgg");
-		Press("RCGuidePanel/Section/EggIncubation/mBtnEggIncubation");
-		Press("RCGuidePanel/Section/EggIncubation/OpenBtn");
-		Press("RCGuidePanel/Section/GetBox/GetBoxBtn");
-		Press("RCPetShowPanel/Top/CloseBtn");
-		Press("RCPetPanel/Mask/Top/closeBtn");
+		Click("RCGuidePanel/Section/Egg/mBtnEgg");
+		Click("RCGuidePanel/Section/EggIncubation/mBtnEggIncubation");
+		Click("RCGuidePanel/Section/EggIncubation/OpenBtn");
+		Click("RCGuidePanel/Section/GetBox/GetBoxBtn");
+		Click("RCPetShowPanel/Top/CloseBtn");
+		Click("RCPetPanel/Mask/Top/closeBtn");
 		Engine.RunSeconds(1f);
 	}
 
 	static bool Guide(string section)
 	{
-		Transform node = UIManager.Instance.pCanvase.transform.Find("RCGuidePanel/Section/" + section);
-		return node != null && node.gameObject.activeInHierarchy;
-	}
-
-	// A click on a UI node by its path from the canvas, as the host's click command.
-	static void Press(string path)
-	{
-		Engine.Click(UIManager.Instance.pCanvase.transform.Find(path).gameObject);
-		Engine.RunSeconds(0.5f);
+		return Visible("RCGuidePanel/Section/" + section);
 	}
 
 	/// <summary>
@@ -157,5 +150,43 @@ static class RunSetup
 	{
 		Engine.Click(Page<T>().transform.Find(path).gameObject);
 		Engine.RunFrames(1);
+	}
+
+	/// <summary>A UI node by its path from the canvas, as the host's click command names it.</summary>
+	public static Transform Node(string path)
+	{
+		return UIManager.Instance.pCanvase.transform.Find(path);
+	}
+
+	public static bool Visible(string path)
+	{
+		Transform node = Node(path);
+		return node != null && node.gameObject.activeInHierarchy;
+	}
+
+	public static string Text(string path)
+	{
+		return Node(path).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	public static string Sprite(string path)
+	{
+		return Node(path).GetComponent<UnityEngine.UI.Image>().sprite.name;
+	}
+
+	/// <summary>A click on a visible node, then half a second of the game.</summary>
+	public static void Click(string path)
+	{
+		Assert.True(Visible(path), "not visible: " + path);
+		Engine.Click(Node(path).gameObject);
+		Engine.RunSeconds(0.5f);
+	}
+
+	/// <summary>The billing stand-in answers paid for what the action orders, and unpaid again after.</summary>
+	public static void Paid(Action action)
+	{
+		PhoneSdk.Billing.AnswerPaid = true;
+		try { action(); }
+		finally { PhoneSdk.Billing.AnswerPaid = false; }
 	}
 }

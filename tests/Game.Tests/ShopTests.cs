@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static RunSetup;
 
 // Jobs of the shop and economy screens, from the main screen of a player past the guide: the
 // shop's packs (ordered through billing), gift packs (sold and free), the mini shop (coins for
@@ -16,7 +17,7 @@ public class ShopTests
 	[Fact]
 	public void Shop_UnpaidOrderGivesNothing_PaidOrderGivesThePackAndShowsIt()
 	{
-		Boot();
+		Boot(null);
 		Click("RCMainPanel/Common/Physical");
 		RCShopPanel shop = Page<RCShopPanel>();
 		Assert.True(shop.pIsShow);
@@ -56,7 +57,7 @@ public class ShopTests
 	public void NoviceGift_UnpaidKeepsTheOffer_PaidGivesThePackHidesTheButtonAndIsSaved()
 	{
 		const string BTN = "RCMainPanel/Common/FunBtns/LeftTopBtns/Common/BtnGift";
-		Boot();
+		Boot(null);
 		Click(BTN);
 		RCGiftPanel gift = Page<RCGiftPanel>();
 		Assert.True(gift.pIsShow);
@@ -83,7 +84,7 @@ public class ShopTests
 		Assert.True(Visible("RCGetPanel/Content/Item/ContextInfo1"));
 		Assert.False(Visible(BTN));
 
-		Start();
+		StartFromSave();
 		Assert.True(Pd.IsNovie);
 		Assert.Equal(60, Pd.GetPropNum(DIAMOND));
 		Assert.False(Visible(BTN));
@@ -93,7 +94,7 @@ public class ShopTests
 	[Fact]
 	public void GiftChain_ClosingASoldPackOpensTheNext_FreePacksHaveNoCloseAndAreClaimedWithoutAnOrder()
 	{
-		Boot();
+		Boot(null);
 		RCGiftPanel gift = null;
 		int coins = Pd.GetPropNum(COIN);
 		Click("RCMainPanel/Common/testGift");
@@ -131,7 +132,7 @@ public class ShopTests
 	[Fact]
 	public void MiniShop_CoinsForDiamonds_NotEnoughShowsTheTipAndBuysNothing()
 	{
-		Boot();
+		Boot(null);
 		// opened for coins, as the home and role screens do when coins run short
 		RCMiniShopPanel mini = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMiniShopPanel>(null);
 		mini.SetGoodType(true);
@@ -157,7 +158,7 @@ public class ShopTests
 		Assert.False(Visible("RCMiniShopPanel/Tipimage"));
 
 		// the purchase is saved
-		Start();
+		StartFromSave();
 		Assert.Equal(coins + 2000, Pd.GetPropNum(COIN));
 		Assert.Equal(10, Pd.GetPropNum(DIAMOND));
 		Assert.Empty(Engine.Exceptions);
@@ -166,7 +167,7 @@ public class ShopTests
 	[Fact]
 	public void MiniShop_MoneyGoodsAreOrderedFromBilling_UnpaidGivesNothing_PaidGivesTheGoodsOnce()
 	{
-		Boot();
+		Boot(null);
 		// role 3101 costs 300 diamonds: with none, its price opens the mini shop's money goods
 		Click("RCMainPanel/Common/CommonBtn/BtnRight");
 		Click("RCRolePanel/CommonBtn/BtnRight");
@@ -181,7 +182,7 @@ public class ShopTests
 		Paid(delegate { Click(MINI + "Item13/BtnBuy"); });
 		Assert.Equal(60, Pd.GetPropNum(DIAMOND));
 		Assert.True(Shown<RCGetPanel>());
-		Start();
+		StartFromSave();
 		Assert.Equal(60, Pd.GetPropNum(DIAMOND));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -220,7 +221,7 @@ public class ShopTests
 	public void Upgrade_CostsCoinsPerLevel_NotEnoughChangesNothing_StopsAtMaxLevel()
 	{
 		const string HINT = "RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnUpgrade/RedPoint";
-		Boot();
+		Boot(null);
 		Assert.False(Visible(HINT));
 		Click("RCMainPanel/Common/FunBtns/RightTopBtns/Common/BtnUpgrade");
 		Assert.True(Shown<UpgradePanel>());
@@ -255,7 +256,7 @@ public class ShopTests
 		Assert.False(Shown<UpgradePanel>());
 		// back on the main screen, the upgrade button marks that another prop's level is affordable
 		Assert.True(Visible(HINT));
-		Start();
+		StartFromSave();
 		Assert.Equal(5, Pd.GetUpgradeBase(20016).pCurLevel);
 		Assert.Equal(500, Pd.GetPropNum(COIN));
 		Assert.Empty(Engine.Exceptions);
@@ -264,7 +265,7 @@ public class ShopTests
 	[Fact]
 	public void Tip_ConfirmOnlyTipShowsItsTextAndConfirmClosesItAndFreesTheMainScreen()
 	{
-		Boot();
+		Boot(null);
 		// swipe to map 2, still locked, and start it
 		Engine.Swipe(Vector2.left, Node("RCMainPanel/Common/FunBtns/UpBtns/Common/MapBtn").gameObject);
 		Engine.RunSeconds(0.5f);
@@ -288,7 +289,7 @@ public class ShopTests
 	[Fact]
 	public void PreloadAfterARun_MakesTheGroupsPagesHidden()
 	{
-		Boot();
+		Boot(null);
 		SingletonNoMono<RCUILogic>.Instance.PreLoadUIAgain();
 		Engine.RunSeconds(5f);
 		GameState gs = GameStateManager.Instance.pCurrentGS;
@@ -306,69 +307,5 @@ public class ShopTests
 	static RCPlayerData Pd
 	{
 		get { return RCPlayerData.Instance; }
-	}
-
-	// Billing answers paid for this call only.
-	static void Paid(Action action)
-	{
-		PhoneSdk.Billing.AnswerPaid = true;
-		try { action(); }
-		finally { PhoneSdk.Billing.AnswerPaid = false; }
-	}
-
-	static T Page<T>() where T : UIBoxBase
-	{
-		return GameStateManager.Instance.pCurrentGS.GetUIPage<T>();
-	}
-
-	static bool Shown<T>() where T : UIBoxBase
-	{
-		T page = Page<T>();
-		return page != null && page.pIsShow;
-	}
-
-	static Transform Node(string path)
-	{
-		Transform node = UIManager.Instance.pCanvase.transform.Find(path);
-		Assert.True(node != null, "no node " + path);
-		return node;
-	}
-
-	static bool Visible(string path)
-	{
-		return Node(path).gameObject.activeInHierarchy;
-	}
-
-	static string Text(string path)
-	{
-		return Node(path).GetComponent<Text>().text;
-	}
-
-	static string Sprite(string path)
-	{
-		return Node(path).GetComponent<Image>().sprite.name;
-	}
-
-	static void Click(string path)
-	{
-		Assert.True(Visible(path), "not visible: " + path);
-		Engine.Click(Node(path).gameObject);
-		Engine.RunSeconds(0.5f);
-	}
-
-	// A new player who has played the guide through, at a fresh start of the game: the main screen.
-	static void Boot()
-	{
-		RunSetup.Boot(null);
-		Engine.Exceptions.Clear();
-	}
-
-	// The game started again from the save; a new process also has a new game state (the main
-	// screen's click lock) and no pages waiting for a purchase. Faults of the start itself are the
-	// start's tests' business.
-	static void Start()
-	{
-		RunSetup.StartFromSave();
-		Engine.Exceptions.Clear();
 	}
 }

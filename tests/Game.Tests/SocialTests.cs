@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static RunSetup;
 
 // The social screens, each opened from the main screen's button as a player would: sign-in,
 // achievements, challenges, album, leaderboard with its name editor, settings, about, home and the
@@ -27,7 +28,7 @@ public class SocialTests
 		Boot(null);
 		RCPlayerData pd = RCPlayerData.Instance;
 		Assert.True(Visible(MAIN + "LeftTopBtns/Common/BtnSign/Image"));
-		Tap(MAIN + "LeftTopBtns/Common/BtnSign");
+		Click(MAIN + "LeftTopBtns/Common/BtnSign");
 
 		// a new player can claim day 1 only, and no day is stamped yet
 		for (int day = 1; day <= 7; day++)
@@ -35,42 +36,42 @@ public class SocialTests
 			Assert.Equal(day == 1, Visible(SignCard(day) + "liqu"));
 			Assert.False(Visible(SignCard(day) + "Had"));
 		}
-		Tap(SignCard(1) + "liqu");
+		Click(SignCard(1) + "liqu");
 		Assert.Equal(500, pd.GetPropNum(COIN));
 		Assert.False(pd.CheckSignDate());
 		Assert.True(Visible(SignCard(1) + "Had"));
 		Assert.False(Visible(SignCard(1) + "liqu"));
 		Assert.Equal("500", Text("RCGetPanel/Content/Item/ContextInfo0/Num"));
-		Tap("RCGetPanel/Content/BtnSure");
-		Tap("RCSignPanel/Content/BG/BtnClose");
+		Click("RCGetPanel/Content/BtnSure");
+		Click("RCSignPanel/Content/BG/BtnClose");
 		Assert.False(Visible("RCSignPanel"));
 		Assert.False(Visible(MAIN + "LeftTopBtns/Common/BtnSign/Image"));
 
 		// the same day again: day 1 stays stamped, no card can be claimed
-		Tap(MAIN + "LeftTopBtns/Common/BtnSign");
+		Click(MAIN + "LeftTopBtns/Common/BtnSign");
 		for (int day = 1; day <= 7; day++)
 		{
 			Assert.False(Visible(SignCard(day) + "liqu"));
 			Assert.Equal(day == 1, Visible(SignCard(day) + "Had"));
 		}
-		Tap("RCSignPanel/Content/BG/BtnClose");
+		Click("RCSignPanel/Content/BG/BtnClose");
 
 		// the seventh day gives role 4101
 		pd.pSignCount = 7;
 		pd.pPreSignDate = DateTime.Now.AddDays(-1).ToString();
-		Tap(MAIN + "LeftTopBtns/Common/BtnSign");
+		Click(MAIN + "LeftTopBtns/Common/BtnSign");
 		Assert.True(Visible(SignCard(7) + "liqu"));
 		Assert.False(pd.GetRoleUnlock(4101));
-		Tap(SignCard(7) + "liqu");
+		Click(SignCard(7) + "liqu");
 		Assert.True(pd.GetRoleUnlock(4101));
 		Assert.Equal(8, pd.pSignCount);
-		Tap("RCGetPanel/Content/BtnSure");
-		Tap("RCSignPanel/Content/BG/BtnClose");
+		Click("RCGetPanel/Content/BtnSure");
+		Click("RCSignPanel/Content/BG/BtnClose");
 
 		// the next day starts week two: its first card pays row 8
 		pd.pPreSignDate = DateTime.Now.AddDays(-1).ToString();
-		Tap(MAIN + "LeftTopBtns/Common/BtnSign");
-		Tap(SignCard(1) + "liqu");
+		Click(MAIN + "LeftTopBtns/Common/BtnSign");
+		Click(SignCard(1) + "liqu");
 		Assert.Equal(500 + 800, pd.GetPropNum(COIN));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -84,30 +85,30 @@ public class SocialTests
 		// already claimed)
 		Boot(pd => { pd.SetAchieveBase(new AchieveBase(4, 3, string.Empty)); pd.SetAchieveBase(new AchieveBase(0, 1, "111")); });
 		Assert.True(Visible(MAIN + "RightTopBtns/Common/BtnAchievement/RedPoint"));
-		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
+		Click(MAIN + "RightTopBtns/Common/BtnAchievement");
 		Engine.RunSeconds(5f);
 		string item = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve4/";
 		Assert.True(Visible(item + "Tag"));
-		Tap(item + "BtnClick");
+		Click(item + "BtnClick");
 		Assert.True(Visible("RCAchiPanel/UIAchiInfo"));
 		Assert.Equal("3/7", Text(ACHI_INFO + "Rank1/Grid/Item1/Slider/Text"));
 
 		RCPlayerData pd = RCPlayerData.Instance;
-		Tap(ACHI_INFO + "Rank1/Grid/Item1/BtnGet");
+		Click(ACHI_INFO + "Rank1/Grid/Item1/BtnGet");
 		Assert.Equal(0, pd.GetPropNum(COIN));
 		Assert.False(Visible("RCGetPanel"));
 
-		Tap(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
+		Click(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
 		Assert.Equal(200, pd.GetPropNum(COIN));
 		Assert.True(Visible("RCGetPanel"));
-		Tap("RCGetPanel/Content/BtnSure");
+		Click("RCGetPanel/Content/BtnSure");
 		Assert.False(Visible(ACHI_INFO + "Rank0/Grid/Item0/BtnGet"));
 		Assert.True(Saved().GetAchieveBase(4).GetStatue(0));
 		Assert.False(Saved().GetAchieveBase(4).GetStatue(1));
 
-		Tap("RCAchiPanel/UIAchiInfo/BtnClose");
+		Click("RCAchiPanel/UIAchiInfo/BtnClose");
 		Assert.False(Visible(item + "Tag"));
-		Tap("RCAchiPanel/BtnClose");
+		Click("RCAchiPanel/BtnClose");
 		Assert.False(Visible(MAIN + "RightTopBtns/Common/BtnAchievement/RedPoint"));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -121,14 +122,14 @@ public class SocialTests
 		// and the tip has shown and closed itself during the start
 		Boot(pd => pd.SetAchieveBase(new AchieveBase(0, 0, string.Empty)));
 		Assert.Equal("成就初级Achievement 0达成", Text("RCMainPanel/Common/UITitleTipInfo/TitleTip0/Text"));
-		Tap(MAIN + "RightTopBtns/Common/BtnAchievement");
+		Click(MAIN + "RightTopBtns/Common/BtnAchievement");
 		Engine.RunSeconds(5f);
 		string item = "RCAchiPanel/Achieve/Scroll/Common/Content/Achieve0/";
 		Assert.Equal("achi_0_C", Node(item + "BtnClick").GetComponent<Image>().sprite.name);
-		Tap(item + "BtnClick");
-		Tap(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
+		Click(item + "BtnClick");
+		Click(ACHI_INFO + "Rank0/Grid/Item0/BtnGet");
 		Assert.Equal(200, RCPlayerData.Instance.GetPropNum(COIN));
-		Tap("RCGetPanel/Content/BtnSure");
+		Click("RCGetPanel/Content/BtnSure");
 		Assert.False(Visible(ACHI_INFO + "Rank0/Grid/Item0/BtnGet"));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -146,26 +147,26 @@ public class SocialTests
 			pd.challengeNumList[0] = 2;
 		});
 		RCPlayerData pd2 = RCPlayerData.Instance;
-		Tap(MAIN + "BottomBtns/Common/ChallengeBtn");
+		Click(MAIN + "BottomBtns/Common/ChallengeBtn");
 		Engine.RunSeconds(1f);
 		Assert.Equal("1000", Text(CHALLENGES + "Item1/Common/ChallengeInfo/PassInfo/PropNum"));
 		Assert.False(Visible(CHALLENGES + "Item1/Common/ChallengeTimer"));
 
-		Tap(CHALLENGES + "Item1/Common/mBtnChallenge");
+		Click(CHALLENGES + "Item1/Common/mBtnChallenge");
 		Assert.Equal(1000, pd2.GetPropNum(COIN));
 		Assert.Equal(10, pd2.GetPropNum(DIAMOND));
 		Assert.Equal(3, pd2.challengeNumList[0]);
 		Assert.False(Visible(CHALLENGES + "Item1/Common/mBtnChallenge"));
 		Assert.True(Visible(CHALLENGES + "Item1/Common/ChallengeTimer"));
-		Tap("RCGetPanel/Content/BtnSure");
+		Click("RCGetPanel/Content/BtnSure");
 
 		// map 3 is locked: its card only tips
-		Tap(CHALLENGES + "Item3/Common/mBtnChallenge");
+		Click(CHALLENGES + "Item3/Common/mBtnChallenge");
 		Assert.Equal("对应地图开通后即可参与挑战", TipText());
 		Assert.Equal(1000, pd2.GetPropNum(COIN));
 		Assert.Equal(0, pd2.challengeNumList[2]);
 
-		Tap("RCChallengePanel/Mask/mBtnClose/mBtnClose");
+		Click("RCChallengePanel/Mask/mBtnClose/mBtnClose");
 		Assert.False(Visible("RCChallengePanel"));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -184,7 +185,7 @@ public class SocialTests
 		RCPlayerData pd2 = RCPlayerData.Instance;
 		pd2.challengeNumList[1] = 3;
 		MonoSingleton<ActivityOnlineCtl>.Instance.mChallengeTime1 = 0.05f;
-		Tap(MAIN + "BottomBtns/Common/ChallengeBtn");
+		Click(MAIN + "BottomBtns/Common/ChallengeBtn");
 		Engine.RunSeconds(1f);
 		Assert.Equal(1, pd2.challengeNumList[1]);
 		Assert.Equal(2, pd2.challengeNumList[0]);
@@ -207,18 +208,18 @@ public class SocialTests
 			pd.CollectKnowNews[2] = true;
 		});
 		RCPlayerData pd2 = RCPlayerData.Instance;
-		Tap(MAIN + "BottomBtns/Common/CollectBtn");
+		Click(MAIN + "BottomBtns/Common/CollectBtn");
 		Engine.RunSeconds(1f);
 		Assert.Equal("<color=#5d59ff>20</color>/30", Text("RCCollectPanel/Mask/CollectMain/silder/Num"));
 		Assert.Equal("2/6", Text(ALBUMS + "CollectItem0/Common/UnLock/Text"));
 
-		Tap(ALBUMS + "CollectItem1/Common/Btn");
+		Click(ALBUMS + "CollectItem1/Common/Btn");
 		Assert.Equal("去跑酷捡到相关小知识才能解锁图鉴哦！", TipText());
 		Assert.False(Visible("RCCollectPanel/Collect"));
-		Tap("RCTipPanel/Content/Btns/Know");
+		Click("RCTipPanel/Content/Btns/Know");
 		Assert.False(Visible("RCTipPanel"));
 
-		Tap(ALBUMS + "CollectItem0/Common/Btn");
+		Click(ALBUMS + "CollectItem0/Common/Btn");
 		Assert.True(Visible("RCCollectPanel/Collect"));
 		Assert.StartsWith("<color=#602819>Fact 3:", Text(FACTS + "BodyItem1/Common/Content"));
 		Assert.StartsWith("<color=#602819>Fact 1:", Text(FACTS + "BodyItem2/Common/Content"));
@@ -226,31 +227,31 @@ public class SocialTests
 		Assert.False(Visible(FACTS + "BodyItem2/Common/mBtnLq"));
 
 		Dictionary<int, int> before = Props(pd2);
-		Tap(FACTS + "BodyItem1/Common/mBtnLq");
+		Click(FACTS + "BodyItem1/Common/mBtnLq");
 		Assert.True(PaidOneRowOf(ConfigDataT<CollectPropData>.dataMap.Values, before, Props(pd2)));
 		Assert.False(pd2.CollectKnowNews[2]);
 		Assert.True(Visible(FACTS + "BodyItem1/Common/tick"));
 		Assert.False(Visible(FACTS + "BodyItem1/Common/mBtnLq"));
-		Tap("RCGetPanel/Content/BtnSure");
-		Tap("RCCollectPanel/Collect/Mask/CloseBtn");
+		Click("RCGetPanel/Content/BtnSure");
+		Click("RCCollectPanel/Collect/Mask/CloseBtn");
 
 		int coins = pd2.GetPropNum(COIN);
-		Tap("RCCollectPanel/Mask/CollectMain/silder/reward/reward20/lqBtn");
+		Click("RCCollectPanel/Mask/CollectMain/silder/reward/reward20/lqBtn");
 		Assert.Equal(coins + 20, pd2.GetPropNum(COIN));
 		Assert.False(Visible("RCCollectPanel/Mask/CollectMain/silder/reward/reward20/lqBtn"));
 		int diamonds = pd2.GetPropNum(DIAMOND);
-		Tap("RCCollectPanel/Mask/CollectMain/silder/reward/reward80/lqBtn");
+		Click("RCCollectPanel/Mask/CollectMain/silder/reward/reward80/lqBtn");
 		Assert.Equal(diamonds, pd2.GetPropNum(DIAMOND));
 		Assert.True(Visible("RCCollectPanel/Mask/CollectMain/silder/reward/reward80/lqBtn"));
 
-		Tap("RCCollectPanel/Mask/CollectMain/CloseBtn/CloseBtn");
+		Click("RCCollectPanel/Mask/CollectMain/CloseBtn/CloseBtn");
 		Assert.False(Visible("RCCollectPanel"));
-		Tap(MAIN + "BottomBtns/Common/CollectBtn");
+		Click(MAIN + "BottomBtns/Common/CollectBtn");
 		Engine.RunSeconds(1f);
-		Tap(ALBUMS + "CollectItem1/Common/Btn");
+		Click(ALBUMS + "CollectItem1/Common/Btn");
 		Assert.Equal("去跑酷捡到相关小知识才能解锁图鉴哦！", TipText());
-		Tap("RCTipPanel/Content/Btns/Know");
-		Tap(ALBUMS + "CollectItem0/Common/Btn");
+		Click("RCTipPanel/Content/Btns/Know");
+		Click(ALBUMS + "CollectItem0/Common/Btn");
 		Assert.StartsWith("<color=#602819>Fact 3:", Text(FACTS + "BodyItem1/Common/Content"));
 		Assert.False(Visible(FACTS + "BodyItem1/Common/mBtnLq"));
 		Assert.Empty(Engine.Exceptions);
@@ -265,7 +266,7 @@ public class SocialTests
 	{
 		Boot(pd => pd.pBestScore = 8000);
 		RCPlayerData pd2 = RCPlayerData.Instance;
-		Tap(MAIN + "BottomBtns/Common/RankBtn");
+		Click(MAIN + "BottomBtns/Common/RankBtn");
 		Assert.Equal("8000", Text("RCRankPanel/BestDis/Text"));
 		Assert.True(Visible("RCRankPanel/RoleLevel"));
 		Assert.False(Visible("RCRankPanel/Unrank"));
@@ -275,20 +276,20 @@ public class SocialTests
 		Assert.Equal("Item102", player.parent.GetChild(player.GetSiblingIndex() - 1).name);
 		Assert.Equal("Item101", player.parent.GetChild(player.GetSiblingIndex() + 1).name);
 
-		Tap("RCRankPanel/BtnEditor");
+		Click("RCRankPanel/BtnEditor");
 		InputField input = Node("RCRankEditorPanel/InputName").GetComponent<InputField>();
 		input.text = string.Empty;
-		Tap("RCRankEditorPanel/Case/BtnSure");
+		Click("RCRankEditorPanel/Case/BtnSure");
 		Assert.Equal("昵称填写不能为空", TipText());
 		input.text = "Runner7";
-		Tap("RCRankEditorPanel/Case/BtnSure");
+		Click("RCRankEditorPanel/Case/BtnSure");
 		Assert.Equal("昵称填写过长", TipText());
 		Assert.True(Visible("RCRankEditorPanel"));
 		Assert.Equal(string.Empty, pd2.roleName);
 
 		input.text = "Bob";
-		Tap("RCRankEditorPanel/Context/ScrollView/Viewport/Content/Item2/BtnSelect");
-		Tap("RCRankEditorPanel/Case/BtnSure");
+		Click("RCRankEditorPanel/Context/ScrollView/Viewport/Content/Item2/BtnSelect");
+		Click("RCRankEditorPanel/Case/BtnSure");
 		Assert.Equal("修改成功！", TipText());
 		Assert.False(Visible("RCRankEditorPanel"));
 		Assert.Equal("B o b ", pd2.roleName);
@@ -297,7 +298,7 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 
 		Boot(pd => pd.pBestScore = 500);
-		Tap(MAIN + "BottomBtns/Common/RankBtn");
+		Click(MAIN + "BottomBtns/Common/RankBtn");
 		Assert.True(Visible("RCRankPanel/Unrank"));
 		Assert.False(Visible("RCRankPanel/RoleLevel"));
 		Assert.False(Visible(RANKS + "Item0"));
@@ -312,25 +313,25 @@ public class SocialTests
 	{
 		Boot(null);
 		string setting = MAIN + "LeftTopBtns/Common/BtnSetting";
-		Tap(setting);
+		Click(setting);
 		Assert.True(Visible("RCSettingPanel/Case/MusicImage/Open"));
 		Assert.False(Visible("RCSettingPanel/Case/MusicImage/Close"));
 
-		Tap("RCSettingPanel/Case/MusicImage/Btn");
-		Tap("RCSettingPanel/Case/SoundImage/Btn");
+		Click("RCSettingPanel/Case/MusicImage/Btn");
+		Click("RCSettingPanel/Case/SoundImage/Btn");
 		Assert.False(Visible("RCSettingPanel/Case/MusicImage/Open"));
 		Assert.True(Visible("RCSettingPanel/Case/MusicImage/Close"));
 		Assert.True(Visible("RCSettingPanel/Case/SoundImage/Close"));
 		Assert.False(Saved().pIsMusic);
 		Assert.False(Saved().pIsSound);
-		Tap("RCSettingPanel/Case/BtnClose");
+		Click("RCSettingPanel/Case/BtnClose");
 		Assert.False(Visible("RCSettingPanel"));
 
-		Start();
-		Tap(setting);
+		StartFromSave();
+		Click(setting);
 		Assert.True(Visible("RCSettingPanel/Case/MusicImage/Close"));
 		Assert.True(Visible("RCSettingPanel/Case/SoundImage/Close"));
-		Tap("RCSettingPanel/Case/MusicImage/Btn");
+		Click("RCSettingPanel/Case/MusicImage/Btn");
 		Assert.True(Saved().pIsMusic);
 		Assert.False(Saved().pIsSound);
 		Assert.Empty(Engine.Exceptions);
@@ -341,10 +342,10 @@ public class SocialTests
 	public void AboutPageShowsTheAboutText()
 	{
 		Boot(null);
-		Tap(MAIN + "LeftTopBtns/Common/BtnSetting");
-		Tap("RCSettingPanel/Case/BtnAbout");
+		Click(MAIN + "LeftTopBtns/Common/BtnSetting");
+		Click("RCSettingPanel/Case/BtnAbout");
 		Assert.Equal(SingletonNoMono<SystemCaller>.Instance.AboutInfo(), Text("RCAboutPanel/Content/Text"));
-		Tap("RCAboutPanel/BtnClose");
+		Click("RCAboutPanel/BtnClose");
 		Assert.False(Visible("RCAboutPanel"));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -356,7 +357,7 @@ public class SocialTests
 	{
 		const string ITEMS = "RCHomePanel/ScrollView/Viewport/Content/";
 		Boot(pd => pd.AddAll(COIN, 1500));
-		Tap(MAIN + "BottomBtns/Common/BtnHome");
+		Click(MAIN + "BottomBtns/Common/BtnHome");
 		Assert.True(Visible("RCHomePanel"));
 		Assert.False(Visible(MAIN));
 		foreach (int id in ConfigDataT<RCHomeData>.dataMap.Keys)
@@ -365,21 +366,21 @@ public class SocialTests
 		}
 		Assert.False(HomeModelShown("Home1"));
 
-		Tap(ITEMS + "item1/BtnBuy");
+		Click(ITEMS + "item1/BtnBuy");
 		Assert.Equal(500, RCPlayerData.Instance.GetPropNum(COIN));
 		Assert.Equal("500", Text("RCHomePanel/UICoinDiamond/Coin/Text"));
 		Assert.True(HomeModelShown("Home1"));
 		Engine.RunSeconds(5f);
-		Tap(ITEMS + "item2/BtnBuy");
+		Click(ITEMS + "item2/BtnBuy");
 		Assert.True(Visible("RCMiniShopPanel"));
 		Assert.Equal(500, RCPlayerData.Instance.GetPropNum(COIN));
-		Tap("RCMiniShopPanel/CloseBtn");
-		Tap("RCHomePanel/BtnClose");
+		Click("RCMiniShopPanel/CloseBtn");
+		Click("RCHomePanel/BtnClose");
 		Assert.False(Visible("RCHomePanel"));
 		Assert.True(Visible(MAIN));
 
-		Start();
-		Tap(MAIN + "BottomBtns/Common/BtnHome");
+		StartFromSave();
+		Click(MAIN + "BottomBtns/Common/BtnHome");
 		Assert.True(HomeModelShown("Home1"));
 		Assert.False(HomeModelShown("Home2"));
 		Assert.Empty(Engine.Exceptions);
@@ -400,11 +401,11 @@ public class SocialTests
 		Assert.True(pd2.GetUnlockScene(1));
 		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
 		Assert.Contains("0/20", Text("RCTaskPanel/Detail/Task"));
-		Tap("RCTaskPanel/Content/BtnClose");
+		Click("RCTaskPanel/Content/BtnClose");
 
 		// the main screen shown again: no page, no second pay
-		Tap(MAIN + "UpBtns/Common/MapBtn");
-		Tap("RCMapPanel/Mask/Content/Top/CloseBtn");
+		Click(MAIN + "UpBtns/Common/MapBtn");
+		Click("RCMapPanel/Mask/Content/Top/CloseBtn");
 		Assert.True(Visible(MAIN));
 		Assert.False(Visible("RCTaskPanel"));
 		Assert.Equal(3, Saved().GetPropNum(DIAMOND));
@@ -423,10 +424,10 @@ public class SocialTests
 		try
 		{
 			Boot(null);
-			Tap(MAIN + "LeftTopBtns/Common/BtnComplaint");
+			Click(MAIN + "LeftTopBtns/Common/BtnComplaint");
 			Node("RCComplaintPanel/Content/InputMsg").GetComponent<InputField>().text = "the coins are gone";
 			Node("RCComplaintPanel/Content/InputName").GetComponent<InputField>().text = "Bob";
-			Tap("RCComplaintPanel/Content/BtnSend");
+			Click("RCComplaintPanel/Content/BtnSend");
 			Assert.Equal("请将内容填写完整", TipText());
 			// a post's answer would come over a real socket and close the page
 			for (int i = 0; i < 25; i++)
@@ -437,7 +438,7 @@ public class SocialTests
 			Assert.True(Visible("RCComplaintPanel"));
 
 			Node("RCComplaintPanel/Content/InputPhone").GetComponent<InputField>().text = "12345";
-			Tap("RCComplaintPanel/Content/BtnSend");
+			Click("RCComplaintPanel/Content/BtnSend");
 			// the answer comes over a real socket: wait for it in wall-clock time
 			for (int i = 0; i < 250 && Visible("RCComplaintPanel"); i++)
 			{
@@ -461,22 +462,6 @@ public class SocialTests
 		}
 	}
 
-	// A returning player who has finished the guide, with the given changes saved, starts the game.
-	static void Boot(Action<RCPlayerData> setup)
-	{
-		RunSetup.Boot(setup);
-		// what the start itself throws (the scene set-up behind the screens) is the start's tests'
-		// concern; these tests watch what the social screens throw
-		Engine.Exceptions.Clear();
-	}
-
-	// A fresh process as far as the game can tell: no objects, player data read again from the save.
-	static void Start()
-	{
-		RunSetup.StartFromSave();
-		Engine.Exceptions.Clear();
-	}
-
 	static RCPlayerData Saved()
 	{
 		RCPlayerData saved = new RCPlayerData();
@@ -489,33 +474,9 @@ public class SocialTests
 		return SIGN_CARDS + "Item" + day + "/Prop1/";
 	}
 
-	static Transform Node(string path)
-	{
-		return UIManager.Instance.pCanvase.transform.Find(path);
-	}
-
-	static bool Visible(string path)
-	{
-		Transform node = Node(path);
-		return node != null && node.gameObject.activeInHierarchy;
-	}
-
-	static string Text(string path)
-	{
-		return Node(path).GetComponent<UnityEngine.UI.Text>().text;
-	}
-
 	static string TipText()
 	{
 		return Visible("RCTipPanel") ? Text("RCTipPanel/Content/BG/Text") : null;
-	}
-
-	// Clicks a node that the player can see, then lets the game run half a second.
-	static void Tap(string path)
-	{
-		Assert.True(Visible(path), "not visible: " + path);
-		Engine.Click(Node(path).gameObject);
-		Engine.RunSeconds(0.5f);
 	}
 
 	// A home model (a pooled copy of its view) is shown on the home panel.
