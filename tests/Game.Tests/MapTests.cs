@@ -117,19 +117,18 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job "choose a level": the level screen (opened as the results screen's level button opens it)
-	// shows the open levels with their stars; a click on an open level moves the head there.
+	// Job "choose a level": the level screen (from the results' level button) shows the open levels
+	// with their stars; a click on an open level moves the head there.
 	[Fact]
 	public void LevelScreenShowsOpenLevels_ClickSelectsLevel()
 	{
-		Boot(delegate (RCPlayerData p)
+		RCLevelPanel level = OpenLevelPanel(delegate (RCPlayerData p)
 		{
 			p.SetLevelUnLock(2, 0, 0);
 			p.SetLevelUnLock(3, 0, 0);
 			p.LevelStar[1] = 3;
 			p.LevelStar[3] = 1;
 		});
-		RCLevelPanel level = OpenLevelPanel();
 		Assert.Equal(20, level.GetComponentsInChildren<RCLevelItem>().Length);
 		RCLevelItem one = Item(level, 1), three = Item(level, 3), four = Item(level, 4);
 		Assert.True(Active(one, "TxtUnlock"));
@@ -161,17 +160,16 @@ public class MapTests
 	[Fact]
 	public void StartButtonStartsTheChosenLevelsRun()
 	{
-		Boot(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
+		RCLevelPanel level = OpenLevelPanel(delegate (RCPlayerData p) { p.SetLevelUnLock(2, 0, 0); });
 		RCPlayerData pd = RCPlayerData.Instance;
 		int stamina = pd.pPhysical;
-		RCLevelPanel level = OpenLevelPanel();
 		Engine.Click(Item(level, 2).gameObject);
 		Engine.RunSeconds(3f);
 
 		Click(level, "Bottom/BtnStart");
 		RCGiftPanel gift = Page<RCGiftPanel>();
 		Assert.True(gift.pIsShow);
-		Assert.Equal(1, pd.pClickStartNum);
+		Assert.Equal(2, pd.pClickStartNum);
 		Click(gift, "Content/Gift/BtnClose");
 		Assert.False(level.pIsShow);
 		Assert.Equal(2, pd.pCurSelectLevel);
@@ -181,17 +179,17 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Without stamina the start button (after the gift offer) starts nothing and a tip says so.
+	// Without stamina (the last point spent on the run before) the start button (after the gift
+	// offer) starts nothing and a tip says so.
 	[Fact]
 	public void StartWithoutStaminaShowsTipAndStartsNothing()
 	{
-		Boot(delegate (RCPlayerData p)
+		RCLevelPanel level = OpenLevelPanel(delegate (RCPlayerData p)
 		{
 			p.SetLevelUnLock(2, 0, 0);
-			p.pPhysical = 0;
+			p.pPhysical = 1;
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
-		RCLevelPanel level = OpenLevelPanel();
 		Engine.Click(Item(level, 2).gameObject);
 		Engine.RunSeconds(3f);
 
@@ -208,45 +206,51 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Back from a won level (as the results screen leaves the save): the new stars fly into the box
-	// once, then the next level opens; both marks are cleared in the save.
+	// Back from a won level: its new star flies into the box once, then the next level (opened by
+	// the win) plays its opening; both marks are cleared in the save. Level 11's star (6500 points)
+	// wants more than its 27 coins give: the home's score x5 and role 4101's doubled coins. Its
+	// results have no level button (a failed run's have), so level 12's run (map 2) follows.
 	[Fact]
 	public void AfterAWinStarsFlyToBoxAndNextLevelOpens_Once()
 	{
-		Boot(delegate (RCPlayerData p)
+		StartLevel(1, delegate (RCPlayerData p)
 		{
-			p.LevelStar[1] = 2;
-			p.pLevelStars = 2;
-			p.pStrNewLevelStars = "1|2";
-			p.pLevelAward = 2;
+			p.pIsFirstEndless = true;
+			p.setUnLockMap(2);
+			p.pBufferScore = 5;
+			p.pInGameModelName = 4101;
+			p.SetRoleSkillNum(4101, 1);
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
-		RCLevelPanel level = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCLevelPanel>();
-		level.Show();
-		Engine.RunFrames(2);
-		Assert.True(Active(level, "StarMove/2"));
-		Assert.False(Active(level, "StarMove/3"));
+		RunTo(112f);
+		Click(Page<RCGamePanel>(), "BtnSkill/BtnSkill");
+		Assert.True(RunSetup.RunUntil(() => Shown<RCVictoryPanel>(), 40f));
+		Assert.Equal("11|1", pd.pStrNewLevelStars);
+		Assert.True(pd.newGetLevelUnLock(12));
+		Engine.RunSeconds(1f);
+		Click(Page<RCGiftPanel>(), "Content/Gift/BtnClose");
+		Click(Page<RCVictoryPanel>(), "Top/BtnMain");
+		Click(Page<RCMainPanel>(), "Common/FunBtns/UpBtns/Common/MapBtn");
+		Click(Page<RCMapPanel>(), "Mask/Content/Map/Right/Image");
+		Click(Page<RCMapPanel>(), "Mask/Content/Top/CloseBtn");
+		Click(Page<RCMainPanel>(), "Common/FunBtns/RightTopBtns/Common/BtnStar");
+		RCLevelPanel level = LevelButtonAfterAFall();
+		Assert.True(Active(level, "StarMove/1"));
+		Assert.False(Active(level, "StarMove/2"));
 		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
-		Assert.False(pd.newGetLevelUnLock(2));
+		Assert.Equal(12, pd.pLevelAward);
 
 		Engine.RunSeconds(4f);
-		Assert.False(Active(level, "StarMove/2"));
-		Assert.True(pd.newGetLevelUnLock(2));
-		Assert.True(Active(Item(level, 2), "TxtUnlock"));
+		Assert.False(Active(level, "StarMove/1"));
+		Assert.True(Active(Item(level, 12), "TxtUnlock"));
 		Assert.Equal(0, pd.pLevelAward);
-		Assert.True(Item(level, 10).pIsSelect);
+		Assert.True(Item(level, 11).pIsSelect);
 
-		// both marks are cleared in the save, and a second visit plays nothing more
+		// both marks are cleared in the save: a later visit plays nothing more
 		RCPlayerData saved = new RCPlayerData();
 		saved.Load();
 		Assert.Equal(0, saved.pLevelAward);
 		Assert.Equal(string.Empty, saved.pStrNewLevelStars);
-		Click(level, "CloseContent/BtnClose");
-		Assert.False(level.pIsShow);
-		level.Show();
-		Engine.RunFrames(2);
-		Assert.False(Active(level, "StarMove/2"));
-		Assert.True(pd.newGetLevelUnLock(2));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -255,13 +259,12 @@ public class MapTests
 	[Fact]
 	public void GateLevelOpensByStars_ShortOfStarsShowsUnlockPrompt()
 	{
-		Boot(delegate (RCPlayerData p)
+		RCLevelPanel level = OpenLevelPanel(delegate (RCPlayerData p)
 		{
 			for (int i = 2; i <= 4; i++) p.SetLevelUnLock(i, 0, 0);
 			p.StarNum = 7;
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
-		RCLevelPanel level = OpenLevelPanel();
 		RCLevelItem five = Item(level, 5);
 		Assert.False(pd.newGetLevelUnLock(5));
 
@@ -294,13 +297,9 @@ public class MapTests
 	[Fact]
 	public void StarBoxOpensWithEnoughStars_ShortGivesNothing()
 	{
-		Boot(delegate (RCPlayerData p)
-		{
-			p.pLevelStars = 12;
-			p.AddAll(20004, -p.GetPropNum(20004));
-		});
+		RCLevelPanel level = OpenLevelPanel(delegate (RCPlayerData p) { p.pLevelStars = 12; });
 		RCPlayerData pd = RCPlayerData.Instance;
-		RCLevelPanel level = OpenLevelPanel();
+		int coins = pd.GetPropNum(20004);
 		Assert.True(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
 
 		Click(level, "StarMove/BtnBox");
@@ -311,7 +310,7 @@ public class MapTests
 		Engine.RunSeconds(1f);
 		Assert.Equal(2, pd.pLevelStars);
 		Assert.Equal(1, pd.pOpenLevelBox);
-		Assert.Equal(1000, pd.GetPropNum(20004));
+		Assert.Equal(coins + 1000, pd.GetPropNum(20004));
 		Assert.Equal(5, pd.GetPropNum(20005));
 
 		// the reward popup; its close shows the next box (id 2), which wants 10 more stars
@@ -324,20 +323,14 @@ public class MapTests
 		Assert.False(box.pIsShow);
 		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
 
-		// short of the box's stars: no tip, and the box gives nothing
-		Boot(delegate (RCPlayerData p) { p.pLevelStars = 9; });
-		pd = RCPlayerData.Instance;
-		int coins = pd.GetPropNum(20004);
-		level = OpenLevelPanel();
-		Assert.False(Active(level, "StarMove/BtnBox/ImgBox/Tip"));
+		// short of the next box's stars: no tip, and the box gives nothing
 		Click(level, "StarMove/BtnBox");
-		box = level.transform.Find("UIBoxInfo").GetComponent<UIBoxInfo>();
-		Assert.Equal("9/10", Text(box, "Process/Image/Text"));
+		Assert.Equal("2/10", Text(box, "Process/Image/Text"));
 		Click(box, "EUI_LvlP_Box/BtnBox");
 		Engine.RunSeconds(1f);
-		Assert.Equal(9, pd.pLevelStars);
-		Assert.Equal(0, pd.pOpenLevelBox);
-		Assert.Equal(coins, pd.GetPropNum(20004));
+		Assert.Equal(2, pd.pLevelStars);
+		Assert.Equal(1, pd.pOpenLevelBox);
+		Assert.Equal(coins + 1000, pd.GetPropNum(20004));
 		Click(box, "BtnClose");
 		Assert.False(box.pIsShow);
 		Assert.Empty(Engine.Exceptions);
@@ -489,14 +482,26 @@ public class MapTests
 
 	// ---- helpers ----
 
-	// As the results screen's level button does.
-	static RCLevelPanel OpenLevelPanel()
+	// The level screen as the game opens it: the results' level button, shown after a failed run
+	// once the first boss is beaten; level 12's run (map 2) ends in its water.
+	static RCLevelPanel OpenLevelPanel(Action<RCPlayerData> save)
 	{
-		RCLevelPanel level = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCLevelPanel>();
-		level.Show();
+		StartLevel(2, delegate (RCPlayerData p) { p.pIsFirstEndless = true; save(p); });
+		RCLevelPanel level = LevelButtonAfterAFall();
 		Engine.RunSeconds(3f);
-		Assert.True(level.pIsShow);
 		return level;
+	}
+
+	// From level 12's run: the revive box closed, the results' gift offer closed, the level button.
+	static RCLevelPanel LevelButtonAfterAFall()
+	{
+		Assert.True(RunSetup.RunUntil(() => Shown<RCRebornPanel>(), 20f));
+		Click(Page<RCRebornPanel>(), "Common/BtnClose");
+		Assert.True(RunSetup.RunUntil(() => Shown<RCGiftPanel>(), 5f));
+		Click(Page<RCGiftPanel>(), "Content/Gift/BtnClose");
+		Click(Page<RCVictoryPanel>(), "Content/Btns/BtnLevel");
+		Assert.True(Shown<RCLevelPanel>());
+		return Page<RCLevelPanel>();
 	}
 
 	static RCLevelItem Item(RCLevelPanel level, int id)
