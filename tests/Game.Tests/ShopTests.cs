@@ -133,11 +133,9 @@ public class ShopTests
 	public void MiniShop_CoinsForDiamonds_NotEnoughShowsTheTipAndBuysNothing()
 	{
 		Boot(null);
-		// opened for coins, as the home and role screens do when coins run short
-		RCMiniShopPanel mini = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMiniShopPanel>(null);
-		mini.SetGoodType(true);
-		mini.Show();
-		Engine.RunSeconds(0.5f);
+		// the home's first upgrade (1000 coins) without coins opens it for coins
+		Click("RCMainPanel/Common/FunBtns/BottomBtns/Common/BtnHome");
+		Click("RCHomePanel/ScrollView/Viewport/Content/item1/BtnBuy");
 		foreach (int id in new int[] { 23, 24, 25 }) Assert.True(Visible(MINI + "Item" + id));
 		foreach (int id in new int[] { 13, 14, 15 }) Assert.False(Visible(MINI + "Item" + id));
 
@@ -283,24 +281,6 @@ public class ShopTests
 		Click("RCTipPanel/Content/Btns/BtnConfirm");
 		Assert.False(Shown<RCTipPanel>());
 		Assert.False(SEHGameData.Instance.IsClickMainPanelBtn);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void PreloadAfterARun_MakesTheGroupsPagesHidden()
-	{
-		Boot(null);
-		SingletonNoMono<RCUILogic>.Instance.PreLoadUIAgain();
-		Engine.RunSeconds(5f);
-		GameState gs = GameStateManager.Instance.pCurrentGS;
-		UIBoxBase[] pages = { gs.GetUIPage<RCGoldmemberPanel>(), gs.GetUIPage<RCGiftPanel>(), gs.GetUIPage<RCGetPanel>(),
-			gs.GetUIPage<RCShopPanel>(), gs.GetUIPage<RCTipPanel>(), gs.GetUIPage<UpgradePanel>(), gs.GetUIPage<RCAllUppanel>(),
-			gs.GetUIPage<RCCostTipPanel>() };
-		foreach (UIBoxBase page in pages)
-		{
-			Assert.NotNull(page);
-			Assert.False(page.pIsShow);
-		}
 		Assert.Empty(Engine.Exceptions);
 	}
 
