@@ -169,7 +169,7 @@ public class MapTests
 		Click(level, "Bottom/BtnStart");
 		RCGiftPanel gift = Page<RCGiftPanel>();
 		Assert.True(gift.pIsShow);
-		Assert.Equal(2, pd.pClickStartNum);
+		Assert.Equal(2, pd.pClickStartNum); // the main screen's start counted the first
 		Click(gift, "Content/Gift/BtnClose");
 		Assert.False(level.pIsShow);
 		Assert.Equal(2, pd.pCurSelectLevel);
