@@ -236,4 +236,23 @@ public class RunTests
 		Assert.Equal(27, RunSetup.Page<RCGamePanel>().pCoinCount);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// After the first-game guide, in its session: the main screen's start button runs level 11 with
+	// the guide's pet over the start, a swipe changes the lane (the guide's swipe mode is over) and
+	// the run reaches the results.
+	[Fact]
+	public void AfterTheGuideTheStartButtonRunsAndSwipesChangeTheLane()
+	{
+		RunSetup.Boot(null);
+		RunSetup.Click<RCMainPanel>("Common/FunBtns/RightTopBtns/Common/BtnStar");
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Player != null && !RunSetup.Player.LockStatue(), 10f));
+		Engine.Swipe(Vector2.right);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(Lane, RunSetup.Player.transform.position.x, 2);
+		Engine.Swipe(Vector2.left);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(0f, RunSetup.Player.transform.position.x, 2);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Assert.Empty(Engine.Exceptions);
+	}
 }
