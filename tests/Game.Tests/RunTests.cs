@@ -21,8 +21,9 @@ public class RunTests
 
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
 		RCGamePanel hud = RunSetup.Page<RCGamePanel>();
-		// start area 4 and the middle lane 8, not the left lane's 8; the magnet's 7 and the next 8
-		Assert.Equal(27, hud.pCoinCount);
+		// start area 4 and the middle lane 8, not the left lane's 8; the magnet's 7 and the next 8,
+		// and the 12 it pulls in from the left lane of the roads before the finish
+		Assert.Equal(39, hud.pCoinCount);
 		Assert.True(hud.pScoreCount > 0);
 		Assert.Equal(2, pd.challengeNumList[0]);
 
@@ -32,10 +33,10 @@ public class RunTests
 		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
 		Engine.RunSeconds(5f);
 		RCVictoryPanel results = RunSetup.Page<RCVictoryPanel>();
-		Assert.Equal("27", results.transform.Find("Content/Board/Grid/Share/Coin/Text").GetComponent<UIText>().GetText());
+		Assert.Equal("39", results.transform.Find("Content/Board/Grid/Share/Coin/Text").GetComponent<UIText>().GetText());
 		RunSetup.Click<RCVictoryPanel>("Top/BtnMain");
 		Engine.RunSeconds(1f);
-		Assert.Equal(bank + 27, pd.GetPropNum(20004));
+		Assert.Equal(bank + 39, pd.GetPropNum(20004));
 		Assert.True(RunSetup.Shown<RCMainPanel>());
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -85,10 +86,12 @@ public class RunTests
 		Assert.True(player.GetMagnetStatue());
 		RunSetup.RunTo(236f);
 		Assert.Equal(0f, player.transform.position.x, 2);
-		Assert.Equal(27, SceneSectionManager.Instance.pPickCoin);
+		// and the first three of the next road's left lane
+		Assert.Equal(30, SceneSectionManager.Instance.pPickCoin);
 		// it would last 10 s (upgrade 20001), but the finish line ends every power-up
+		RunSetup.RunTo(336f);
 		Assert.True(player.GetMagnetStatue());
-		RunSetup.RunTo(252f);
+		RunSetup.RunTo(352f);
 		Assert.False(player.GetMagnetStatue());
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -228,12 +231,12 @@ public class RunTests
 		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
 		Engine.RunSeconds(5f);
 		RunSetup.Click<RCVictoryPanel>("BtnRestart/BtnRestart");
-		Assert.Equal(bank + 27, pd.GetPropNum(20004));
+		Assert.Equal(bank + 39, pd.GetPropNum(20004));
 		Assert.False(RunSetup.Shown<RCVictoryPanel>());
 
-		// the count starts over: the same 27 coins, not 54
+		// the count starts over: the same 39 coins, not 78
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
-		Assert.Equal(27, RunSetup.Page<RCGamePanel>().pCoinCount);
+		Assert.Equal(39, RunSetup.Page<RCGamePanel>().pCoinCount);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -254,5 +257,53 @@ public class RunTests
 		Assert.Equal(0f, RunSetup.Player.transform.position.x, 2);
 		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Level 11's left lane: its task point starts the level task (collect 10 coins) with the task
+	// guide's steps; the coins count on the HUD, the tenth finishes it and its reward (3 diamonds) is
+	// paid once.
+	[Fact]
+	public void TheLevelTaskIsCountedFinishedAndRewardedOnce()
+	{
+		RunSetup.StartLevel(1);
+		RCPlayerData pd = RCPlayerData.Instance;
+		int diamonds = pd.GetPropNum((int)PropID.Diamond);
+		RunSetup.RunTo(225f);
+		Engine.Swipe(Vector2.left);
+		Assert.True(RunSetup.RunUntil(() => GuideStep("TaskTarget"), 5f));
+		RunSetup.Click<RCGuidePanel>("Section/TaskTarget/BtnTarget");
+		RunSetup.Click<RCGuidePanel>("Section/TaskProcess/BtnProcess");
+		RCGamePanel hud = RunSetup.Page<RCGamePanel>();
+		Assert.True(RunSetup.RunUntil(() => hud.transform.Find("MissionProcess/CurProp/CurPropNum").GetComponent<UIText>().GetText() == "4/10", 5f));
+		Assert.True(RunSetup.RunUntil(() => GuideStep("TaskAward"), 10f));
+		Assert.Equal(1, hud.pTaskCount);
+		Assert.Equal(diamonds + 3, pd.GetPropNum((int)PropID.Diamond));
+		RunSetup.Click<RCGuidePanel>("Section/TaskAward/BtnAward");
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Assert.Equal(1, hud.pTaskCount);
+		Assert.Equal(diamonds + 3, pd.GetPropNum((int)PropID.Diamond));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Level 11's double coin on the left lane: picked, every coin after it counts twice.
+	[Fact]
+	public void APickedDoubleCoinCountsTheCoinsTwice()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(262f);
+		Engine.Swipe(Vector2.left);
+		RunSetup.RunTo(270f);
+		Assert.True(player.pSEHSki.pIsDoubleCoin());
+		int coins = SceneSectionManager.Instance.pPickCoin;
+		RunSetup.RunTo(295f);
+		Assert.Equal(coins + 2 * 4, SceneSectionManager.Instance.pPickCoin);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static bool GuideStep(string section)
+	{
+		RCGuidePanel guide = RunSetup.Page<RCGuidePanel>();
+		return guide != null && guide.pIsShow && guide.transform.Find("Section/" + section).gameObject.activeSelf;
 	}
 }

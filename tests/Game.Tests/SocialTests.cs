@@ -188,8 +188,8 @@ public class SocialTests
 		RCPlayerData pd2 = RCPlayerData.Instance;
 		Tap(MAIN + "BottomBtns/Common/CollectBtn");
 		Engine.RunSeconds(1f);
-		Assert.Equal("<color=#5d59ff>20</color>/30", Text("RCCollectPanel/Mask/CollectMain/silder/Num"));
-		Assert.Equal("2/6", Text(ALBUMS + "CollectItem0/Common/UnLock/Text"));
+		Assert.Equal("<color=#5d59ff>20</color>/150", Text("RCCollectPanel/Mask/CollectMain/silder/Num"));
+		Assert.Equal("2/15", Text(ALBUMS + "CollectItem0/Common/UnLock/Text"));
 
 		Tap(ALBUMS + "CollectItem1/Common/Btn");
 		Assert.Equal("去跑酷捡到相关小知识才能解锁图鉴哦！", TipText());
