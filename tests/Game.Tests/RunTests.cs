@@ -259,6 +259,22 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Level 11's right lane: a jump over its barrier keeps every hit point.
+	[Fact]
+	public void AJumpClearsABarrier()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(225f);
+		Engine.Swipe(Vector2.right);
+		RunSetup.RunTo(238f);
+		Assert.Equal(Lane, player.transform.position.x, 2);
+		Engine.Swipe(Vector2.up);
+		RunSetup.RunTo(252f);
+		Assert.Equal(5, SEHGameData.Instance.RoleHp);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Level 11's left lane: its task point starts the level task (collect 10 coins) with the task
 	// guide's steps; the coins count on the HUD, the tenth finishes it and its reward (3 diamonds) is
 	// paid once.
