@@ -317,6 +317,25 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// A clean run of level 11 (no steering) earns two of its three stars, which the save keeps, and
+	// the fact in its middle lane reaches the album.
+	[Fact]
+	public void ACleanRunEarnsStarsAndAFactForTheAlbum()
+	{
+		RunSetup.StartLevel(1);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Engine.RunSeconds(1f);
+		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
+		Engine.RunSeconds(5f);
+		RunSetup.Click<RCVictoryPanel>("Top/BtnMain");
+		Engine.RunSeconds(1f);
+		RunSetup.Click<RCMainPanel>("Common/FunBtns/BottomBtns/Common/CollectBtn");
+		Engine.RunSeconds(1f);
+		Assert.Equal("<color=#5d59ff>1</color>/150", RunSetup.Page<RCCollectPanel>().transform.Find("Mask/CollectMain/silder/Num").GetComponent<UIText>().GetText());
+		Assert.Equal(2, RunSetup.ReadSave().LevelStar[11]);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static bool GuideStep(string section)
 	{
 		RCGuidePanel guide = RunSetup.Page<RCGuidePanel>();
