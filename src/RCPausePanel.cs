@@ -83,7 +83,14 @@ public class RCPausePanel : UIBoxBase {
             if(mainPanel != null)
             {
                 // Restart runs only when the main panel can be found, but the pause panel is
-                // hidden either way.
+                // hidden either way. As the results' restart: the run's character and roads are
+                // released and loaded again, the HUD closes and the main screen comes back, so
+                // that its start tween runs.
+                SEHCharacterManager.Instance.Release();
+                SceneSectionManager.Instance.Reload();
+                SEHCharacterManager.Instance.AdvanceResLoad();
+                SingletonNoMono<RCUILogic>.Instance.GetGamePanel().Hide();
+                SingletonNoMono<RCUILogic>.Instance.DisplayUI();
                 SceneSectionManager.Instance.StartGamePre(RCPlayerData.Instance.pCurSelectLevel);
                 mainPanel.BtnStart_Func();
             }

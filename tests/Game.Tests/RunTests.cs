@@ -336,6 +336,22 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The pause box's restart starts the level again from the start area: the count starts over and
+	// the new run reaches the results.
+	[Fact]
+	public void ThePauseBoxRestartStartsANewRun()
+	{
+		RunSetup.StartLevel(1);
+		RunSetup.RunTo(150f);
+		RunSetup.Click<RCGamePanel>("Bottom/Pause/BtnPause");
+		RunSetup.Click<RCPausePanel>("BtnBG/BtnReplayer");
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Player != null && RunSetup.Player.transform.position.z < 100f && !RunSetup.Player.LockStatue(), 10f));
+		RunSetup.RunTo(142f);
+		Assert.Equal(12, RunSetup.Page<RCGamePanel>().pCoinCount);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	static bool GuideStep(string section)
 	{
 		RCGuidePanel guide = RunSetup.Page<RCGuidePanel>();
