@@ -3,8 +3,9 @@
 //   path  Component Component{field=value;field=value} inactive pos=x,y,z layer=N tag=T   # comment
 // "." is the root; parents are made on the way. A value is parsed by the field's type: numbers,
 // bool, string, enum, Vector2/3/4 and Color as "x,y,z", a GameObject/Component as a node path
-// ("." for the root), art (Mesh, Material, Texture...) as its blank placeholder named by the value;
-// arrays and lists take items separated by '|'. A path with spaces is written in double quotes.
+// ("." for the root; "path[1]" for the node's second component of the field's type), art (Mesh,
+// Material, Texture...) as its blank placeholder named by the value; arrays and lists take items
+// separated by '|'. A path with spaces is written in double quotes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -206,10 +207,19 @@ namespace UnityEngine
 				return list;
 			}
 			if (value.Length == 0 || value == "null") return null;
+			// "path[i]": the node's i-th component of the field's type (0 is the first)
+			int index = 0;
+			if (value.EndsWith("]"))
+			{
+				int open = value.LastIndexOf('[');
+				index = int.Parse(value.Substring(open + 1, value.Length - open - 2), CultureInfo.InvariantCulture);
+				value = value.Substring(0, open);
+			}
 			Transform t = value == "." ? root.transform : root.transform.Find(value);
 			if ((object)t == null) throw new Exception(file + ": no node " + value);
 			if (type == typeof(GameObject)) return t.gameObject;
-			Component c = t.GetComponent(type);
+			Component[] all = t.GetComponents(type);
+			Component c = index < all.Length ? all[index] : null;
 			if ((object)c == null) throw new Exception(file + ": node " + value + " has no " + type.Name);
 			return c;
 		}
