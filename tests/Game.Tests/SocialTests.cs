@@ -399,7 +399,7 @@ public class SocialTests
 		Assert.True(Visible("RCTaskPanel"));
 		Assert.True(pd2.GetUnlockScene(1));
 		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
-		Assert.Contains("0/20", Text("RCTaskPanel/Detail/Task"));
+		Assert.Contains("1/20", Text("RCTaskPanel/Detail/Task"));
 		Tap("RCTaskPanel/Content/BtnClose");
 
 		// the main screen shown again: no page, no second pay

@@ -161,7 +161,8 @@ public class SpecialTests
 		}, 10f));
 		Assert.Contains(ConfigDataT<SEHChaserData>.dataMap.Values, row => string.Join(",", Throws(row)) == string.Join(",", thrown));
 		Assert.Contains("@0", string.Join(",", thrown));
-		Assert.Equal("x4", RunSetup.Page<RCGamePanel>().transform.Find("Bottom/Pause/Hp/HpNum").GetComponent<UIText>().GetText());
+		// the last throw may still be on its way to the runner
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Page<RCGamePanel>().transform.Find("Bottom/Pause/Hp/HpNum").GetComponent<UIText>().GetText() == "x4", 1f));
 
 		// two seconds on, the chaser goes and the view turns back to the runner
 		Assert.True(RunSetup.RunUntil(() => chase.pEChaseType == SEHGameChaseManager.EChaseType.None, 5f));
