@@ -210,8 +210,8 @@ public class SocialTests
 		RCPlayerData pd2 = RCPlayerData.Instance;
 		Click(MAIN + "BottomBtns/Common/CollectBtn");
 		Engine.RunSeconds(1f);
-		Assert.Equal("<color=#5d59ff>20</color>/30", Text("RCCollectPanel/Mask/CollectMain/silder/Num"));
-		Assert.Equal("2/6", Text(ALBUMS + "CollectItem0/Common/UnLock/Text"));
+		Assert.Equal("<color=#5d59ff>20</color>/150", Text("RCCollectPanel/Mask/CollectMain/silder/Num"));
+		Assert.Equal("2/15", Text(ALBUMS + "CollectItem0/Common/UnLock/Text"));
 
 		Click(ALBUMS + "CollectItem1/Common/Btn");
 		Assert.Equal("去跑酷捡到相关小知识才能解锁图鉴哦！", TipText());
@@ -400,7 +400,7 @@ public class SocialTests
 		Assert.True(Visible("RCTaskPanel"));
 		Assert.True(pd2.GetUnlockScene(1));
 		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
-		Assert.Contains("0/20", Text("RCTaskPanel/Detail/Task"));
+		Assert.Contains("1/20", Text("RCTaskPanel/Detail/Task"));
 		Click("RCTaskPanel/Content/BtnClose");
 
 		// the main screen shown again: no page, no second pay
