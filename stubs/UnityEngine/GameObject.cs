@@ -147,6 +147,16 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
+		public Component[] GetComponents(Type type)
+		{
+			List<Component> result = new List<Component>();
+			foreach (Component c in m_Components)
+			{
+				if (type.IsInstanceOfType(c)) result.Add(c);
+			}
+			return result.ToArray();
+		}
+
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
 		public T GetComponentInChildren<T>(bool includeInactive)

@@ -218,7 +218,7 @@ namespace UnityEngine
 			Transform t = value == "." ? root.transform : root.transform.Find(value);
 			if ((object)t == null) throw new Exception(file + ": no node " + value);
 			if (type == typeof(GameObject)) return t.gameObject;
-			Component[] all = t.GetComponents(type);
+			Component[] all = t.gameObject.GetComponents(type);
 			Component c = index < all.Length ? all[index] : null;
 			if ((object)c == null) throw new Exception(file + ": node " + value + " has no " + type.Name);
 			return c;
