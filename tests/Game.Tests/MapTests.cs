@@ -206,10 +206,10 @@ public class MapTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Back from a won level: its new star flies into the box once, then the next level (opened by
-	// the win) plays its opening; both marks are cleared in the save. Level 11's star (6500 points)
-	// wants more than its 27 coins give: the home's score x5 and role 4101's doubled coins. Its
-	// results have no level button (a failed run's have), so level 12's run (map 2) follows.
+	// Back from a won level: its new stars fly into the box once, then the next level (opened by
+	// the win) plays its opening; both marks are cleared in the save. A clean run of level 11 earns
+	// 2 stars. Its results have no level button (a failed run's have), so level 12's run (map 2)
+	// follows.
 	[Fact]
 	public void AfterAWinStarsFlyToBoxAndNextLevelOpens_Once()
 	{
@@ -217,15 +217,10 @@ public class MapTests
 		{
 			p.pIsFirstEndless = true;
 			p.setUnLockMap(2);
-			p.pBufferScore = 5;
-			p.pInGameModelName = 4101;
-			p.SetRoleSkillNum(4101, 1);
 		});
 		RCPlayerData pd = RCPlayerData.Instance;
-		RunTo(112f);
-		Click(Page<RCGamePanel>(), "BtnSkill/BtnSkill");
 		Assert.True(RunSetup.RunUntil(() => Shown<RCVictoryPanel>(), 40f));
-		Assert.Equal("11|1", pd.pStrNewLevelStars);
+		Assert.Equal("11|2", pd.pStrNewLevelStars);
 		Assert.True(pd.newGetLevelUnLock(12));
 		Engine.RunSeconds(1f);
 		Click(Page<RCGiftPanel>(), "Content/Gift/BtnClose");
@@ -235,13 +230,13 @@ public class MapTests
 		Click(Page<RCMapPanel>(), "Mask/Content/Top/CloseBtn");
 		Click(Page<RCMainPanel>(), "Common/FunBtns/RightTopBtns/Common/BtnStar");
 		RCLevelPanel level = LevelButtonAfterAFall();
-		Assert.True(Active(level, "StarMove/1"));
-		Assert.False(Active(level, "StarMove/2"));
+		Assert.True(Active(level, "StarMove/2"));
+		Assert.False(Active(level, "StarMove/3"));
 		Assert.Equal(string.Empty, pd.pStrNewLevelStars);
 		Assert.Equal(12, pd.pLevelAward);
 
 		Engine.RunSeconds(4f);
-		Assert.False(Active(level, "StarMove/1"));
+		Assert.False(Active(level, "StarMove/2"));
 		Assert.True(Active(Item(level, 12), "TxtUnlock"));
 		Assert.Equal(0, pd.pLevelAward);
 		Assert.True(Item(level, 11).pIsSelect);
