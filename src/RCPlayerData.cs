@@ -734,7 +734,8 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             return;
         }
-        if (IsPropEnough(costType, ConfigDataT<PetUpGrandData>.dataMap[item].UpGrandCost[level]))
+        int cost = ConfigDataT<PetUpGrandData>.dataMap[item].UpGrandCost[level];
+        if (IsPropEnough(costType, cost))
         {
             PetSkill[petId - 1] = SetPart(PetSkill[petId - 1], item - 1, (level + 1).ToString());
             SPetSkillBuf[petId - 1] = SetPart(SPetSkillBuf[petId - 1], item - 1, (level + 1).ToString());
@@ -744,7 +745,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         {
             // 付不起: 金币钻石去商城 (1), 其他 (果实) 去孵蛋 (2)
             RCCostTipPanel tip = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCCostTipPanel>();
-            tip.setTip(costType == 20004 || costType == 20005 ? 1 : 2, costType, ConfigDataT<PetUpGrandData>.dataMap[item].UpGrandCost[level]);
+            tip.setTip(costType == COIN_ID || costType == 20005 ? 1 : 2, costType, cost);
             tip.Show();
         }
     }
