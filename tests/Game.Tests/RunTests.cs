@@ -317,6 +317,28 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Level 11's rocket on the right lane, past the water: it carries the runner up and faster than
+	// running; the finish line, crossed in the air, sets it down and the run reaches the results.
+	[Fact]
+	public void ARocketCarriesTheRunnerToTheFinish()
+	{
+		RunSetup.StartLevel(1);
+		UserCtl player = RunSetup.Player;
+		RunSetup.RunTo(262f);
+		Engine.Swipe(Vector2.right);
+		RunSetup.RunTo(269f);
+		Engine.Swipe(Vector2.up);
+		Assert.True(RunSetup.RunUntil(() => player.IsRocket(), 3f));
+		float z = player.transform.position.z;
+		Engine.RunSeconds(0.5f);
+		Assert.True(player.transform.position.z - z > 0.5f * 22f * 1.5f);
+		Assert.True(player.transform.position.y > 3f);
+		Assert.True(RunSetup.RunUntil(() => player.transform.position.y < 0.5f, 5f));
+		Assert.Equal(SEHCharacterSki.ERocketStatue.Down, player.pSEHSki.pERocketStatue);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 10f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// A clean run of level 11 (no steering) earns two of its three stars, which the save keeps, and
 	// the fact in its middle lane reaches the album.
 	[Fact]
