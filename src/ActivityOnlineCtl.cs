@@ -815,7 +815,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			case UrlType.UrlTouShu:
 				if (sAction != null)
 				{
-					sAction(true);
+					sAction(content != "{\"NoJsonContent\":true}");
 				}
 				break;
 			case UrlType.UrlGetCode:
