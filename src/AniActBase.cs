@@ -259,6 +259,7 @@ public class AniActBase : AniBase
                 }
 
                 MoveOffset(Vector3.left, LRSpeed);
+                curRobotIdleTime += FIXDEATTIME;
 
                 break;
             #endregion
@@ -271,6 +272,7 @@ public class AniActBase : AniBase
                     ColliderAni.SetTrigger(ActionJumpKeyName);
                 }
                 MoveOffset(Vector3.right, LRSpeed);
+                curRobotIdleTime += FIXDEATTIME;
 
                 break;
             #endregion
