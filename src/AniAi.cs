@@ -84,7 +84,7 @@ public class AniAi : AniBase
             //跑动状态
             case MonsterBehaviour.Run:
                 // changeSpeed is a temporary bonus or penalty on top of the distance-based speed.
-                targetOffV3 = targetQuaternion * Vector3.forward * (curSpeed + changeSpeed);
+                targetOffV3 = targetQuaternion * Vector3.forward * (changeSpeedflag ? Mathf.Max(curSpeed + changeSpeed, MinSpeed) : curSpeed + changeSpeed);
                 transform.position += Vector3.Lerp(Vector3.zero, targetOffV3, FIXDEATTIME);
                 AiDistance(pos);
                 break;
