@@ -248,6 +248,10 @@ public class CJRoleManage : MonoBehaviour
     }
     public void ReleseCurRoleEffect()
     {
+        if (m_iModelID < 0 || m_iModelID >= mListCharacterEft.Count)
+        {
+            return;
+        }
         mListCharacterEft[m_iModelID].Release();
     }
     #endregion
