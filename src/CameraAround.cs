@@ -61,12 +61,12 @@ public class CameraAround : MonoBehaviour
             mTrans.RotateAround(mTransTarget.position, Vector3.up, -mSpeedVal * Time.deltaTime);
 
             // The stop window is 2 degrees, so one step must turn less than that or the target is
-            // skipped. On stop the rotation snaps to the default angle, not to angVal, and the
+            // skipped. On stop the rotation snaps to the target angle, and the
             // callback always gets true.
             if (Quaternion.Angle(mTrans.localRotation, Quaternion.Euler(mAngVal)) < 2)
             {
                 mIsAround = false;
-                mTrans.localRotation = Quaternion.Euler(mAngDefault);
+                mTrans.localRotation = Quaternion.Euler(mAngVal);
                 if (mActAroundDone != null)
                 {
                     mActAroundDone(true);
