@@ -87,8 +87,9 @@ public class CameraShake : MonoBehaviour
 		case PlayType.Once:
 			if (timer >= _lastKeyFrame.time)
 			{
-				// The final offset stays applied after stopping; it is only removed when shaking
-				// resumes.
+				// The final offset is removed when stopping.
+				this.transform.position = thisPosition;
+				shakePosition = Vector3.zero;
 				mPlayType = PlayType.Stop;
 			}
 			break;
