@@ -18,6 +18,7 @@ public class ChaseAtkStone : ChaseAtkBase
 
     protected override void OnInit()
     {
+        this.mVelocityVertical = Vector3.zero;
         SetStatue(EBounceType.Drop);
     }
 
