@@ -100,7 +100,7 @@ public class HomeCrabBase : MonoBehaviour
 	private void Update()
 	{
 		// Uses 0.99 instead of 1 so the frame at the end of the clip is not missed.
-		if (this.mAnimation.IsPlaying("Jump") && this.mAnimation["Jump"].normalizedTime >= 0.99f)
+		if (this.mAnimation != null && this.mAnimation.IsPlaying("Jump") && this.mAnimation["Jump"].normalizedTime >= 0.99f)
 		{
 			this.mAnimation.Play("Left");
 			iTween.Resume(base.gameObject);
