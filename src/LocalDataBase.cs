@@ -48,12 +48,8 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
     {
         string path = Path.Combine(savePath, name + ".json");
         FileInfo info = new FileInfo(path);
-        // An old file is deleted before encryption, so a failure inside the try loses the previous
-        // save.
-        if (info.Exists)
-        {
-            info.Delete();
-        }
+        // The new data is written to a temporary file first; the old file is replaced only after
+        // that write succeeds.
         try
         {
             RijndaelManaged rm = new RijndaelManaged
@@ -68,10 +64,16 @@ public class LocalDataBase<T> where T : LocalDataBase<T>
             // Ciphertext is stored as Base64 text, which Load decodes before decrypting.
             byte[] file = Encoding.UTF8.GetBytes(Convert.ToBase64String(resultArray, 0, resultArray.Length));
             //创建文件 //写入文件           
-            Stream stream = info.Create();
+            string tmpPath = path + ".tmp";
+            Stream stream = File.Create(tmpPath);
             stream.Write(file, 0, file.Length);
             stream.Close();
             stream.Dispose();
+            if (File.Exists(path))
+            {
+                info.Delete();
+            }
+            File.Move(tmpPath, path);
         }
         catch (Exception e)
         {
