@@ -6,10 +6,10 @@ public class LookAtCameraYRotationOnly : MonoBehaviour {
 	
 	void Update () {
 		Vector3 v = cameraToLookAt.transform.position - transform.position;
-		// Keeps only a vertical offset of 90, so the target shares this object's height and only
+		// Keeps only the vertical offset to the camera, so the target shares this object's height and only
 		// yaw changes.
 		v.x = v.z = 0.0f;
-		v.y = 90;
+		v.y = cameraToLookAt.transform.position.y - transform.position.y;
 		transform.LookAt( cameraToLookAt.transform.position - v ); 
 	}
 }
