@@ -198,7 +198,7 @@ public class MainSceneDef : SingletonNoMono<MainSceneDef>
 
     /// <summary>
     /// One value per slot, slots 0 to 3. pRoleName has five entries, so the fifth role's index 4
-    /// has no entry here.
+    /// has no entry here and GetLastTime reads slot 0 for it.
     /// </summary>
     private readonly float[] mBoredLastTime = new float[]
     {
@@ -252,19 +252,28 @@ public class MainSceneDef : SingletonNoMono<MainSceneDef>
     /// </summary>
     public float GetBoredTime(int roleId)
     {
-        return mBoredLastTime[GetRoleIndex(roleId)];
+        return GetLastTime(mBoredLastTime, roleId);
     }
     public float GetHungryTime(int roleId)
     {
-        return mHungryLastTime[GetRoleIndex(roleId)];
+        return GetLastTime(mHungryLastTime, roleId);
     }
     public float GetDirtyTime(int roleId)
     {
-        return mDirtyLastTime[GetRoleIndex(roleId)];
+        return GetLastTime(mDirtyLastTime, roleId);
     }
     public float GetHappyTime(int roleId)
     {
-        return mHappyLastTime[GetRoleIndex(roleId)];
+        return GetLastTime(mHappyLastTime, roleId);
+    }
+
+    /// <summary>
+    /// A slot with no entry uses the values of slot 0, as an unknown id does.
+    /// </summary>
+    private float GetLastTime(float[] times, int roleId)
+    {
+        int index = GetRoleIndex(roleId);
+        return index < times.Length ? times[index] : times[0];
     }
 
     #region 声音相关
