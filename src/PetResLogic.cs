@@ -26,9 +26,12 @@ public class PetResLogic : SingletonNoMono<PetResLogic>
 		var temp = Resources.LoadAll(PATH);
 		for (int i = 0, length = temp.Length; i < length; ++i)
 		{
-			if (!mDicPreLoad.ContainsKey(temp[i].name))
+			if (!pPetName.Contains(temp[i].name))
 			{
 				pPetName.Add(temp[i].name);
+			}
+			if (!mDicPreLoad.ContainsKey(temp[i].name))
+			{
 				mDicPreLoad.Add(temp[i].name, temp[i]);
 			}
 		}
