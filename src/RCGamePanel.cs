@@ -37,6 +37,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
     private List<UIImage> EggImgList = new List<UIImage>();
     private GameObject eggEffect;
     private UIText CollectText;
+    private bool mCollectFadeStarted = false;
     public GameObject Collect;
     private UIImage CollectTitle;
     private UIImage GetProp;
@@ -373,18 +374,19 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             Invoke("MoveToList", 1.0f);
         }
 
-        // CollectTimer at or below 1 restarts the fade-out tween, the second UITweenColor on each
-        // Collect child, every frame. Each child must carry at least two UITweenColor components.
+        // CollectTimer at or below 1 starts the fade-out tween, the second UITweenColor on each
+        // Collect child, once per CollectInit. Each child must carry at least two UITweenColor components.
         if (ActivityOnlineCtl.Instance.CollectTimer <= 1)
         {
 
-            for (int i = 0; i < Collect.transform.childCount; i++)
+            for (int i = 0; !mCollectFadeStarted && i < Collect.transform.childCount; i++)
             {
                 // Index 1 is the fade-out and index 0 the fade-in started by CollectInit, so the
                 // component order on the prefab matters.
                 Collect.transform.GetChild(i).GetComponents<UGUI.UITweenColor>()[1].enabled = true;
                 Collect.transform.GetChild(i).GetComponents<UGUI.UITweenColor>()[1].ResetToBeginning();
             }
+            mCollectFadeStarted = true;
 
             if (ActivityOnlineCtl.Instance.CollectTimer < 0)
             {
@@ -1099,9 +1101,10 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
                 }
                 break;
         }
-        // Every call adds two more TaskPropItems under mPropAward, so the list grows with each
-        // effect played. OnTaskFinishPoint only needs as many items as there are award entries.
-        initTaskPropItem();
+        // The first call adds two TaskPropItems under mPropAward. OnTaskFinishPoint adds more
+        // when there are more award entries than items.
+        if (TaskPropList.Count == 0)
+            initTaskPropItem();
     }
 
     public void HideEffectUI(string name, float time)
@@ -1127,6 +1130,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
                 }
                 break;
             case "EUI_00_06":
+            case "EUI_00_09":
                 Transform pTF = EffectUI.transform.Find(name);
                 if (pTF != null)
                 {
@@ -1500,6 +1504,8 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         }
         string awardStr = GetAwardData(taskData.TaskTypeId, taskData.TaskMaxData);
         Debug.Log(awardStr);
+        while (TaskPropList.Count < awardStr.Split('|').Length)
+            initTaskPropItem();
 
         for (int i = 0; i < TaskPropList.Count; i++)
         {
@@ -1507,7 +1513,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         }
 
         // Awards are separated by '|'. TaskPropList needs at least that many items, which
-        // PlayEffectUI adds two at a time.
+        // initTaskPropItem adds two at a time.
         for (int i = 0; i < awardStr.Split('|').Count(); i++)
         {
             TaskPropList[i].Show();
@@ -1938,6 +1944,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         Collect.gameObject.SetActive(true);
         CollectText.gameObject.SetActive(true);
         SEHGameData.Instance.ShowCollect = true;
+        mCollectFadeStarted = false;
 
 
         List<int> IdRangeTemp = new List<int>();
@@ -1957,9 +1964,8 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             }
         }
 
-        // The lower bound is 1, so entry 0 of the merged range is never picked, whatever the
-        // upper-bound rule of GetRandom.
-        int index = RandomHelper.GetRandom(1, IdRangeTemp.Count);
+        // Any entry of the merged range can be picked.
+        int index = RandomHelper.GetRandom(0, IdRangeTemp.Count);
         // Assumes CollectMainData keys run from 1 to Count with no gaps.
         for (int j = 1; j <= ConfigDataT<CollectMainData>.dataMap.Keys.Count; j++)
         {
