@@ -115,9 +115,10 @@ public class RCGetBoxPanel : UIBoxBase
 	{
 		if (go == ShowProp.gameObject) {
 			SingletonNoMono<SystemCaller>.Instance.OnEvent("GetBoxPanel","剑匣开启Button","0");
-			// CanAdd is only true from 1.5 seconds after OnShow until the hatch ends, so early or
+			// CanAdd is only true from 1.5 seconds after OnShow until the egg is tapped, so early or
 			// repeated taps do not start the hatch again.
 			if (CanAdd) {
+				CanAdd = false;
 				if(!pd.pIsFinishGuide)RCGuidePanel.Hide();
 				Effect.SetActive(true);
 				aniEgg.SetTrigger("HatchTrigger");
@@ -142,7 +143,7 @@ public class RCGetBoxPanel : UIBoxBase
 						{
 							for(int i=0 ; i< ConfigDataT<RCEggData>.dataMap[pd.eggTypeId].getNum [GetOrNot [PropId]] ; i++)
 							{
-								if(pd.NewClothid.Count == 0 || pd.BackClothid() != 0)
+								if(pd.BackClothid() != 0 && (pd.NewClothid.Count == 0 || pd.BackClothid() != 0))
 								{
 									// The cloth id is split into its first and second decimal
 									// digits, for example 23 unlocks (2*1000+101, 3) = (2101, 3).
@@ -339,9 +340,9 @@ public class RCGetBoxPanel : UIBoxBase
 			BoxNum.Show();
 			BoxBg.Hide();
 		}
-		// The queue head is removed here as well when CanReductEgg is set, and the close button
-		// removes it again.
-		if(pd.pEggList.Count>0&&SEHGameData.Instance.CanReductEgg)
+		// For a pet egg the queue head is removed here when CanReductEgg is set. An item egg is
+		// removed by the close button.
+		if(pd.eggTypeId != 3 && pd.pEggList.Count>0&&SEHGameData.Instance.CanReductEgg)
 		{
 			pd.pEggList.RemoveAt(0);
 		}

@@ -362,6 +362,36 @@ public class RolesTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// An item egg opened when its countdown is over: closing its box drops that egg only, the next
+	// egg stays queued.
+	[Fact]
+	public void ReadyItemEgg_ClosingItsBoxDropsOnlyThatEgg()
+	{
+		RunSetup.Boot(delegate (RCPlayerData p)
+		{
+			p.SaveEgg(3);
+			p.SaveEgg(1);
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		Click(RightTop + "BtnEgg");
+		Click("RCEggPanel/Mask/EggBg/Incubation");
+		Engine.FrameTime = 5f;
+		Engine.RunSeconds(901f);
+		Engine.FrameTime = 1f / 30f;
+		Click("RCEggPanel/Mask/EggBg/OpenBtn");
+		Assert.Equal(3, pd.eggTypeId);
+		Engine.RunSeconds(1.5f);
+		Click("RCGetBoxPanel/ShowProp");
+		Engine.RunSeconds(2.5f);
+		for (int i = 0; i < 11 && !Visible("RCGetBoxPanel/DEgg"); i++)
+		{
+			Click("RCGetBoxPanel/ShowProp");
+		}
+		Click("RCGetBoxPanel/mBtnClose");
+		Assert.Equal(new int[] { 1 }, pd.pEggList.ToArray());
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// A pet of type petId with the two skills, every level 0 and every max level 2.
 	static void AddPet(RCPlayerData pd, int petId, string skills)
 	{
