@@ -158,7 +158,10 @@ public class RCGetRolePanel : UIBoxBase
 	public void setparam(int index , List<int> x_int, IOnGetRewardFinish onFinish = null , Action<bool> _saction = null)
 	{ 
 		
-		TimeManager.Instance.GameResume ();
+		if(MonoSingleton<ActivityOnlineCtl>.Instance.pIsGame)  //玩法时应暂停
+		{
+			TimeManager.Instance.GamePause ();
+		}
 		SAction = _saction;
 		// The old timer is stopped so that two countdowns never run at once.
 		if (panelHideTimer != null){
@@ -210,9 +213,8 @@ public class RCGetRolePanel : UIBoxBase
 		if (go == mBtnSure.gameObject)
 		{
 			
-			// Here the bonus is granted on every tap, while the auto-close path grants it only
-			// after the last role.
-			if(SEHGameData.Instance.shopid != 34)
+			// As on the auto-close path, the bonus is granted only after the last role.
+			if(x_list.Count == 0 && SEHGameData.Instance.shopid != 34)
 			{ 
 				//获取附赠
 				Dictionary<int, int> fujiaDict = ConfigDataT<RCShopData>.dataMap[SEHGameData.Instance.shopid].additional;
