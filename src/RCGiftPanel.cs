@@ -37,6 +37,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
     private float packageTime;
     private int mGiftIndex;
     private GameObject GiftPropItem;
+    private List<GiftItem> mGiftRows = new List<GiftItem>();
     private Action<bool> mAction;
 
     private RectTransform mRectTransBG;
@@ -109,8 +110,8 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         mNum4.SetText(MonoSingleton<ActivityOnlineCtl>.Instance.AddCharsFourth);
         mNum5.SetText(MonoSingleton<ActivityOnlineCtl>.Instance.AddCharsFifth);
         
-        // Needs mGiftIndex already set by Setdata. Icons are added on every show, so rows from
-        // earlier shows are not cleared here.
+        // Needs mGiftIndex already set by Setdata. Icons are rebuilt on every show; rows from
+        // earlier shows are hidden first.
         GiftItem();
     }
     
@@ -276,6 +277,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
             {
                 PaymentSuccess();
                 Setdata(x_list, mAction);
+                GiftItem();
             }
             else
             {
@@ -507,12 +509,18 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         Dictionary<int, int> items = ConfigDataT<DLGiftData>.dataMap[mGiftIndex].getItem;
         GiftItem newGiftItem=null;
         int i = 0;
+        foreach (GiftItem oldRow in mGiftRows)
+        {
+            oldRow.Hide();
+        }
+        mGiftRows.Clear();
         //创建信条Icon
         foreach(KeyValuePair<int, int> itm in items)
         {
             newGiftItem = AddElement<GiftItem>(GiftPropItem, string.Format("propItem{0}", i));
             newGiftItem.Show();
             newGiftItem.PropInit(itm.Key, itm.Value);
+            mGiftRows.Add(newGiftItem);
             i++;
         }
         
