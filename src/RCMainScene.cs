@@ -135,9 +135,9 @@ public class RCMainScene : UIBoxBase
                 go = mEffectTrans.FindChild(name).gameObject;
                 if (go != null)
                 {
-                    go.SetActive(false);
+                    go.SetActive(true);
                 }
-                // "EUI_00_06" is switched off first, and the coroutine later starts its hide after
+                // "EUI_00_06" is switched on first, and the coroutine later starts its hide after
                 // the hand-off to the game.
                 StartCoroutine(Dealy());
                 break;
