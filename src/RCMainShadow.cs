@@ -26,6 +26,7 @@ public class RCMainShadow
 
     private Camera mShadownCamera;
     private MeshRenderer mShadowMesh;
+    private RenderTexture mShadowTexture;
 
 	#region Unity API
 
@@ -89,6 +90,7 @@ public class RCMainShadow
 				// Copied so each shadow camera draws into its own texture.
 				RenderTexture renderTexture = Object.Instantiate(renderTextureObj) as RenderTexture;
                 mShadownCamera.targetTexture = renderTexture;
+                mShadowTexture = renderTexture;
 			}
 
 			Object materialObj = Resources.Load("MainSceneShadow/TTMShadow" + key + "m");
@@ -113,6 +115,11 @@ public class RCMainShadow
 	public void Release()
 	{
 		Object.Destroy(mTransform.gameObject);
+		if (mShadowTexture != null)
+		{
+			Object.Destroy(mShadowTexture);
+			mShadowTexture = null;
+		}
 
 		mTransform = null;
 		mShadowTrans = null;
