@@ -562,7 +562,7 @@ public class RCPetShowPanel : UIBoxBase
 		// Quality is made up of max-level field 5 ×150, field 6 ×50, the two fields picked by the
 		// skill ids ×25 each, and SPetSkillBuf field 5. For example, 3×150 + 4×50 + 2×25 + 2×25 +
 		// 10 = 760.
-		QualityNum.SetText((int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[5]) * 150 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[6]) * 50 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[int.Parse(pd.PetSkillId[SEHGameData.Instance.pPetId - 1].Split('|')[1])]) * 25 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[int.Parse(pd.PetSkillId[SEHGameData.Instance.pPetId - 1].Split('|')[0])]) * 25 + int.Parse(pd.SPetSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[5])).ToString());
+		QualityNum.SetText((int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[5]) * 150 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[6]) * 50 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[int.Parse(pd.PetSkillId[SEHGameData.Instance.pPetId - 1].Split('|')[1]) - 1]) * 25 + int.Parse(pd.PetMaxSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[int.Parse(pd.PetSkillId[SEHGameData.Instance.pPetId - 1].Split('|')[0]) - 1]) * 25 + int.Parse(pd.SPetSkillBuf[SEHGameData.Instance.pPetId - 1].Split('|')[5])).ToString());
 		// Each tween is re-enabled and rewound so that the entry animation plays again every time
 		// the panel is shown.
 		Top.GetComponent<UITweenerBase>().enabled = true;
