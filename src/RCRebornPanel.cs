@@ -198,7 +198,7 @@ public class RCRebornPanel : UIBoxBase , IPurchase ,IUpdateInfo {
                 if ((pd.pBestScore - gamePanel.pScoreCount < 1000) && gamePanel.pScoreCount < pd.pBestScore)
                 {
                     mTxtBestScore.Show();
-                    mTxtBestScore.SetText("还差  " + string.Format("<color=#fff06f>{0}</color>", SEHGameData.Instance.bestScore) + "  分破纪录");
+                    mTxtBestScore.SetText("还差  " + string.Format("<color=#fff06f>{0}</color>", pd.pBestScore - gamePanel.pScoreCount) + "  分破纪录");
                 }
                 else if (gamePanel.pScoreCount > pd.pBestScore)
                 {
