@@ -224,7 +224,7 @@ public class RCRoleChangePanel : UIBoxBase ,IPurchase
         {
             // The slot check only lets a click through when model 0 has reached its target, so a
             // second click cannot start while the carousel is still sliding.
-            if (m_lstModel[0].pTransform.localPosition.x == pos[0].x)
+            if (m_lstModel[0].pTransform.localPosition.x == pos[0].x && !IsInvoking("delyChangePos"))
             {
                 isChange = true;
                 // delyChangePos runs 0.1s later and reads isChange to pick the direction: true
@@ -237,7 +237,7 @@ public class RCRoleChangePanel : UIBoxBase ,IPurchase
         }
         else if (go == Right.gameObject) //右边切换
         {
-            if (m_lstModel[0].pTransform.localPosition.x == pos[0].x)
+            if (m_lstModel[0].pTransform.localPosition.x == pos[0].x && !IsInvoking("delyChangePos"))
             {
                 isChange = false;
                 Invoke("delyChangePos", 0.1f);

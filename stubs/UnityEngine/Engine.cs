@@ -521,6 +521,11 @@ namespace UnityEngine
 			}
 		}
 
+		internal static bool IsInvoking(MonoBehaviour mb, string name)
+		{
+			return sInvokes.Exists(e => !e.cancelled && (object)e.mb == (object)mb && e.name == name);
+		}
+
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in sInvokes.ToArray())
