@@ -213,6 +213,7 @@ public class RCTaskPanel : UIBoxBase
         Tween3DScale lightScale = mLightEffectObj.GetComponent<Tween3DScale>();
         lightScale.enabled = true;
         lightScale.ResetToBeginning();
+        lightScale.RemoveAllOnFinished();
         lightScale.AddOnFinished(LightFinish);
         UITweenAlpha ulpha = mLightEffectObj.GetComponent<UITweenAlpha>();
         ulpha.enabled = true;

@@ -412,6 +412,33 @@ public class SocialTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// With both scenes' targets met (ten games, every level passed), the main screen's task page
+	// unlocks one scene after the other; each unlock pays its 3 diamonds once.
+	[Fact]
+	public void TwoScenesReadyAtOnce_EachUnlockPaysOnce()
+	{
+		Boot(delegate (RCPlayerData pd)
+		{
+			pd.pClickStartNum = 10;
+			for (int i = 0; i < pd.pStarList.Count; i++)
+			{
+				pd.pStarList[i] = 1;
+			}
+		});
+		RCPlayerData pd2 = RCPlayerData.Instance;
+		Assert.True(Visible("RCTaskPanel"));
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(3, pd2.GetPropNum(DIAMOND));
+		Click("RCGetPanel/Content/BtnSure");
+		Engine.RunSeconds(3f);
+		Assert.True(pd2.GetUnlockScene(2));
+		Click("RCGetPanel/Content/BtnSure");
+		Engine.RunSeconds(2f);
+		Assert.Equal(6, pd2.GetPropNum(DIAMOND));
+		Assert.Equal(6, Saved().GetPropNum(DIAMOND));
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Job "complain": the main screen's button opens the form; with a field empty the tip asks for it
 	// and nothing is posted; a full form reaches the activity server, which keeps it, and the page
 	// closes with thanks.
