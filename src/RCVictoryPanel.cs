@@ -403,7 +403,8 @@ public class RCVictoryPanel:UIBoxBase
         DoubleGoldCoinsNum.SetText((mGamePanel.pCoinCount / 54 + 1).ToString());
 
         //历史数据统计
-        pd.pBestDistance = int.Parse(mDistance.GetText());
+        pd.pBestDistance = Math.Max(pd.pBestDistance, int.Parse(mDistance.GetText()));
+        if (mEVictoryType == EVictoryType.Pass && pd.MapMaxScore[pd.MapId - 1] < mCulScore) { pd.MapMaxScore[pd.MapId - 1] = mCulScore; }
         // mCulScore was filled during NormalNumCount above. When the score ties the best, it still
         // counts as a new best.
         if (mCulScore >= pd.pBestScore)
@@ -491,6 +492,7 @@ public class RCVictoryPanel:UIBoxBase
         if (mGamePanel != null) mGamePanel.Hide();
         mDistance.SetText(mGamePanel.pDistanceCount.ToString());
         mCoin.SetText(mGamePanel.pCoinCount.ToString());
+        coinNum = mGamePanel.pCoinCount;
         mDiamond.SetText("0");
         ScoreCount();
     }
@@ -503,6 +505,7 @@ public class RCVictoryPanel:UIBoxBase
         {
             int starCount = 0;       
             Dictionary<int, int> dic;
+            pd.pLevelAward = 0;
             // An unknown level falls back to level 1's score thresholds.
             if (ConfigDataT<RCLevelData>.dataMap.ContainsKey(pd.pCurSelectLevel)) { dic = ConfigDataT<RCLevelData>.dataMap[pd.pCurSelectLevel].pScore; }else { dic = ConfigDataT<RCLevelData>.dataMap[1].pScore; }
                   
@@ -514,7 +517,7 @@ public class RCVictoryPanel:UIBoxBase
                 if (mCulScore >= kvp.Value)
                 {
                     starCount = kvp.Key;
-                    pd.pStarList[pd.pCurSelectLevel - 1] = starCount;
+                    pd.pStarList[pd.pCurSelectLevel - 1] = Math.Max(pd.pStarList[pd.pCurSelectLevel - 1], starCount);
                     pd.pLevelAward = starCount;
                     // Add to StarNum only when this is the level right after the last one counted
                     // in pGameCount. MainStarNum recomputes StarNum just afterwards anyway.
@@ -525,7 +528,7 @@ public class RCVictoryPanel:UIBoxBase
                     Action<bool> act = (flag) => {
                         // Star keys are 1-based, while mListImgStars is 0-based. A key larger than
                         // the number of Stars children would be out of range.
-                        mListImgStars[tempStar - 1].Hide();
+                        mListImgStars[tempStar - 1].Show();
                         SEHAudioManager.Instance.PlayAudio("Star", false, true, AudioType.Sound);
                         ResetOrPlayScoreEft();
                     };
@@ -903,7 +906,7 @@ public class RCVictoryPanel:UIBoxBase
                     if (pd.IsPropEnough(20005, mGamePanel.pCoinCount / 54 + 1))
                     {
                         // coinNum is the amount credited with id 20004 when leaving by the main,
-                        // level or restart buttons. It is set only in DealyCount1 and DealyEnd.
+                        // level or restart buttons. It is set in NormalNumCount, DealyCount1 and DealyEnd.
                         coinNum = coinNum + coinNum;
                         mCoin.SetText(coinNum.ToString());
                         DoubleGoldCoinsBg.SetToGray();

@@ -41,6 +41,32 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// With a role that has no coin bonus (2101), closing the results still banks the run's coins; a
+	// replay that earns fewer stars keeps the level's best.
+	[Fact]
+	public void ARoleWithoutTheCoinBonusBanksTheRunsCoins_AReplayKeepsTheBestStars()
+	{
+		RunSetup.StartLevel(1, delegate (RCPlayerData p)
+		{
+			p.SetRoleUnLock(2101);
+			p.pInGameModelName = 2101;
+			p.pStarList[10] = 3;
+		});
+		RCPlayerData pd = RCPlayerData.Instance;
+		int bank = pd.GetPropNum(20004);
+		Assert.True(RunSetup.RunUntil(() => RunSetup.Shown<RCVictoryPanel>(), 40f));
+		int coins = RunSetup.Page<RCGamePanel>().pCoinCount;
+		Assert.True(coins > 0);
+		Engine.RunSeconds(1f);
+		RunSetup.Click<RCGiftPanel>("Content/Gift/BtnClose");
+		Engine.RunSeconds(5f);
+		RunSetup.Click<RCVictoryPanel>("Top/BtnMain");
+		Engine.RunSeconds(1f);
+		Assert.Equal(bank + coins, pd.GetPropNum(20004));
+		Assert.Equal(3, pd.pStarList[10]);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	// Swipes move the runner one lane at a time and not past the edge; only the coins on its lane are
 	// collected, and the HUD counts them.
 	[Fact]
