@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 
@@ -192,10 +193,10 @@ public class SEHBossLogic : MonoBehaviour {
                     for (int i = 0; i < m_strAryMoveType.Length; ++i)
                     {
                         string[] arySingle = m_strAryMoveType[i].Split('|');
-                        // float.Parse uses the current culture and throws on malformed entries.
-                        m_lstMoveDelayTime.Add(float.Parse(arySingle[0]));
-                        m_lstMoveNeedTime.Add(float.Parse(arySingle[1]));
-                        Vector3 posSingle = new Vector3(float.Parse(arySingle[2]), float.Parse(arySingle[3]), float.Parse(arySingle[4]));
+                        // float.Parse uses the invariant culture and throws on malformed entries.
+                        m_lstMoveDelayTime.Add(float.Parse(arySingle[0], CultureInfo.InvariantCulture));
+                        m_lstMoveNeedTime.Add(float.Parse(arySingle[1], CultureInfo.InvariantCulture));
+                        Vector3 posSingle = new Vector3(float.Parse(arySingle[2], CultureInfo.InvariantCulture), float.Parse(arySingle[3], CultureInfo.InvariantCulture), float.Parse(arySingle[4], CultureInfo.InvariantCulture));
                         m_lstMovePos.Add(posSingle);
                     }
 
