@@ -120,10 +120,9 @@ public class SEHCameraManage : MonoBehaviour {
             if (m_bIsCameraMoveAngle)
             {
                 mCameraParent.transform.localRotation = Quaternion.Lerp(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle), Time.deltaTime * m_fTimeMultiple);
-                // Compares raw Euler angles, so a target such as -10 that reads back as 350 may
-                // never fall under 0.05, and the angle move keeps running until another call
-                // replaces it.
-                if (Vector3.Distance(mCameraParent.transform.localEulerAngles, mCameraEffMoveAngle) < 0.05f)
+                // Compares the rotations themselves, so a target such as -10 that reads back as
+                // 350 still counts as reached.
+                if (Quaternion.Angle(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle)) < 0.05f)
                 {
                     m_bIsCameraMoveAngle = false;
                 }
