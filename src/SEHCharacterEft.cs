@@ -168,7 +168,16 @@ public class SEHCharacterEft : MonoBehaviour
 	/// <param name="value">If set to <c>true</c> value.</param>
 	public void ActiveDropEft(bool value)
 	{
-		CommonGetEft(ref mObjDropEft, "EScene_02_040");
+		// Each call replays the effect; the previous one is recycled first.
+		if(mObjDropEft != null && mObjDropEft.activeSelf == true)
+		{
+			CommonRecycleEft(ref mObjDropEft);
+		}
+
+		if(value == true)
+		{
+			CommonGetEft(ref mObjDropEft, "EScene_02_040");
+		}
 	}
 	/// <summary>
 	/// 碰撞特效
