@@ -594,7 +594,10 @@ public class SEHCharacterSki : MonoBehaviour {
 		{
 			// The distance flown since takeoff, measured against the origin that was stored when
 			// the flight started or was last reset.
-			mParaglidingCount = mSEH.GetRoleDis() - mParaglidingOrigin;
+			if (mERocketStatue != ERocketStatue.End)
+			{
+				mParaglidingCount = mSEH.GetRoleDis() - mParaglidingOrigin;
+			}
 
             mRocketTimer += Time.deltaTime;
             switch (mERocketStatue)
@@ -880,7 +883,10 @@ public class SEHCharacterSki : MonoBehaviour {
 			mPropDoubleCoinTimer = 0f;
 
 			RemoveLinkListEPSO(ref mSkiOIPropDoubleCoin);
-            curSkill &= (~(1 << (int)RoleSkills.Coin_X2));
+            if (!mIsRoleDoubleCoin)
+            {
+                curSkill &= (~(1 << (int)RoleSkills.Coin_X2));
+            }
         }
 	}
 
@@ -908,8 +914,11 @@ public class SEHCharacterSki : MonoBehaviour {
             }
 
             mCurTimeRoleSkill = mRoleSkillTime;
-            // Ends the shared speed-up invincibility even while a speed-up is active.
-            this.ActiveSpeedUpInvincible(false);
+            // Ends the shared speed-up invincibility unless a speed-up is still active.
+            if (!mIsSpeedUp)
+            {
+                this.ActiveSpeedUpInvincible(false);
+            }
         }
     }
 
@@ -999,9 +1008,12 @@ public class SEHCharacterSki : MonoBehaviour {
             mIsRoleDoubleCoin = false;
             mRoleDoubleCoinTimer = 0f;
 
-            // Clears Coin_X2 even if the prop double coin is still active. ResetPropDoubleCoin
+            // Keeps Coin_X2 while the prop double coin is still active. ResetPropDoubleCoin
             // does the same in reverse.
-            curSkill &= (~(1 << (int)RoleSkills.Coin_X2));
+            if (!mIsPropDoubleCoin)
+            {
+                curSkill &= (~(1 << (int)RoleSkills.Coin_X2));
+            }
             mCurTimeRoleSkill = mRoleSkillTime;
         }
     }
@@ -1576,7 +1588,7 @@ public class SEHCharacterSki : MonoBehaviour {
                 mSEHEft.ActiveDoubleJumpEft(true);
             }
 
-            this.AddSkill((int)RoleSkills.Jump_18);
+            curSkill |= (1 << (int)RoleSkills.Jump_18);
         }
         else
         {
@@ -1896,7 +1908,7 @@ public class SEHCharacterSki : MonoBehaviour {
     {
         if (mERocketStatue != ERocketStatue.None)
         {
-            mParaglidingTotalCount += pParaglidingCount;
+            mParaglidingTotalCount += mParaglidingCount;
             SetOriginParaglidingInfo();
         }
         else
