@@ -35,7 +35,7 @@ public class SEHChaserLogic : MonoBehaviour
 
     public void Init()
     {
-        this.mListType.Clear();
+        this.mListType = new List<string>();
         List<int> keys = new List<int>(ConfigDataT<SEHChaserData>.dataMap.Keys);
         if (keys.Count > 0)
         {
@@ -133,11 +133,12 @@ public class SEHChaserLogic : MonoBehaviour
             if (string.IsNullOrEmpty(atkType))
             {
                 Debug.LogError("atkType is Null");
+                this.mIsAtk = false;
             }
             else
             {
-                // An entry without a '|' throws here; the catch logs it and mIsAtk stays true,
-                // which stops all further attacks.
+                // An entry without a '|' throws here; the catch logs it and clears mIsAtk so the
+                // next entry is tried.
                 string stoneType = datas[1];
                 if (string.IsNullOrEmpty(stoneType))
                 {
@@ -172,6 +173,7 @@ public class SEHChaserLogic : MonoBehaviour
         catch (Exception ex)
         {
             Debug.Log(ex.Message);
+            this.mIsAtk = false;
         }
     }
 
