@@ -102,6 +102,12 @@ public class SEHGameChaseManager : SingletonNoMono<SEHGameChaseManager>
                         // pCamAround it never reaches Chase.
                         SEHCameraManage.Instance.pCamAround.InitAround(SEHCameraManage.Instance.pCamera, this.mPlayer.transform, Vector3.zero, true, delegate (bool flag)
                         {
+                            if (this.mEChaseType != SEHGameChaseManager.EChaseType.Start)
+                            {
+                                SEHCameraManage.Instance.pCamera.enabled = true;
+                                SEHCameraManage.Instance.pCamAround.ResetTrans();
+                                return;
+                            }
                             this.mPlayer.SituDontMove();
                             this.SetChaseType(SEHGameChaseManager.EChaseType.Chase);
                         }, 100f);
