@@ -30,7 +30,7 @@ public class SEHRoleTimeData : ConfigDataT<SEHRoleTimeData>
                 float[] fArrTemp = new float[strArrTemp.Length];
                 for (int i = 0; i < strArrTemp.Length; i++)
                 {
-                    fArrTemp[i] = float.Parse(strArrTemp[i]);
+                    fArrTemp[i] = float.Parse(strArrTemp[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 mLstTime = new List<float>(fArrTemp);
             }
