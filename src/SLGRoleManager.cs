@@ -615,11 +615,26 @@ public class SLGRoleManager : MonoBehaviour
         {
             return;
         }
-        // This also stops the mood loops, prop recycling and delayed effect hides started by this
-        // component.
+        // This also stops the mood loops and delayed effect hides started by this component, and
+        // recycles any props still shown.
         StopAllCoroutines();
+        RecyclePropChildren(mSLGBathTrans);
+        RecyclePropChildren(mSLGFeedTrans);
+        RecyclePropChildren(mSLGPlayTrans);
         HideNodeEffect();
         HideBoneEffect();
+    }
+
+    private void RecyclePropChildren(Transform node)
+    {
+        if (node == null)
+        {
+            return;
+        }
+        for (int i = node.childCount - 1; i >= 0; i--)
+        {
+            SceneResourceManager.Instance.Recycle(node.GetChild(i).gameObject);
+        }
     }
 
     private void HideNodeEffect() 
