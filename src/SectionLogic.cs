@@ -354,6 +354,8 @@ public class SectionLogic
 
 		PropAnimation();
 
+		BulletLogic();
+
 		// In mode 1 roads and props are laid only by RoadLogic_NextRoad, so per-frame streaming is
 		// skipped.
 		if( SceneSectionManager.Instance.UseMode == 1 )
