@@ -47,6 +47,8 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
 
     private Dictionary<string, SkinData> mDicEquip = new Dictionary<string, SkinData>();
 
+    private HashSet<Mesh> mCombinedMeshes = new HashSet<Mesh>();
+
     #region equipSkin
     /// <summary> 预加载装备 </summary>
     public void PreLoadEquip()
@@ -241,6 +243,7 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
         int height = 0;
         int uvCount = 0;
         List<Vector2[]> lstUV = new List<Vector2[]>();
+        List<int> lstTexIndex = new List<int>();
         for (int i = 0, Max = newSmr.Count; i < Max; i++)
         {
             for (int j = 0; j < newSmr[i].sharedMesh.subMeshCount; j++)
@@ -256,11 +259,12 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
             // UVs are added in renderer order; each renderer's block is remapped later into its
             // own atlas rect.
             uvCount += newSmr[i].sharedMesh.uv.Length;
+            lstTexIndex.Add(newSmr[i].material.mainTexture != null ? lstText.Count : -1);
 
             if (newSmr[i].material.mainTexture != null)
             {
-                // Only renderers with a main texture add a texture, so the uvs[i] index lines up
-                // with lstUV only when every renderer has one.
+                // Only renderers with a main texture add a texture; lstTexIndex maps each UV block
+                // to its packed rect, or -1 when it has none.
                 lstText.Add(newSmr[i].material.mainTexture as Texture2D);
                 width += newSmr[i].material.mainTexture.width;
                 height += newSmr[i].material.mainTexture.height;
@@ -288,8 +292,17 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
         // 取消角色原本的装备.
         for (int i = 0, Max = root.childCount; i < Max; i++)
         {
-            if (root.GetChild(i).GetComponent<SkinnedMeshRenderer>() != null)
+            SkinnedMeshRenderer oldSmr = root.GetChild(i).GetComponent<SkinnedMeshRenderer>();
+            if (oldSmr != null)
             {
+                if (oldSmr.sharedMesh != null && mCombinedMeshes.Remove(oldSmr.sharedMesh))
+                {
+                    if (oldSmr.sharedMaterial != null && oldSmr.sharedMaterial.mainTexture != null)
+                    {
+                        GameObject.Destroy(oldSmr.sharedMaterial.mainTexture);
+                    }
+                    GameObject.Destroy(oldSmr.sharedMesh);
+                }
                 GameObject.Destroy(root.GetChild(i).gameObject);
             }
         }
@@ -308,6 +321,7 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
         SkinnedMeshRenderer newSkinMeshs = nChild.AddComponent<SkinnedMeshRenderer>();
         newSkinMeshs.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         newSkinMeshs.sharedMesh = new Mesh();
+        mCombinedMeshes.Add(newSkinMeshs.sharedMesh);
         // Merges all submeshes into one, with no transforms applied, so a single material can be
         // used.
         newSkinMeshs.sharedMesh.CombineMeshes(lstCombine.ToArray(), true, false); //marge mesh
@@ -325,8 +339,15 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
             {
                 // Maps each original UV into its packed rect. With a rect xMin 0.5 and xMax 1, a u
                 // of 0.5 becomes 0.75.
-                nowUV[n].x = Mathf.Lerp(uvs[i].xMin, uvs[i].xMax, lstUV[i][j].x);
-                nowUV[n].y = Mathf.Lerp(uvs[i].yMin, uvs[i].yMax, lstUV[i][j].y);
+                int t = lstTexIndex[i];
+                if (t < 0)
+                {
+                    nowUV[n] = lstUV[i][j];
+                    n++;
+                    continue;
+                }
+                nowUV[n].x = Mathf.Lerp(uvs[t].xMin, uvs[t].xMax, lstUV[i][j].x);
+                nowUV[n].y = Mathf.Lerp(uvs[t].yMin, uvs[t].yMax, lstUV[i][j].y);
                 n++;
             }
         }

@@ -42,6 +42,12 @@ namespace UnityEngine
 			set { SetFirst(value); m_InstancedBy = GetInstanceID(); }
 		}
 
+		public Material sharedMaterial
+		{
+			get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }
+			set { SetFirst(value); }
+		}
+
 		public Material[] materials
 		{
 			get
