@@ -128,9 +128,10 @@ public class SmoothFollow : MonoBehaviour
         {
             float fTempHeight = Mathf.Lerp(height, m_fCurHeight, Time.deltaTime * 7);
             height = fTempHeight;
-            // Stops only when the Lerp reaches the goal exactly, which may take many steps.
-            if (m_fCurHeight == fTempHeight)
+            // Stops only when the Lerp comes within float precision of the goal, which may take many steps.
+            if (Mathf.Approximately(m_fCurHeight, fTempHeight))
             {
+                height = m_fCurHeight;
                 m_bIsChangeHeight = false;
             }
         }
@@ -139,8 +140,9 @@ public class SmoothFollow : MonoBehaviour
         {
             float fTempDis = Mathf.Lerp(distance, m_fCurDis, Time.deltaTime * 7);
             distance = fTempDis;
-            if (m_fCurDis == fTempDis)
+            if (Mathf.Approximately(m_fCurDis, fTempDis))
             {
+                distance = m_fCurDis;
                 m_bIsChangeDis = false;
             }
         }

@@ -31,6 +31,7 @@ namespace UnityEngine
 			if (value > 1f) return 1f;
 			return value;
 		}
+		public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 }
