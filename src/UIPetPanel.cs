@@ -87,12 +87,13 @@ public class PetItem : UIElement
     public void initPet(int petid)
     {
         petId = petid;
-        PetSkill1 = int.Parse(pd.PetSkillId[petid - 1].Split('|')[0]);
-        PetSkill2 = int.Parse(pd.PetSkillId[petid - 1].Split('|')[1]);
+        PetSkill1 = int.Parse(pd.PetSkillId[petid - 1].Split('|')[0]) - 1;
+        PetSkill2 = int.Parse(pd.PetSkillId[petid - 1].Split('|')[1]) - 1;
 
         // Quality score = max field 5 × 150 + max field 6 × 50 + the two max skill fields × 25
         // each + current field 5. For example, max values 2, 3, 4 and 1 with current 1 give 300 +
-        // 150 + 100 + 25 + 1 = 576. The skill fields are indexed by the raw ids from PetSkillId.
+        // 150 + 100 + 25 + 1 = 576. The skill fields are indexed by the 1-based ids from
+        // PetSkillId, minus one.
         quality.SetText((int.Parse(pd.PetMaxSkillBuf[petid - 1].Split('|')[5]) * 150 + int.Parse(pd.PetMaxSkillBuf[petid - 1].Split('|')[6]) * 50 +
            int.Parse(pd.PetMaxSkillBuf[petId - 1].Split('|')[PetSkill2]) * 25 + int.Parse(pd.PetMaxSkillBuf[petId - 1].Split('|')[PetSkill1]) * 25 +
            int.Parse(pd.PetSkill[petId - 1].Split('|')[5])).ToString());
