@@ -113,6 +113,8 @@ public class UIScoreInfo : UIElement
 		}
 		else
 		{
+			this.mIsBtnDown = false;
+			this.mTime = 0f;
 			this.mIsContent = false;
 		}
 	}
@@ -129,9 +131,12 @@ public class UIScoreInfo : UIElement
 				this.mContent.Show();
 			}
 		}
-		// Refreshes every frame, so a running count-up tween may have its text overwritten by the
-		// final value.
-		RefreshUI();
+		// Refreshes every frame while no count-up tween is running, so the tween's text is not
+		// overwritten by the final value.
+		if (mUINumCount == null)
+		{
+			RefreshUI();
+		}
 	}
 
 	private void ButtonClick(GameObject go)
