@@ -85,8 +85,8 @@ public class ScoreItem: UIElement
         base.OnShow();
         // The first two '|' fields of the pet's skill-id record pick which max-skill fields count
         // toward quality.
-        PetSkill1 = int.Parse(pd.PetSkillId[pd.CurPetid - 1].Split('|')[0]);
-        PetSkill2 = int.Parse(pd.PetSkillId[pd.CurPetid - 1].Split('|')[1]);       
+        PetSkill1 = int.Parse(pd.PetSkillId[pd.CurPetid - 1].Split('|')[0]) - 1;
+        PetSkill2 = int.Parse(pd.PetSkillId[pd.CurPetid - 1].Split('|')[1]) - 1;       
     }
     protected override void OnHide()
     {
