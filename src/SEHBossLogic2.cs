@@ -658,10 +658,10 @@ public class SEHBossLogic2 : MonoBehaviour
                     string[] synkeyAry;
                     synkeyAry = m_strAryMoveType[iMove].Split('|');
 
-                    m_lstMoveDelayTime.Add(float.Parse(synkeyAry[0]));
-                    m_lstMoveNeedTime.Add(float.Parse(synkeyAry[1]));
+                    m_lstMoveDelayTime.Add(float.Parse(synkeyAry[0], System.Globalization.CultureInfo.InvariantCulture));
+                    m_lstMoveNeedTime.Add(float.Parse(synkeyAry[1], System.Globalization.CultureInfo.InvariantCulture));
 
-                    Vector3 movePos = new Vector3(float.Parse(synkeyAry[2]), float.Parse(synkeyAry[3]), float.Parse(synkeyAry[4]));
+                    Vector3 movePos = new Vector3(float.Parse(synkeyAry[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(synkeyAry[3], System.Globalization.CultureInfo.InvariantCulture), float.Parse(synkeyAry[4], System.Globalization.CultureInfo.InvariantCulture));
                     m_lstMovePos.Add(movePos);
                 }
 
