@@ -53,13 +53,12 @@ public class SEHCharacterData : ConfigDataT<SEHCharacterData>
         {
             if (mLstRunAnimSpeed == null)
             {
-                // float.Parse uses the current culture, so a comma-decimal locale can misread
-                // values such as "1.5".
+                // float.Parse uses the invariant culture, so "1.5" reads the same in every locale.
                 string[] strArrTemp = this.strRunAnimSpeed.Split('|');
                 float[] fArrTemp = new float[strArrTemp.Length];
                 for (int i = 0; i < strArrTemp.Length; i++)
                 {
-                    fArrTemp[i] = float.Parse(strArrTemp[i]);
+                    fArrTemp[i] = float.Parse(strArrTemp[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 mLstRunAnimSpeed = new List<float>(fArrTemp);
             }
@@ -85,7 +84,7 @@ public class SEHCharacterData : ConfigDataT<SEHCharacterData>
                 float[] fArrTemp = new float[strArrTemp.Length];
                 for (int i = 0; i < strArrTemp.Length; i++)
                 {
-                    fArrTemp[i] = float.Parse(strArrTemp[i]);
+                    fArrTemp[i] = float.Parse(strArrTemp[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 mLstSpeedCoefficient = new List<float>(fArrTemp);
             }
