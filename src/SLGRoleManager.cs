@@ -289,9 +289,13 @@ public class SLGRoleManager : MonoBehaviour
         {
             return;
         }
-        // The index picks this role's offsets from the three position arrays, so each array needs
-        // an entry for it.
+        // The index picks this role's offsets from the three position arrays; a role with no entry
+        // there uses slot 0, as an unknown id does.
         int index = SingletonNoMono<MainSceneDef>.Instance.GetRoleIndex(int.Parse(mRoleName));
+        if (index >= SingletonNoMono<MainSceneDef>.Instance.pPlayPropPos.Length)
+        {
+            index = 0;
+        }
         GameObject node = new GameObject("SLGPlay");
         node.transform.SetParent(mSLGPropTrans);
         node.transform.localPosition = SingletonNoMono<MainSceneDef>.Instance.pPlayPropPos[index];
