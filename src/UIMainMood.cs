@@ -81,7 +81,7 @@ public class UIMainMood : UIElement
 		Vector2 value = UISceneCameraManager.Instance.GetActiveCam().WorldToScreenPoint(mRoleManager.pModelList[index].pTransform.position);
 		Vector2 posOut = TransformUIPos(value, canvasRT, canvasCamera);
 
-		Vector2 offsetPos = SingletonNoMono<MainSceneDef>.Instance.pMoodOffsetPos[index];
+		Vector2 offsetPos = SingletonNoMono<MainSceneDef>.Instance.pMoodOffsetPos[index < SingletonNoMono<MainSceneDef>.Instance.pMoodOffsetPos.Length ? index : 0];
 		Vector2 viewPos = new Vector2(posOut.x + offsetPos.x, posOut.y + offsetPos.y);
 
 		mRectTrans.anchoredPosition = viewPos;
