@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using CaldeNexJson;
+using LitJson;
 using System;
 using UGUI;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CaldeNexJson;
+using LitJson;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
