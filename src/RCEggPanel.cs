@@ -578,16 +578,16 @@ public class RCEggPanel : UIBoxBase
         if (OpenEggTime != null && pd != null)
         {
             // mEggTime is split by 60, so with a value of 125 the label reads "02:05"; the first
-            // pair is the whole-minute count, not hours.
-            int hour = (int)(ActivityOnlineCtl.Instance.mEggTime / 60);
-            int min = (int)(ActivityOnlineCtl.Instance.mEggTime % 60);
-            string strMin = hour < 10 ? "0" + hour : hour.ToString();
-            string strSec = min < 10 ? "0" + min : min.ToString();
+            // pair is the whole-minute count.
+            int minutes = (int)(ActivityOnlineCtl.Instance.mEggTime / 60);
+            int seconds = (int)(ActivityOnlineCtl.Instance.mEggTime % 60);
+            string strMin = minutes < 10 ? "0" + minutes : minutes.ToString();
+            string strSec = seconds < 10 ? "0" + seconds : seconds.ToString();
             // EggTimeMin takes the leading pair of the label, so 125 gives 2. openEggTime then
             // turns that into a cost tier, and the open button treats any value above zero as a
             // still-running countdown.
             EggTimeMin = int.Parse(strMin);
-            if (hour <= 60 && hour >= 0)
+            if (minutes <= 60 && minutes >= 0)
             {
                 OpenEggTime.SetText(strMin + ":" + strSec);
             }

@@ -103,12 +103,11 @@ public class RCLevelPanel:UIBoxBase
             if (pd.pPhysical < MonoSingleton<ActivityOnlineCtl>.Instance.pMaxPhy)
             {
                 // pPhyTime is in seconds: 125 gives 125/60 = 2 and 125%60 = 5, shown as "02:05".
-                // The names are swapped, but the first part is minutes.
-                int Scendse = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime / (float)60);
-                int min = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime % 60f);
-                string sceStr = (Scendse < 10) ? ("0" + Scendse) : Scendse.ToString();
-                string minStr = (min < 10) ? ("0" + min) : min.ToString();
-                PhyTimer.SetText(sceStr + ":" + minStr);
+                int minutes = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime / 60f);
+                int seconds = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime % 60f);
+                string minutesStr = (minutes < 10) ? ("0" + minutes) : minutes.ToString();
+                string secondsStr = (seconds < 10) ? ("0" + seconds) : seconds.ToString();
+                PhyTimer.SetText(minutesStr + ":" + secondsStr);
                 PhyTimer.Show();
             }
             else
