@@ -44,7 +44,7 @@ public class GSMain : GameState
     {
         yield return null;
 
-        mMainScene = Object.Instantiate(Resources.Load<GameObject>(MAINSCENE_PATH)) as GameObject;
+        mMainScene = Object.Instantiate(Resources.Load<GameObject>(MAINSCENE_PATH));
         mMainScene.name = SCENE_NAME;
         // 等场景物体醒来
         yield return null;

@@ -57,7 +57,7 @@ public class GameState
                 Debug.LogError("UI page not found: " + path);
                 return null;
             }
-            GameObject go = Object.Instantiate(prefab, UIManager.Instance.pCanvase.transform) as GameObject;
+            GameObject go = Object.Instantiate(prefab, UIManager.Instance.pCanvase.transform);
             go.name = typeof(T).Name;
             page = go.AddComponent<T>();
             mUIPages[typeof(T)] = page;

@@ -27,7 +27,7 @@ public static class ObjectLoader
             return null;
         }
         ResGameObject res = new ResGameObject();
-        res.pPrefab = isInstantiate ? Object.Instantiate(prefab) as GameObject : prefab;
+        res.pPrefab = isInstantiate ? Object.Instantiate(prefab) : prefab;
         res.pIsInstance = isInstantiate;
         return res;
     }

@@ -107,7 +107,7 @@ public class RCAchiPanel : UIBoxBase
         testObj.SetActive(false);
 
         for (int i=0,imax= row; i <imax; i++) {
-            GameObject tempObj= Instantiate(testObj,testObj.transform.parent) as GameObject;
+            GameObject tempObj= Instantiate(testObj,testObj.transform.parent);
             tempObj.SetActive(true);
         }
 

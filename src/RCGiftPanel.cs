@@ -583,7 +583,7 @@ public class RCGiftTestPanel : UIBoxBase
         foreach (int index in ConfigDataT<DLGiftData>.dataMap.Keys)
         {
             // One test button per configured pack, named "Btn<index>" so GetElement can find it.
-            go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent) as GameObject;
+            go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent);
             go.name = "Btn" + index;
             UIButton button = GetElement<UIButton>("Btns/" + go.name);
             button.Show();
@@ -600,7 +600,7 @@ public class RCGiftTestPanel : UIBoxBase
     void ExtraBtn()
     {
         GameObject go = null;
-            go = Instantiate(mOriginBtn.gameObject,mOriginBtn.transform.parent) as GameObject;
+            go = Instantiate(mOriginBtn.gameObject,mOriginBtn.transform.parent);
             go.name = "Btn" + 215;
             UIButton button = GetElement<UIButton>("Btns/" + go.name);
             button.Show();

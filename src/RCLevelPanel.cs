@@ -58,7 +58,7 @@ public class RCLevelPanel:UIBoxBase
         for (int i = 1, max = MonoSingleton<ActivityOnlineCtl>.Instance.pMaxLevel; i <= max; i++)
         {
             Transform tr = mTransContent.FindChild(i.ToString());
-            GameObject obj = Instantiate(mObjOrigin, tr) as GameObject;
+            GameObject obj = Instantiate(mObjOrigin, tr);
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localRotation = Quaternion.identity;
             obj.transform.localScale = Vector3.one;

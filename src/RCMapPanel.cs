@@ -204,7 +204,7 @@ public class RCMapPanel : UIBoxBase
                 }
             }
             // Fill fraction is progress over max, e.g. 3 of 12 gives 0.25.
-            FinishFill.image.fillAmount = (float)pd.pMapschedule[pd.MapId - 1] / (float)ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel;
+            FinishFill.image.fillAmount = (float)pd.pMapschedule[pd.MapId - 1] / ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel;
             FillText.SetText(pd.pMapschedule[pd.MapId - 1] + "/" + ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel);
             UpGrandCostNum.SetText(ConfigDataT<MapData>.dataMap[pd.MapId].upGrandNum[pd.pMapLevel[pd.MapId - 1]].ToString());
             RefreshUI();
@@ -390,7 +390,7 @@ public class RCMapPanel : UIBoxBase
         UpGrandCostNum.SetText(ConfigDataT<MapData>.dataMap[pd.MapId].upGrandNum[pd.pMapLevel[pd.MapId - 1]].ToString());
 
         //大地图完成进度
-        FinishFill.image.fillAmount = (float)pd.pMapschedule[pd.MapId - 1] / (float)ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel;
+        FinishFill.image.fillAmount = (float)pd.pMapschedule[pd.MapId - 1] / ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel;
         FillText.SetText(pd.pMapschedule[pd.MapId - 1] + "/" + ConfigDataT<MapData>.dataMap[pd.MapId].mapMaxLevel);
 
         

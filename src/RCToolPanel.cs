@@ -89,7 +89,7 @@ public class RCToolPanel : UIBoxBase{
         for (int i = 0; i < modelPrefabsName.Length; i++)
         {
             GameObject shadow = Resources.Load("Prefabs/MSHero/UIPanelShadow") as GameObject;
-            GameObject shadowObject = GameObject.Instantiate(shadow) as GameObject;
+            GameObject shadowObject = GameObject.Instantiate(shadow);
             shadow.GetComponent<MeshRenderer>().sortingOrder = 3;
 
             UICharacter model = new UICharacter();

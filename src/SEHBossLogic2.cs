@@ -678,7 +678,7 @@ public class SEHBossLogic2 : MonoBehaviour
         // HP.
         if (!RCPlayerData.Instance.pIsFirstEndless)
         {
-            _sub = (int)(m_iMaxHp / 8);
+            _sub = m_iMaxHp / 8;
             if (m_iHp <= 30)
             {
                 ++mGuideHit;

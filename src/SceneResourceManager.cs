@@ -30,7 +30,7 @@ public class SceneResourceManager : SingletonNoMono<SceneResourceManager>
             Debug.LogError("Missing Object " + string.Format(path, name));
             return null;
         }
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        GameObject go = Object.Instantiate(prefab);
         go.name = name;
         return go;
     }

@@ -55,7 +55,7 @@ public class UIManager : SingletonNoMono<UIManager>
         {
             return;
         }
-        mUIRoot = Object.Instantiate(Resources.Load<GameObject>(UIROOT_PATH)) as GameObject;
+        mUIRoot = Object.Instantiate(Resources.Load<GameObject>(UIROOT_PATH));
         mUIRoot.name = "UIRoot";
         Object.DontDestroyOnLoad(mUIRoot);
         mUICamera = mUIRoot.transform.Find("UICamera").GetComponent<Camera>();
