@@ -817,7 +817,7 @@ public class RCMainPanel : UIBoxBase {
                 if (pd.isUnlockMap(pd.MapId))
                 {
                     pd.pClickStartNum += 1;
-                    var mGameStart = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainScene>();
+                    GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainScene>();
                     // The page created just above is not used. EndlessStart calls
                     // CreateAndGetUIPage again.
                     EndlessStart(10 + pd.MapId); 

@@ -176,7 +176,6 @@ public class RCRankPanel : UIBoxBase
     private void SetContentSize()
     {
         Vector2 size = mContent.sizeDelta;
-        int row = rank.Count ;
         int col = rank.Count;
         size.y =( col * (mGrid.spacing.y + mGrid.cellSize.y) ) + (mGrid.padding.top);
 

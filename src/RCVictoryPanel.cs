@@ -620,7 +620,7 @@ public class RCVictoryPanel:UIBoxBase
             CulculateStar();
             // The counter runs 4 seconds for a passed level and 2 seconds otherwise. Star
             // thresholds fire as it passes them.
-            var tween = UITweenNumberCounter.Begin(mTxtScore.gameObject, mEVictoryType == EVictoryType.Pass ? 4 : 2, (uint)this.mCulScore);
+            var tween = UITweenNumberCounter.Begin(mTxtScore.gameObject, mEVictoryType == EVictoryType.Pass ? mScoreTime : 2, (uint)this.mCulScore);
             if (this.mDicStar.Count > 0)
             {
                 tween.SetIntervalAction(this.mDicStar);
@@ -707,15 +707,15 @@ public class RCVictoryPanel:UIBoxBase
         yield return new WaitForSeconds(mTaskPlusTime);
         int tempCoin = int.Parse(mCoin.GetText())+mGamePanel.pTaskCoin;
         coinNum = tempCoin;
-        UITweenNumberCounter tempPlus = UITweenNumberCounter.Begin(mCoin.gameObject, mCommonTime, (uint)tempCoin);
+        UITweenNumberCounter.Begin(mCoin.gameObject, mCommonTime, (uint)tempCoin);
     }
 
     private IEnumerator DealyCount2()
     {
         yield return new WaitForSeconds(mDealyTaskImgTime);
         this.mTaskImg.Show();
-        yield return new WaitForSeconds(1f);
-        UITweenNumberCounter tempPlus = UITweenNumberCounter.Begin(mDiamond.gameObject, mDealyTaskCountTime - 0.1f, (uint)mGamePanel.pTaskDiamond);
+        yield return new WaitForSeconds(mTaskPlusTime);
+        UITweenNumberCounter.Begin(mDiamond.gameObject, mDealyTaskCountTime - 0.1f, (uint)mGamePanel.pTaskDiamond);
     }
 
     private IEnumerator DealyEnd(float time)
@@ -1049,7 +1049,6 @@ public class RCVictoryPanel:UIBoxBase
 
     public void PlayEffect(string name)
     {
-        GameObject go = null;
         switch (name)
         {
             //无尽界面上升动效 延迟1s

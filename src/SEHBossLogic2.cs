@@ -295,7 +295,6 @@ public class SEHBossLogic2 : MonoBehaviour
         {
             case BossStatus.Show:
                 // Boss镜头动画
-                Vector3 posBoss = this.transform.position;
 
                 AnimatorStateInfo curInfo = mAniBossCam.GetCurrentAnimatorStateInfo(0);
 

@@ -179,7 +179,6 @@ public class SignPropItem : UIElement
         {
             pd.pPreSignDate = System.DateTime.Now.ToString();
             Dictionary<int, int> itemDic = ConfigDataT<RCSignData>.dataMap[dayId].getItem;
-            List<int> listCB = new List<int>();
             foreach (var item in itemDic)
             {
                 // Items 20033 to 20035 also save egg levels 1 to 3 before the normal grant, and

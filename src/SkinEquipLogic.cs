@@ -234,7 +234,6 @@ public class SkinEquipLogic : SingletonNoMono<SkinEquipLogic>
     /// <param name="newSmr">要组成的装备列表</param>
     public void Combine(Transform root, Material material, List<SkinnedMeshRenderer> newSmr)
     {
-        float time = Time.realtimeSinceStartup;
         List<CombineInstance> lstCombine = new List<CombineInstance>();
         List<Transform> lstBones = new List<Transform>();
         List<Texture2D> lstText = new List<Texture2D>();
