@@ -19,7 +19,6 @@ public class RCLightMap : MonoBehaviour
     private Vector4 StringToVector4(string _pos)
     {
         string[] tempPos = _pos.Split(new char[] { '|' });
-        Vector4 pos = new Vector4(float.Parse(tempPos[0]), float.Parse(tempPos[1]), float.Parse(tempPos[2]), float.Parse(tempPos[3]));
-        return pos;
+        return new Vector4(float.Parse(tempPos[0]), float.Parse(tempPos[1]), float.Parse(tempPos[2]), float.Parse(tempPos[3]));
     }
 }

@@ -370,8 +370,7 @@ public class RCSignPanel : UIBoxBase
     /// <returns></returns>
     public bool IsCanSign()
     {
-        bool isSign = RCPlayerData.Instance.CheckSignDate();
-        return isSign;
+        return RCPlayerData.Instance.CheckSignDate();
     }
 
     /// <summary>

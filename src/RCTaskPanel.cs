@@ -185,8 +185,7 @@ public class RCTaskPanel : UIBoxBase
     }
     List<string> GetLevelListScene(string str)
     {
-        List<string> New = new List<string>(GameEditorData.GetGrammar(str));
-        return New;
+        return new List<string>(GameEditorData.GetGrammar(str));
     }
     void DisplayAni()
     {

@@ -320,9 +320,7 @@ public class SEHCharacterAni : MonoBehaviour
 	/// <returns></returns>
 	private string RandStartName()
 	{
-		string mStr = "Start1";
-
-		return mStr;
+		return "Start1";
 	}
 	#endregion
 	/// <summary>

@@ -95,8 +95,7 @@ public class SEHEffectManage
 
     private Transform SpawnEffet(string name)
     {
-        Transform instance = GameSpawnManager.Instance.SpawnEffect(name, this.PATH + name, 1);
-        return instance;
+        return GameSpawnManager.Instance.SpawnEffect(name, this.PATH + name, 1);
     }
 
     public void DespawnEffet(Transform trans)

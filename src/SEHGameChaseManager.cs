@@ -177,8 +177,7 @@ public class SEHGameChaseManager : SingletonNoMono<SEHGameChaseManager>
 
     public Transform CreateAtk(string name)
     {
-        Transform instance = GameSpawnManager.Instance.SpawnEffect(name, SEHGameChaseManager.PATH + name, 1);
-        return instance;
+        return GameSpawnManager.Instance.SpawnEffect(name, SEHGameChaseManager.PATH + name, 1);
     }
 
     public enum EChaseType

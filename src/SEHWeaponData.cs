@@ -68,8 +68,7 @@ public class SEHWeaponData : ConfigDataT<SEHWeaponData>
         if (dic.TryGetValue(id, out strtemp))
         {
             string[] arrStr = strtemp.Split('*');
-            Vector3 posTemp = new Vector3(float.Parse(arrStr[0]), float.Parse(arrStr[1]), float.Parse(arrStr[2]));
-            return posTemp;
+            return new Vector3(float.Parse(arrStr[0]), float.Parse(arrStr[1]), float.Parse(arrStr[2]));
         }
         return Vector3.zero;
     }

@@ -326,8 +326,7 @@ public class SectionData
     /// <returns></returns>
     public List<string> GetLevelListScene(string str)
     {
-        List<string> temp = new List<string>(GameEditorData.GetGrammar(str));
-        return temp;
+        return new List<string>(GameEditorData.GetGrammar(str));
     }
 
 
