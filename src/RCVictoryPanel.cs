@@ -417,7 +417,6 @@ public class RCVictoryPanel:UIBoxBase
             }
             else if (mEVictoryType == EVictoryType.Pass)
             {
-                if (pd.MapMaxScore[pd.MapId - 1] < mCulScore) { pd.MapMaxScore[pd.MapId - 1] = mCulScore; }
                 pd.challengeNumList[pd.MapId - 1] = 2;
             }
         }
