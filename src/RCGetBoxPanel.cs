@@ -143,7 +143,7 @@ public class RCGetBoxPanel : UIBoxBase
 						{
 							for(int i=0 ; i< ConfigDataT<RCEggData>.dataMap[pd.eggTypeId].getNum [GetOrNot [PropId]] ; i++)
 							{
-								if(pd.BackClothid() != 0 && (pd.NewClothid.Count == 0 || pd.BackClothid() != 0))
+								if(pd.BackClothid() != 0)
 								{
 									// The cloth id is split into its first and second decimal
 									// digits, for example 23 unlocks (2*1000+101, 3) = (2101, 3).
