@@ -45,7 +45,6 @@ namespace UnityEngine
 		public Material sharedMaterial
 		{
 			get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }
-			set { SetFirst(value); }
 		}
 
 		public Material[] materials
