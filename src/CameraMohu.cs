@@ -17,9 +17,9 @@ public class CameraMohu : MonoBehaviour
 	
 	void OnRenderImage (RenderTexture source, RenderTexture destination)
 	{
-		// A sample distance of exactly zero skips the blit, so the destination is left unwritten
-		// for this frame.
+		// A sample distance of exactly zero turns the blur off: the scene is copied through as it is.
 		if (_fSampleDist == 0) {
+			Graphics.Blit (source, destination);
 			return;
 		}
 
