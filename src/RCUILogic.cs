@@ -325,6 +325,7 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
             }
             PayGift(giftList);
         }
+        UIManager.Instance.GiftClickList(giftList);
     }
 
     /// <summary>
