@@ -9,19 +9,19 @@ public class AniPlaneBase : AniBase
 
 
     /// <summary>
-    /// pLogic must be set in a subclass Init. The bare subclasses leave it null, so this throws for
-    /// them.
+    /// pLogic is set in a subclass Init. The bare subclasses leave it null and answer as AniBase
+    /// does.
     /// </summary>
     public override float ExplosionEnergy()
     {
-        return pLogic.GetExplosionEnergy();
+        return pLogic == null ? base.ExplosionEnergy() : pLogic.GetExplosionEnergy();
     }
 
     public override void Damage(float damage)
     {
         base.Damage(damage);
         // Recycles when the logic reports a kill. The base Recycle does nothing.
-        if (pLogic.Damage(damage))
+        if (pLogic != null && pLogic.Damage(damage))
         {
             Recycle();
         }
