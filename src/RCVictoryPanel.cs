@@ -556,7 +556,7 @@ public class RCVictoryPanel:UIBoxBase
                     setLevel(starCount, pd.pLevelAward);
                 }
             }
-            else if (pd.pCurSelectLevel != 4 || pd.pCurSelectLevel != 9 || pd.pCurSelectLevel != 14 || pd.pCurSelectLevel != 19) { setLevel(starCount, pd.pLevelAward); }
+            else if (pd.pCurSelectLevel != 5 && pd.pCurSelectLevel != 10 && pd.pCurSelectLevel != 15 && pd.pCurSelectLevel != 20) { setLevel(starCount, pd.pLevelAward); }
             else if (pd.pCurSelectLevel == 5 || pd.pCurSelectLevel == 10 || pd.pCurSelectLevel == 15 || pd.pCurSelectLevel == 20)
             {
 
