@@ -596,7 +596,8 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             {
                 mSkillCDTime += TimeManager.deltaTime;
                 // During the cooldown, canSkill is set back to true every frame. A press then gets
-                // past the canSkill check but does not start a second skill until mIsSkill clears.
+                // past the canSkill check but neither starts a second skill nor spends a charge
+                // until mIsSkill clears.
                 Gd.canSkill = true;
                 mImgSkillMask.image.fillAmount = 1;
             }
@@ -1318,7 +1319,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         else if (go == mBtnSkill.gameObject )
         {
             // A skill needs the player alive, canSkill true and a charge left. The charge is spent
-            // even if a skill is already running.
+            // only when a skill starts.
             if (SEHGameData.Instance.RoleHp>0) 
             {
                 if (Gd.canSkill)
@@ -1330,9 +1331,9 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
                         {
                             mCharaterLogic.RunRoleSkill();
                             mIsSkill = true;
+                            CurRoleSkillNum--;
+                            RoleSkillNum.SetText("X" + CurRoleSkillNum.ToString());
                         }
-                        CurRoleSkillNum--;
-                        RoleSkillNum.SetText("X" + CurRoleSkillNum.ToString());
                     }
                 }
                 else

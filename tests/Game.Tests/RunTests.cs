@@ -122,12 +122,12 @@ public class RunTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Role 4101's skill doubles the coins for its time, once per charge; without a charge the
-	// button does nothing.
+	// Role 4101's skill doubles the coins for its time, once per charge; a press in its cooldown
+	// starts nothing and spends nothing.
 	[Fact]
 	public void TheRoleSkillDoublesTheCoinsOncePerCharge()
 	{
-		RunSetup.StartLevel(1, pd => { pd.pInGameModelName = 4101; pd.SetRoleSkillNum(4101, 1); });
+		RunSetup.StartLevel(1, pd => { pd.pInGameModelName = 4101; pd.SetRoleSkillNum(4101, 2); });
 		UserCtl player = RunSetup.Player;
 		Assert.Equal(4101, SEHCharacterManager.Instance.pPlayerName);
 		RunSetup.RunTo(112f);
@@ -136,7 +136,13 @@ public class RunTests
 		Assert.True(player.pSEHSki.pIsDoubleCoin());
 		RunSetup.RunTo(142f);
 		Assert.Equal(4 + 2 * 8, SceneSectionManager.Instance.pPickCoin);
-		Assert.Equal("X0", RunSetup.Page<RCGamePanel>().transform.Find("BtnSkill/BtnSkill/SkillNum").GetComponent<UIText>().GetText());
+		UIText left = RunSetup.Page<RCGamePanel>().transform.Find("BtnSkill/BtnSkill/SkillNum").GetComponent<UIText>();
+		Assert.Equal("X1", left.GetText());
+		Assert.True(RunSetup.RunUntil(() => !player.pSEHSki.pIsDoubleCoin(), 10f));
+		Engine.RunSeconds(1f);
+		RunSetup.Click<RCGamePanel>("BtnSkill/BtnSkill");
+		Assert.False(player.pSEHSki.pIsDoubleCoin());
+		Assert.Equal("X1", left.GetText());
 		Assert.Empty(Engine.Exceptions);
 	}
 
