@@ -937,7 +937,7 @@ public class RCMainPanel : UIBoxBase {
         {
 
             UpPos = Input.mousePosition;
-            // Opens the map panel only on a tap. Any horizontal drag is left to Update, which
+            // Opens the map panel only on a tap. A longer horizontal drag is left to Update, which
             // turns it into a map swipe through isChange.
             if (CheckMousePos() == 0)
             {
@@ -1147,17 +1147,17 @@ public class RCMainPanel : UIBoxBase {
 
     /// <summary>
     /// Compares the press and release x positions on the map button. It returns 1 when the finger
-    /// moved left, 2 when it moved right, and 0 when there was no horizontal movement. Only an
-    /// exact 0 counts as a tap, so a 1-pixel drift is read as a swipe.
+    /// moved left, 2 when it moved right, and 0 when it moved less than 40 pixels, the swipe
+    /// distance of InputGesture2, so a drifting tap is still a tap.
     /// </summary>
     private int CheckMousePos()
     {
         int Pos = 0;
-        if ((DownPos.x - UpPos.x) > 0)
+        if ((DownPos.x - UpPos.x) > 40)
         {
             Pos = 1;
         }
-        else if ((DownPos.x - UpPos.x) < 0)
+        else if ((DownPos.x - UpPos.x) < -40)
         {
             Pos = 2;
         }

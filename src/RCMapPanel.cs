@@ -246,17 +246,17 @@ public class RCMapPanel : UIBoxBase
         }
     }
     /// <summary>
-    /// Returns 1 when the finger moved left, 2 when it moved right, 0 when there was no horizontal
-    /// movement.
+    /// Returns 1 when the finger moved left, 2 when it moved right, 0 when it moved less than 40
+    /// pixels, the swipe distance of InputGesture2.
     /// </summary>
     private int CheckMousePos()
     {
         int Dir = 0;
-        if (DownPos.x - UpPos.x > 0)
+        if (DownPos.x - UpPos.x > 40)
         {
             Dir = 1;
         }
-        else if (DownPos.x - UpPos.x < 0)
+        else if (DownPos.x - UpPos.x < -40)
         {
             Dir = 2;
         }

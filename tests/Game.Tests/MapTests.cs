@@ -46,9 +46,19 @@ public class MapTests
 		Assert.Equal(1, pd.MapId);
 		Assert.True(Active(map, "Mask/Content/Maplist/Map1"));
 
+		// a finger that drifts a few pixels is still a tap: no map changes
+		Engine.Swipe(new Vector2(-3, 0), map.transform.Find("Mask/Content/Maplist").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(1, pd.MapId);
+
 		Click(map, "Mask/Content/Top/CloseBtn");
 		Assert.False(map.pIsShow);
 		Assert.True(main.pIsShow);
+
+		Engine.Swipe(new Vector2(-3, 0), main.transform.Find("Common/FunBtns/UpBtns/Common/MapBtn").gameObject);
+		Engine.RunSeconds(0.5f);
+		Assert.True(map.pIsShow);
+		Assert.Equal(1, pd.MapId);
 		Assert.Empty(Engine.Exceptions);
 	}
 
